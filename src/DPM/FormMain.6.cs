@@ -6,9 +6,7 @@ using System.Management;
 using System.Runtime.InteropServices; // for Structure Layout
 using System.Security.Cryptography;
 using System.Windows.Forms.DataVisualization.Charting; // Chart
-using DPM.Utility;
 using DPM.Calib;
-using DPM.Factory;
 
 namespace DPM
 {

@@ -6,12 +6,9 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Timers;
 using System.Windows.Forms;
-using Fennetec.ModbusMasterForm;
-using DPM.Serialization;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.IO;
 using DPM.Calib;
-using Modbus_Master_Protocol;
 
 namespace DPM
 {

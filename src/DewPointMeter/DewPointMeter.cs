@@ -18,7 +18,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
-namespace DewPointMeter
+namespace DPM
 {
     public partial class FormMain : Form
 	{

@@ -14,7 +14,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 
 
-namespace DewPointMeter
+namespace DPM
 {
   public class ErrorTable : Form
   {

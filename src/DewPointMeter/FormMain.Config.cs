@@ -14,11 +14,10 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Adapter;
 using Ctrl_Profile;
 using Ctrl_Profile.Class;
 
-namespace DewPointMeter
+namespace DPM
 {
     public partial class FormMain : System.Windows.Forms.Form
     {

@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
-namespace DewPointMeter.Calib
+namespace DPM.Calib
 {
   public class OffsetAdj : Form
   {

@@ -1,4 +1,4 @@
-namespace DewPointMeter.Calib
+namespace DPM.Calib
 {
     partial class SetDAC
     {

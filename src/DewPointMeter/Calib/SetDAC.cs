@@ -11,7 +11,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace DewPointMeter.Calib
+namespace DPM.Calib
 {
     public partial class SetDAC : Form
     {
