@@ -1,4 +1,3 @@
 namespace System.Windows.Forms.DataVisualization.Charting { class _X {} }
 namespace System.Management { class _X {} }
-namespace Ctrl_Profile.Class { class _X {} }
 namespace System.Management { public class ManagementEventWatcher {} public class EventArrivedEventArgs {} }
