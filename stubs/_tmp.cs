@@ -1,5 +1,2 @@
 namespace Modbus_Poll { public static class modbus { } } namespace Ini { public class IniFile { public IniFile(string p) {} } }
-namespace System.Windows.Forms.DataVisualization.Charting { class _X {} }
-namespace System.Management { class _X {} }
 namespace Ctrl_Profile.Class { class _X {} }
-namespace System.Management { public class ManagementEventWatcher {} public class EventArrivedEventArgs {} }
