@@ -93,13 +93,13 @@ namespace DPM
                 this.Invoke(new ui_cb_station(this.show_station), id);
 
                 ushort[] name = new ushort[MODEL_NAME_WORDS];
-                if (!Modbus_Poll.modbus.ReadUInt16(id, Regs.modelName, MODEL_NAME_WORDS, ref name))
+                if (!Modbus_Poll.modbus.ReadUInt16((byte)id, Regs.modelName, MODEL_NAME_WORDS, ref name))
                 {
                     continue;
                 }
                 ushort[] fw = new ushort[FW_VERSION_WORDS];
                 string fw_version = "";
-                if (Modbus_Poll.modbus.ReadUInt16(id, Regs.firmwareVersion, FW_VERSION_WORDS, ref fw))
+                if (Modbus_Poll.modbus.ReadUInt16((byte)id, Regs.firmwareVersion, FW_VERSION_WORDS, ref fw))
                 {
                     fw_version = registers_to_string(fw);
                 }
