@@ -236,7 +236,7 @@ class Program
     }
 
     /// <summary>
-    /// The five live floats: temperature °C, RH %, dew point °C, sensor temperature °C and the
+    /// The five live floats: RH %, temperature °C, dew point °C, sensor temperature °C and the
     /// humidity sensor's period, moving slowly with the clock; the offsets at 1872 apply.
     /// </summary>
     static void UpdateLiveValues()
@@ -251,8 +251,8 @@ class Program
         double td = b * gamma / (a - gamma);
         double tb = t + 0.4;
         double period = Math.Round(10000.0 + 30.0 * rh);
-        SetFloat(LIVE_VALUES, (float)t);
-        SetFloat(LIVE_VALUES + 4, (float)rh);
+        SetFloat(LIVE_VALUES, (float)rh);
+        SetFloat(LIVE_VALUES + 4, (float)t);
         SetFloat(LIVE_VALUES + 8, (float)td);
         SetFloat(LIVE_VALUES + 12, (float)tb);
         SetFloat(LIVE_VALUES + 16, (float)period);
