@@ -88,6 +88,7 @@ class Program
 
         TcpListener listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
+        port = ((IPEndPoint)listener.LocalEndpoint).Port;
         Console.WriteLine("listening on 127.0.0.1:" + port + " station " + station);
         Console.Out.Flush();
 
