@@ -333,8 +333,8 @@ namespace DPM {
 
             // sorting
             for (int i = 0; i < Count; i++) {
-                float temp_x = InterPointsInput1[i];
                 for (int j = i + 1; j < Count; j++) {
+                    float temp_x = InterPointsInput1[i];
                     if (temp_x > InterPointsInput1[j]) {
                         InterPointsInput1[i] = InterPointsInput1[j];
                         InterPointsInput1[j] = temp_x;

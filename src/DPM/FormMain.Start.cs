@@ -421,18 +421,24 @@ namespace DPM
             labelInfo_FwChkSum.Text = Modbus_Poll.modbus.ReadSingleUInt16(id, Regs.firmwareChecksum, ref checksum)
                 ? "0x" + checksum.ToString("X4") : na;
 
-            // packed as ((year - 2000) << 4 | month) << 5 | day by the calibration buttons
+            // RH calibration date: year, month << 8 | day, as the calibration backup writes it
+            ushort[] rhDate = new ushort[2];
+            labelInfo_RHCalDate.Text = Modbus_Poll.modbus.ReadUInt16(id, Regs.rhcalibrationDate, 2, ref rhDate)
+                ? rhDate[0].ToString() + "/" + (rhDate[1] >> 8).ToString("D2") + "/" + (rhDate[1] & 0xFF).ToString("D2") : na;
+
+            // calibration date (label51), packed as ((year - 2000) << 4 | month) << 5 | day by the
+            // calibration buttons
             ushort date = 0;
             if (Modbus_Poll.modbus.ReadSingleUInt16(id, Regs.calibrationDate, ref date))
             {
                 int day = date & 0x1F;
                 int month = (date >> 5) & 0x0F;
                 int year = 2000 + (date >> 9);
-                labelInfo_RHCalDate.Text = year.ToString() + "/" + month.ToString("D2") + "/" + day.ToString("D2");
+                label51.Text = year.ToString() + "/" + month.ToString("D2") + "/" + day.ToString("D2");
             }
             else
             {
-                labelInfo_RHCalDate.Text = na;
+                label51.Text = na;
             }
 
             // RH calibration points 140 (upper) / 142 (lower), x100
@@ -451,9 +457,6 @@ namespace DPM
             labelInfo_DAC2_Volt.Text = info_read_words(Regs.OutVoltageDAC2, 5);
             labelInfo_DAC2_Curr.Text = info_read_words(Regs.OutCurrentDAC2, 5);
             labelInfo_CalibCurr.Text = info_read_words(Regs.OutCurrent, 5);
-
-            // raw ADC: Tb, CTA, RTS1, RTS2
-            labelInfo_adc.Text = info_read_words(Regs.TB_ADC, 4);
 
             // bit 0 of 276: factory calibration data in use (buttonMNF_SW_Click)
             ushort mnf = 0;

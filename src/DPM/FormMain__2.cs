@@ -672,14 +672,16 @@ namespace DPM
 	            if(Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID,1280,10*2,ref ReadF_LnrTable)){
 				    interPointsInput_A = new float [10];
 				    interPointsOutput_A = new float [10];
-		            ushort enptyP=0;
+		            int enptyP=-1;
 			        for (int x=0; x < 10; x++)
 			        {
 			        	interPointsInput_A[x] = ReadF_LnrTable[x];
 			        	interPointsOutput_A[x] = ReadF_LnrTable[x+10];
-			        	if ((float.IsNaN(ReadF_LnrTable[x+10])) && (enptyP==0))
-			        		enptyP=Convert.ToUInt16(x);
+			        	if ((float.IsNaN(ReadF_LnrTable[x+10])) && (enptyP==-1))
+			        		enptyP=x;
 			        }
+			        if (enptyP==-1)
+			        	enptyP=0;
 
 
 	                ThmFactoryControl.calInputx2 = false;

@@ -10,8 +10,9 @@
  * and A+1, low byte first; a float at A has its low word at A and its high word at A+2. The live
  * values at 1904 are computed from the clock when they are read. Writes land in memory; a write to
  * 48 moves the station ID (after the reply); a whole table written at 2048 (RH) or 2128
- * (temperature) becomes the active table; the restart command at 768 takes the protocol of the menu
- * configuration block.
+ * (temperature) becomes the active table; one output point written into a table takes the present
+ * reading as its input; the restart command at 768 takes the protocol of the menu configuration
+ * block, the table reset command (1026 with 187 or 188) empties a table.
  *
  * Usage: Instrument.exe port [stationId]
  */
@@ -31,10 +32,10 @@ class Program
     const int ADDRESS_485 = 48;
     const int BAUD_485 = 50;
     const int DATA_TYPE_485 = 52;
-    const int RH_CAL_POINT_LOW = 140;
-    const int RH_CAL_POINT_HIGH = 142;
-    const int T_CAL_POINT_LOW = 148;
-    const int T_CAL_POINT_HIGH = 150;
+    const int RH_CAL_POINT_HIGH = 140;
+    const int RH_CAL_POINT_LOW = 142;
+    const int T_CAL_POINT_HIGH = 148;
+    const int T_CAL_POINT_LOW = 150;
     const int RH_CALIBRATION_DATE = 188;
     const int SYSTEM_STATUS = 232;
     const int CALIBRATION_DATE = 248;
@@ -63,6 +64,7 @@ class Program
     const int TABLE_BYTES = TABLE_POINTS * 2 * 4;
 
     const ushort COMMAND_RESTART = 0xC003;
+    const ushort COMMAND_RESET = 0x0402;
 
     // Menu configuration block offsets (Offset.cs).
     const int CFG_CH1 = 4, CFG_DECP1 = 5, CFG_DILO1 = 6, CFG_DIHI1 = 10, CFG_RESP1 = 14;
@@ -144,14 +146,15 @@ class Program
         SetU16(BAUD_485, 0);
         SetU16(DATA_TYPE_485, 0);
 
-        // Calibration points (x100) and dates (year, month << 8 | day).
+        // Calibration points (x100) and dates: 188 year, month << 8 | day (calibration backup);
+        // 248 ((year - 2000) << 4 | month) << 5 | day (calibration buttons).
         SetU16(RH_CAL_POINT_LOW, 1100);
         SetU16(RH_CAL_POINT_HIGH, 7500);
         SetU16(T_CAL_POINT_LOW, 1000);
         SetU16(T_CAL_POINT_HIGH, 4000);
         SetU16(RH_CALIBRATION_DATE, 2023);
         SetU16(RH_CALIBRATION_DATE + 2, (11 << 8) | 20);
-        SetU16(CALIBRATION_DATE, 0x1114);
+        SetU16(CALIBRATION_DATE, (((23 << 4) | 11) << 5) | 20);
         SetU16(SYSTEM_STATUS, 0);
         // Bit 0: factory calibration data in use (primary).
         SetU16(MANUFACTURING, 1);
@@ -162,6 +165,7 @@ class Program
         SetU16(RH0_CALIB, 0);
         SetU16(RH0_CALIB + 2, 2500);
         SetU16(RH0_CALIB + 4, 0);
+        SetFloat(RH0_CALIB + 6, 10500f);
 
         // Output 1: current 4..20 mA, RH 0.0..100.0 %, alarm off.
         InitOutput(OUT1_CONFIG, 1, 2000, 400, 0, 1000, 0, 10, 1 << 1, 800, 200, 10, 10);
@@ -440,6 +444,7 @@ class Program
     /// </summary>
     static Action AfterWrite(int address, int count)
     {
+        int end = address + 2 * count;
         if (Covers(address, count, RH_TABLE_WRITE, TABLE_BYTES))
         {
             Array.Copy(memory, RH_TABLE_WRITE, memory, RH_TABLE_X, TABLE_BYTES);
@@ -448,8 +453,28 @@ class Program
         {
             Array.Copy(memory, T_TABLE_WRITE, memory, T_TABLE_X, TABLE_BYTES);
         }
+        // One output point written on its own (an extrapolation point) is paired with the value
+        // measured now as its input: RH for table 2, temperature for table 1.
+        if (count == 2 && address >= RH_TABLE_Y && address < RH_TABLE_Y + 40)
+        {
+            UpdateLiveValues();
+            SetFloat(address - 40, GetFloat(LIVE_VALUES));
+        }
+        if (count == 2 && address >= T_TABLE_Y && address < T_TABLE_Y + 40)
+        {
+            UpdateLiveValues();
+            SetFloat(address - 40, GetFloat(LIVE_VALUES + 4));
+        }
+        // Table reset command: argument 187 empties table 1, 188 table 2.
+        if (address <= MAIN_FUNCTION && end > MAIN_FUNCTION + 2 && GetU16(MAIN_FUNCTION) == COMMAND_RESET)
+        {
+            int table = GetU16(MAIN_FUNCTION + 2) == 187 ? T_TABLE_X : GetU16(MAIN_FUNCTION + 2) == 188 ? RH_TABLE_X : -1;
+            for (int a = table; a >= 0 && a < table + TABLE_BYTES; a += 4)
+            {
+                SetFloat(a, float.NaN);
+            }
+        }
         // The RS-485 registers and the menu block's protocol fields stay in step.
-        int end = address + 2 * count;
         if (address < DATA_TYPE_485 + 2 && end > ADDRESS_485)
         {
             memory[CONFIG_BLOCK + CFG_ID] = (byte)GetU16(ADDRESS_485);
