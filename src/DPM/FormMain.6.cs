@@ -737,7 +737,7 @@ namespace DPM
                 {
                     comboBoxAnalogRange2.Items.Add(s);
                 }
-                comboBoxAnalogRange2.SelectedIndex = output_analogOutRange_to_idx(OutputCfg2.lowerOutRange, OutputCfg2.upperOutRange, 1);
+                comboBoxAnalogRange2.SelectedIndex = output_analogOutRange_to_idx(OutputCfg2.lowerOutRange, OutputCfg2.upperOutRange, 2);
             }
         }
 
@@ -750,7 +750,7 @@ namespace DPM
                 {
                     comboBoxAnalogRange2.Items.Add(s);
                 }
-                comboBoxAnalogRange2.SelectedIndex = output_analogOutRange_to_idx(OutputCfg2.lowerOutRange, OutputCfg2.upperOutRange, 1);
+                comboBoxAnalogRange2.SelectedIndex = output_analogOutRange_to_idx(OutputCfg2.lowerOutRange, OutputCfg2.upperOutRange, 2);
             }
         }
 

@@ -82,6 +82,19 @@ namespace DPM
             output_quantity_init((ushort)output_quantity_mask);
             LogInterval_check_update();
 
+            // RS-485 settings of the instrument (Setting tab): baud index and frame index, the
+            // texts compared with portRate / portDataType by buttonSettingApply_Click
+            foreach (int rate in baudrates)
+            {
+                comboBoxDeviceBaudRate.Items.Add(rate.ToString());
+            }
+            comboBoxDeviceFrameType.Items.AddRange(new object[]
+            {
+                "None-8Bit-1Stop", "None-8Bit-2Stop", "Even-8Bit-1Stop", "Even-8Bit-2Stop", "Odd-8Bit-1Stop", "Odd-8Bit-2Stop"
+            });
+            // the offset Apply button shows its state label after each press: one state, its own text
+            buttonOffsetApply.SetStates(1, new string[] { buttonOffsetApply.Text });
+
             openToolStripMenuItem.Text = get_local_string("MB_Open");
             InitFormTitle();
             updateStatusLabel();

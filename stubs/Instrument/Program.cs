@@ -163,10 +163,11 @@ class Program
         SetU16(RH0_CALIB + 2, 2500);
         SetU16(RH0_CALIB + 4, 0);
 
-        // Output 1: current 4..20 mA, RH 0.0..100.0 %, alarm off.
-        InitOutput(OUT1_CONFIG, 1, 2000, 400, 0, 1000, 0, 10, 1 << 1, 800, 200, 10, 10);
-        // Output 2: voltage 0..10 V, temperature -40.0..125.0 °C, alarm off.
-        InitOutput(OUT2_CONFIG, 0, 10000, 0, 1, 1250, -400, 10, 1 << 1, 1000, 0, 10, 10);
+        // Output ranges and alarm levels are in tenths of a mA / V (the program's range tables).
+        // Output 1: current 4..20 mA, RH 0.0..100.0 %, alarm off (levels 20.0 / 4.0 mA).
+        InitOutput(OUT1_CONFIG, 1, 200, 40, 0, 1000, 0, 10, 1 << 1, 800, 200, 200, 40);
+        // Output 2: voltage 0..10 V, temperature -40.0..125.0 °C, alarm off (levels 10.0 / 0.0 V).
+        InitOutput(OUT2_CONFIG, 0, 100, 0, 1, 1250, -400, 10, 1 << 1, 1000, 0, 100, 0);
         // Relay: level index 0, error action index 3, RH 0.0..100.0, set point 80.0, hysteresis 5.0,
         // no delays.
         InitOutput(RELAY_CONFIG, 0, 3, 0, 0, 1000, 0, 98, 16 | (1 << 1), 800, 50, 0, 0);
@@ -219,9 +220,9 @@ class Program
         SetS32(b + CFG_DILO2, -400);
         SetS32(b + CFG_DIHI2, 1250);
         memory[b + CFG_RESP2] = 10;
-        // Relay on rate: set point 80.0, hysteresis 10.0, error: don't care.
+        // Relay on rate: set point 80.0, hysteresis 5.0 (as the relay block at 698), error: don't care.
         SetS32(b + CFG_SP_R1, 800);
-        SetS32(b + CFG_HYS_R1, 100);
+        SetS32(b + CFG_HYS_R1, 50);
         memory[b + CFG_ERR_R1] = 3;
         // Analog out: current 4..20 mA, error: none.
         memory[b + CFG_TYPE_AO] = 0;
