@@ -37,9 +37,10 @@ namespace DPM
             chineseToolStripMenuItem.CheckState = (_Lang == "zh-TW") ? CheckState.Checked : CheckState.Unchecked;
             simplifiedChineseToolStripMenuItem.CheckState = (_Lang == "zh-CN") ? CheckState.Checked : CheckState.Unchecked;
 
-            // serial settings and error table from the INI file
+            // serial settings, error table and DAC calibration points from the INI file
             ini_read_modbus_settings();
             ini_read_AutoTest_ErrTable_all();
+            ThmFactoryControl.LoadDACPoints();
 
             // Factory and Eng tabs stay hidden until the About box unlocks them
             // (enable_factory_ui and aaboutToolStripMenuItem_Click add them back).
@@ -195,7 +196,7 @@ namespace DPM
         }
 
         /// <summary>
-        /// Tb offset on the Eng page: the third float of the offset block at 1872, after the RH
+        /// Tb offset on the Factory page: the third float of the offset block at 1872, after the RH
         /// and temperature offsets.
         /// </summary>
         private void ReadTbOffset()
@@ -373,12 +374,15 @@ namespace DPM
             {
                 info_read_all();
             }
-            else if (e.TabPage == tabPageEng1)
+            else if (e.TabPage == tabPageFactory)
             {
                 ReadTbOffset();
                 ReadTbComp();
-                ReadSim();
                 readRH100LimiteTbToT();
+            }
+            else if (e.TabPage == tabPageEng1)
+            {
+                ReadSim();
             }
         }
 

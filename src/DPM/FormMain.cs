@@ -43,6 +43,8 @@ namespace DPM
          adjustItem.Text = "Set DAC Calib Points";
          adjustItem.Click += new System.EventHandler(this.Menu_Set_DAC_Points_ClickHandler);
          fileToolStripMenuItem.DropDownItems.Add(adjustItem);
+         fileToolStripMenuItem.DropDownItems.Add("Test Error Table", null, (s, e) => new ErrorTable().ShowDialog());
+         fileToolStripMenuItem.DropDownItems.Add("Offset Adjust", null, this.buttonFat_Offset_Click);
          
          // select T normalize
          label12.Visible              = true;

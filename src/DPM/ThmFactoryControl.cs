@@ -108,8 +108,8 @@ namespace DPM
 
         /// <summary>The Factory tab's DAC calibration mode is on.</summary>
         public static bool factoryCalibDacEnabled = false;
-        /// <summary>Points of a DAC calibration, 1..factoryCalibDacPointMax.</summary>
-        public static int factoryCalibDacPointCount = 5;
+        /// <summary>Points of a DAC calibration, 1..factoryCalibDacPointMax (the button starts at "1 Point").</summary>
+        public static int factoryCalibDacPointCount = 1;
         public const int factoryCalibDacPointMax = 5;
         /// <summary>DAC codes driven at the calibration points, voltage and current outputs.</summary>
         public static readonly ushort[] factoryCalibDacPointValueVolt_Default = new ushort[] { 2000, 6000, 10000, 14000, 18000 };
@@ -181,8 +181,8 @@ namespace DPM
 
         #region Command block
         /// <summary>Command codes of the command block used here.</summary>
-        private const ushort COMMAND_FACTORY_UNLOCK = 0xC001;
-        private const ushort COMMAND_FACTORY_UNLOCK_KEY = 0x5AA5;
+        private const ushort COMMAND_FACTORY_UNLOCK = 769; // as buttonMNF_SW_Click sends it before writing 276
+        private const ushort COMMAND_FACTORY_UNLOCK_KEY = 3679;
         private const ushort COMMAND_WORK_MODE = 0xC002;
         /// <summary>Drive an output with a DAC code: + 2 * (channel - 1) + type (0 voltage, 1 current).</summary>
         private const ushort COMMAND_SET_DAC = 0xC010;

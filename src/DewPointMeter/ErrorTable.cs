@@ -1,7 +1,8 @@
 /*
  * Builds an editable grid of lower and upper error limits, one row for each of 14 output, input
  * and resistance ranges, and writes accepted values into the shared
- * ThmFactoryControl.factoryTestErrorLower_Default and factoryTestErrorUpper_Default arrays. The
+ * ThmFactoryControl.factoryTestErrorLower_Default and factoryTestErrorUpper_Default arrays, and
+ * through the main form into the INI file [ErrTlb]. The
  * constructor places header labels in fixed LABEL_W by LABEL_H cells and then creates 28 text
  * boxes filled from those arrays. On SAVE, every box is parsed into local arrays first, so the
  * shared arrays are overwritten only when all 28 entries parse. One bad entry leaves every limit
@@ -177,6 +178,7 @@ namespace DPM
           }
         }
       }
+      ((FormMain)ThmFactoryControl.objectFormMain).ini_write_AutoTest_ErrTable_all();
 
     }
 

@@ -11,7 +11,7 @@
  * values at 1904 are computed from the clock when they are read. Writes land in memory; a write to
  * 48 moves the station ID (after the reply); a whole table written at 2048 (RH) or 2128
  * (temperature) becomes the active table; the restart command at 768 takes the protocol of the menu
- * configuration block.
+ * configuration block; the Tb offset commands at 768 set or clear the third offset float at 1872.
  *
  * Usage: Instrument.exe port [stationId]
  */
@@ -63,6 +63,10 @@ class Program
     const int TABLE_BYTES = TABLE_POINTS * 2 * 4;
 
     const ushort COMMAND_RESTART = 0xC003;
+    // Tb offset: set to the argument / 100 (signed), or reset by the calibration reset command.
+    const ushort COMMAND_TB_OFFSET = 1282;
+    const ushort COMMAND_CALIBRATION_RESET = 1546, RESET_TB_OFFSET = 2;
+    const int TB_OFFSET = OFFSETS + 8;
 
     // Menu configuration block offsets (Offset.cs).
     const int CFG_CH1 = 4, CFG_DECP1 = 5, CFG_DILO1 = 6, CFG_DIHI1 = 10, CFG_RESP1 = 14;
@@ -448,8 +452,20 @@ class Program
         {
             Array.Copy(memory, T_TABLE_WRITE, memory, T_TABLE_X, TABLE_BYTES);
         }
-        // The RS-485 registers and the menu block's protocol fields stay in step.
         int end = address + 2 * count;
+        if (address <= MAIN_FUNCTION && end >= MAIN_FUNCTION + 4)
+        {
+            ushort command = GetU16(MAIN_FUNCTION), argument = GetU16(MAIN_FUNCTION + 2);
+            if (command == COMMAND_TB_OFFSET)
+            {
+                SetFloat(TB_OFFSET, (short)argument / 100f);
+            }
+            else if (command == COMMAND_CALIBRATION_RESET && argument == RESET_TB_OFFSET)
+            {
+                SetFloat(TB_OFFSET, 0f);
+            }
+        }
+        // The RS-485 registers and the menu block's protocol fields stay in step.
         if (address < DATA_TYPE_485 + 2 && end > ADDRESS_485)
         {
             memory[CONFIG_BLOCK + CFG_ID] = (byte)GetU16(ADDRESS_485);
