@@ -32,6 +32,9 @@ namespace DPM
 
             InitializeComponent();
             ThmFactoryControl.objectFormMain = this;
+            // the backup / recall buttons show their own text again after a click
+            buttonFat_Calib_Backup_Ex.SetStates(1, new string[] { buttonFat_Calib_Backup_Ex.Text });
+            buttonFat_Calib_Recall_Ex.SetStates(1, new string[] { buttonFat_Calib_Recall_Ex.Text });
 
             englishToolStripMenuItem.CheckState = (_Lang == "en") ? CheckState.Checked : CheckState.Unchecked;
             chineseToolStripMenuItem.CheckState = (_Lang == "zh-TW") ? CheckState.Checked : CheckState.Unchecked;

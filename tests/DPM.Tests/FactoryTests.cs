@@ -306,8 +306,11 @@ namespace DPM.Tests
                 Assert.Equal(date, Rig.Words(188, 2));
                 Assert.NotEqual(1025, Rig.Words(768, 1)[0]);
 
+                // a click as the user makes it (the button acts on mouse up) keeps the button's text
                 Rig.Reply(true);
-                Rig.Call(form, "buttonFat_Calib_Backup_Ex_Click", null, EventArgs.Empty);
+                Button backup = Rig.Get<Button>(form, "buttonFat_Calib_Backup_Ex");
+                Rig.Call(backup, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Equal("Calib Backup", backup.Text);
                 DateTime now = DateTime.Now;
                 Assert.Equal(new ushort[] { (ushort)now.Year, (ushort)((now.Month << 8) | now.Day) }, Rig.Words(188, 2));
                 Assert.Equal(new ushort[] { 1025, 186 }, Rig.Words(768, 2));
