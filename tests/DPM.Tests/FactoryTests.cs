@@ -94,6 +94,8 @@ namespace DPM.Tests
 
         static void RestoreFactoryTables()
         {
+            ThmFactoryControl.factoryCalibDacPointCount = 1;
+            ThmFactoryControl.factoryCalibDacEnabled = false;
             Array.Copy(ThmFactoryControl.factoryCalibDacPointValueVolt_Default, ThmFactoryControl.factoryCalibDacPointValueVolt, 5);
             Array.Copy(ThmFactoryControl.factoryCalibDacPointValueCurr_Default, ThmFactoryControl.factoryCalibDacPointValueCurr, 5);
             for (int i = 0; i < ThmFactoryControl.factoryTestErrorLower_Default.Length; i++)
@@ -200,6 +202,7 @@ namespace DPM.Tests
             }
             finally
             {
+                RestoreFactoryTables();
                 Rig.Finish(form);
             }
         }
