@@ -32,14 +32,18 @@ namespace DPM
 
             InitializeComponent();
             ThmFactoryControl.objectFormMain = this;
+            // the backup / recall buttons show their own text again after a click
+            buttonFat_Calib_Backup_Ex.SetStates(1, new string[] { buttonFat_Calib_Backup_Ex.Text });
+            buttonFat_Calib_Recall_Ex.SetStates(1, new string[] { buttonFat_Calib_Recall_Ex.Text });
 
             englishToolStripMenuItem.CheckState = (_Lang == "en") ? CheckState.Checked : CheckState.Unchecked;
             chineseToolStripMenuItem.CheckState = (_Lang == "zh-TW") ? CheckState.Checked : CheckState.Unchecked;
             simplifiedChineseToolStripMenuItem.CheckState = (_Lang == "zh-CN") ? CheckState.Checked : CheckState.Unchecked;
 
-            // serial settings and error table from the INI file
+            // serial settings, error table and DAC calibration points from the INI file
             ini_read_modbus_settings();
             ini_read_AutoTest_ErrTable_all();
+            ThmFactoryControl.LoadDACPoints();
 
             // Factory and Eng tabs stay hidden until the About box unlocks them
             // (enable_factory_ui and aaboutToolStripMenuItem_Click add them back).
@@ -208,7 +212,7 @@ namespace DPM
         }
 
         /// <summary>
-        /// Tb offset on the Eng page: the third float of the offset block at 1872, after the RH
+        /// Tb offset on the Factory page: the third float of the offset block at 1872, after the RH
         /// and temperature offsets.
         /// </summary>
         private void ReadTbOffset()
@@ -386,12 +390,15 @@ namespace DPM
             {
                 info_read_all();
             }
-            else if (e.TabPage == tabPageEng1)
+            else if (e.TabPage == tabPageFactory)
             {
                 ReadTbOffset();
                 ReadTbComp();
-                ReadSim();
                 readRH100LimiteTbToT();
+            }
+            else if (e.TabPage == tabPageEng1)
+            {
+                ReadSim();
             }
         }
 

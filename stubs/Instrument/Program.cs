@@ -12,7 +12,8 @@
  * 48 moves the station ID (after the reply); a whole table written at 2048 (RH) or 2128
  * (temperature) becomes the active table; one output point written into a table takes the present
  * reading as its input; the restart command at 768 takes the protocol of the menu configuration
- * block, the table reset command (1026 with 187 or 188) empties a table.
+ * block, the table reset command (1026 with 187 or 188) empties a table; the Tb offset commands at
+ * 768 set or clear the third offset float at 1872.
  *
  * Usage: Instrument.exe port [stationId]
  */
@@ -65,6 +66,10 @@ class Program
 
     const ushort COMMAND_RESTART = 0xC003;
     const ushort COMMAND_RESET = 0x0402;
+    // Tb offset: set to the argument / 100 (signed), or reset by the calibration reset command.
+    const ushort COMMAND_TB_OFFSET = 1282;
+    const ushort COMMAND_CALIBRATION_RESET = 1546, RESET_TB_OFFSET = 2;
+    const int TB_OFFSET = OFFSETS + 8;
 
     // Menu configuration block offsets (Offset.cs).
     const int CFG_CH1 = 4, CFG_DECP1 = 5, CFG_DILO1 = 6, CFG_DIHI1 = 10, CFG_RESP1 = 14;
@@ -473,6 +478,18 @@ class Program
             for (int a = table; a >= 0 && a < table + TABLE_BYTES; a += 4)
             {
                 SetFloat(a, float.NaN);
+            }
+        }
+        if (address <= MAIN_FUNCTION && end >= MAIN_FUNCTION + 4)
+        {
+            ushort command = GetU16(MAIN_FUNCTION), argument = GetU16(MAIN_FUNCTION + 2);
+            if (command == COMMAND_TB_OFFSET)
+            {
+                SetFloat(TB_OFFSET, (short)argument / 100f);
+            }
+            else if (command == COMMAND_CALIBRATION_RESET && argument == RESET_TB_OFFSET)
+            {
+                SetFloat(TB_OFFSET, 0f);
             }
         }
         // The RS-485 registers and the menu block's protocol fields stay in step.
