@@ -34,6 +34,8 @@ namespace DPM
         /// </summary>
         string[] baudrates = new string[] { "9600", "19200", "38400", "57600", "115200" };
         string[] dataTypes = new string[] { "None-8Bit-1Stop", "None-8Bit-2Stop", "Even-8Bit-1Stop", "Even-8Bit-2Stop", "Odd-8Bit-1Stop", "Odd-8Bit-2Stop" };
+        System.IO.Ports.Parity[] parity = new System.IO.Ports.Parity[] { System.IO.Ports.Parity.None, System.IO.Ports.Parity.None, System.IO.Ports.Parity.Even, System.IO.Ports.Parity.Even, System.IO.Ports.Parity.Odd, System.IO.Ports.Parity.Odd };
+        System.IO.Ports.StopBits[] stopbits = new System.IO.Ports.StopBits[] { System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two, System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two, System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two };
 
         delegate void ui_cb_station(int id);
         delegate void ui_cb_found(string text);
@@ -84,9 +86,17 @@ namespace DPM
             // A reply counts only when it comes from the station that was asked.
             Modbus_Poll.modbus.CheckStationID = true;
 
+            // The probe runs at the baud and frame chosen in the setup dialog, with the saved
+            // timeout and retries (each silent station costs timeout x (retries + 1)); TryClose
+            // puts the earlier session back.
+            bool opened = Modbus_Poll.modbus.Open(ThmFactoryControl.portName,
+                int.Parse(this.baudrates[ThmFactoryControl.portRateIndex]), 8,
+                this.parity[ThmFactoryControl.frameTypeIndex], this.stopbits[ThmFactoryControl.frameTypeIndex],
+                ThmFactoryControl.portReadTimeout, ThmFactoryControl.portWriteTimeout, ThmFactoryControl.portMaxTrial, true);
+
             for (int id = STATION_ID_FIRST; id <= STATION_ID_LAST; id++)
             {
-                if (this.stopRequested || !Modbus_Poll.modbus.TryOpenNow)
+                if (!opened || this.stopRequested || !Modbus_Poll.modbus.TryOpenNow)
                 {
                     break;
                 }

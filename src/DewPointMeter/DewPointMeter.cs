@@ -377,7 +377,7 @@ namespace DPM
 			buttonApply.Enabled = false;
 			Application.DoEvents();
 			// Convert.ToByte throws on empty text or a number above 255.
-			ThmFactoryControl.unitTargetStationID = Convert.ToByte(textBoxStationID.Text);
+			byte stationID = Convert.ToByte(textBoxStationID.Text);
 			ThmFactoryControl.portRateIndex = comboBoxBaud.SelectedIndex;
 			ThmFactoryControl.frameTypeIndex = comboBoxData.SelectedIndex;
 			if (!Modbus_Poll.modbus.Close())
@@ -402,7 +402,7 @@ namespace DPM
 				{
 					// Settings are written back only after Open succeeds, so a failed attempt
 					// leaves the previous configuration in ThmFactoryControl.
-					ThmFactoryControl.unitTargetStationID = Convert.ToByte(textBoxStationID.Text);
+					ThmFactoryControl.unitTargetStationID = stationID;
 					Modbus_Poll.modbus.CheckStationID = true;
 
 					// Update Serial Function Parameters
