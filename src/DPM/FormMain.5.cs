@@ -379,6 +379,7 @@ namespace DPM
                 {
                     plot_chart.Series[i].Points.RemoveAt(0);
                 }
+                _plot_data_time.RemoveAt(0);
             }
             else
             {
