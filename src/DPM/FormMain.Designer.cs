@@ -410,9 +410,9 @@ namespace DPM
         private float currentPeriod = float.NaN;
         private bool[] bDisplayCTA = new bool[4];
         // Quantity names of the four live values (labelQuantity1..4).
-        private string[] strMeasures = new string[] { "RH", "T", "Td", "Tb" };
+        private string[] strMeasures = new string[] { "T", "RH", "Td", "Tb" };
         // Quantity shown as value 1, an index into output_quantity_list / output_unit_list.
-        private int meas_ch1_index = 0;
+        private int meas_ch1_index = 1;
         // Display formats of channel 1 and 2 from the menu block's decimal points.
         private string meas_ch1_fmt = "F2";
         private string meas_ch2_fmt = "F2";

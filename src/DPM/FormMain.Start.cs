@@ -78,8 +78,8 @@ namespace DPM
             BufferToTable2();
 
             // chart of the four display channels
-            plot_init(new String[] { "RH", "T", "Td", "Tb" },
-                      new String[] { "%", "°C", "°C", "°C" },
+            plot_init(new String[] { "T", "RH", "Td", "Tb" },
+                      new String[] { "°C", "%", "°C", "°C" },
                       new Color[] { Color.Red, Color.Blue, Color.Green, Color.DarkOrange },
                       0, 0, 0, 0, 100);
 

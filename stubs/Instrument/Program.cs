@@ -247,7 +247,7 @@ class Program
     }
 
     /// <summary>
-    /// The five live floats: RH %, temperature °C, dew point °C, sensor temperature °C and the
+    /// The five live floats: temperature °C, RH %, dew point °C, sensor temperature °C and the
     /// humidity sensor's period, moving slowly with the clock; the offsets at 1872 apply.
     /// </summary>
     static void UpdateLiveValues()
@@ -262,8 +262,8 @@ class Program
         double td = b * gamma / (a - gamma);
         double tb = t + 0.4;
         double period = Math.Round(10000.0 + 30.0 * rh);
-        SetFloat(LIVE_VALUES, (float)rh);
-        SetFloat(LIVE_VALUES + 4, (float)t);
+        SetFloat(LIVE_VALUES, (float)t);
+        SetFloat(LIVE_VALUES + 4, (float)rh);
         SetFloat(LIVE_VALUES + 8, (float)td);
         SetFloat(LIVE_VALUES + 12, (float)tb);
         SetFloat(LIVE_VALUES + 16, (float)period);
@@ -464,12 +464,12 @@ class Program
         if (count == 2 && address >= RH_TABLE_Y && address < RH_TABLE_Y + 40)
         {
             UpdateLiveValues();
-            SetFloat(address - 40, GetFloat(LIVE_VALUES));
+            SetFloat(address - 40, GetFloat(LIVE_VALUES + 4));
         }
         if (count == 2 && address >= T_TABLE_Y && address < T_TABLE_Y + 40)
         {
             UpdateLiveValues();
-            SetFloat(address - 40, GetFloat(LIVE_VALUES + 4));
+            SetFloat(address - 40, GetFloat(LIVE_VALUES));
         }
         // Table reset command: argument 187 empties table 1, 188 table 2.
         if (address <= MAIN_FUNCTION && end > MAIN_FUNCTION + 2 && GetU16(MAIN_FUNCTION) == COMMAND_RESET)

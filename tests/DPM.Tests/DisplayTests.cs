@@ -88,9 +88,9 @@ namespace DPM.Tests
                 Click(form, "timerDisplay_Tick");
                 float[] live = Rig.Floats(1904, 5);
 
-                float rh = float.Parse(Rig.Get<Label>(form, "labelValue1").Text, CultureInfo.CurrentCulture);
-                Assert.InRange(rh, live[0] - 0.1f, live[0] + 0.1f);
-                Assert.Equal("N/A", Rig.Get<Label>(form, "labelValue2").Text);
+                float rh = float.Parse(Rig.Get<Label>(form, "labelValue2").Text, CultureInfo.CurrentCulture);
+                Assert.InRange(rh, live[1] - 0.1f, live[1] + 0.1f);
+                Assert.Equal("N/A", Rig.Get<Label>(form, "labelValue1").Text);
                 Assert.Equal("N/A", Rig.Get<Label>(form, "labelValue3").Text);
                 Assert.Equal("N/A", Rig.Get<Label>(form, "labelValue4").Text);
                 Assert.StartsWith("Period 1", Rig.Get<Label>(form, "labNowPd").Text);
@@ -101,8 +101,9 @@ namespace DPM.Tests
                 {
                     Assert.Single(s.Points);
                 }
-                Assert.InRange(chart.Series[0].Points[0].YValues[0], live[0] - 0.1, live[0] + 0.1);
-                Assert.True(chart.Series[1].Points[0].IsEmpty);
+                Assert.True(chart.Series[0].Points[0].IsEmpty);
+                Assert.InRange(chart.Series[1].Points[0].YValues[0], live[1] - 0.1, live[1] + 0.1);
+                Assert.True(Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, 1876, 1, new float[] { 0f }));
             }
             finally
             {
@@ -281,7 +282,7 @@ namespace DPM.Tests
 
                 string[] lines = File.ReadAllLines(path);
                 Assert.Equal(3, lines.Length);
-                Assert.Equal("Time,OUT1 RH [%],OUT2 T [°C],OUT3 Td [°C],OUT4 Tb [°C]", lines[0]);
+                Assert.Equal("Time,OUT1 T [°C],OUT2 RH [%],OUT3 Td [°C],OUT4 Tb [°C]", lines[0]);
                 Assert.EndsWith(",50.5,20,NaN,21", lines[1]);
                 Assert.EndsWith(",51.5,22,11,23", lines[2]);
             }
@@ -343,7 +344,7 @@ namespace DPM.Tests
 
                 string[] lines = File.ReadAllLines(path);
                 Assert.Equal(3, lines.Length);
-                Assert.StartsWith("Time,OUT1 RH [%]", lines[0]);
+                Assert.StartsWith("Time,OUT1 T [°C]", lines[0]);
                 Assert.EndsWith(",4.5,9,1,7", lines[1]);
                 Assert.EndsWith(",14.5,29,1,7", lines[2]);
             }

@@ -360,8 +360,8 @@ namespace DPM.Tests
                 Assert.Equal(Rig.Get<float>(form, "currentPeriod").ToString("F3"), value1.Text);
 
                 period.Checked = false;
-                Assert.Equal("RH", Rig.Get<Label>(form, "labelQuantity1").Text);
-                Assert.Equal("OUT1 RH [%RH]", series.Name);
+                Assert.Equal("T", Rig.Get<Label>(form, "labelQuantity1").Text);
+                Assert.Equal("OUT1 T [°C]", series.Name);
                 Assert.InRange(float.Parse(value1.Text), 0f, 100f);
                 Assert.Equal(2, value1.Text.Length - value1.Text.IndexOf('.') - 1);
             }
