@@ -49,28 +49,6 @@ namespace DPM.Tests
             }
         }
 
-        /// <summary>
-        /// Acts on the next dialog of type T opened from inside an answered dialog (Mono does not
-        /// fire Rig's answer timer again while its tick runs, so nested dialogs get their own).
-        /// </summary>
-        static void Nested<T>(Action<T> act) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is T && f.Visible)
-                    {
-                        timer.Dispose();
-                        act((T)f);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void ConfigApplyOpensThePortWithTheChosenSettingsAndTheMenuTitleAndStatusFollow()
         {
@@ -226,7 +204,7 @@ namespace DPM.Tests
                 {
                     PortListed(d);
                     Rig.Get<ComboBox>(d, "comboBoxBaud").SelectedIndex = 1;
-                    Nested<Scan>(s =>
+                    Rig.AnswerWhere(f => f is Scan, s =>
                     {
                         PumpUntil(() => ThmFactoryControl.mb_device_count > 0);
                         probeBaud = Rig.Get<int>(typeof(Modbus_Poll.modbus), "baudRate");
@@ -280,7 +258,7 @@ namespace DPM.Tests
                 Rig.Answer<FormInterface>(d =>
                 {
                     PortListed(d);
-                    Nested<AckBox>(a =>
+                    Rig.AnswerWhere(f => f is AckBox, a =>
                     {
                         ack = Rig.Texts(a);
                         a.Close();

@@ -21,29 +21,6 @@ namespace DPM.Tests
             Rig.Call(form, handler, null, EventArgs.Empty);
         }
 
-        /// <summary>
-        /// Answers the next common dialog (ColorDialog, SaveFileDialog: a CommonDialog whose window
-        /// is a form of Mono's own): act runs on that form when it shows.
-        /// </summary>
-        static void AnswerCommonDialog(Action<Form> act)
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.Visible && f.GetType().DeclaringType == typeof(CommonDialog))
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        act(f);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         static T Find<T>(Control c, Func<T, bool> match) where T : Control
         {
             T t = c as T;
@@ -65,7 +42,7 @@ namespace DPM.Tests
         /// <summary>Types a full path into the save dialog's file name box and presses Save.</summary>
         static void AnswerSave(string path)
         {
-            AnswerCommonDialog(f =>
+            Rig.AnswerWhere(d => d.GetType().DeclaringType == typeof(CommonDialog), f =>
             {
                 Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 Find<Button>(f, b => b.Text == "Save").PerformClick();
@@ -130,7 +107,7 @@ namespace DPM.Tests
                 Click(form, "plot_buttonChName_Click");
                 Assert.Equal("OUT2", Rig.Get<Button>(form, "plot_buttonChName").Text);
                 Rig.Get<ColorDialog>(form, "plot_colorDialogLine").Color = Color.Magenta;
-                AnswerCommonDialog(f => Find<Button>(f, b => b.Text == "OK").PerformClick());
+                Rig.AnswerWhere(d => d.GetType().DeclaringType == typeof(CommonDialog), f => Find<Button>(f, b => b.Text == "OK").PerformClick());
                 Click(form, "plot_buttonChColor_Click");
                 Assert.Equal(Color.Magenta.ToArgb(), chart.Series[1].Color.ToArgb());
                 Assert.Equal(Color.Magenta.ToArgb(), area.AxisY2.LabelStyle.ForeColor.ToArgb());

@@ -42,40 +42,16 @@ namespace DPM.Tests
             return C<ToolStripStatusLabel>(form, "toolStripStatusLabelCtrl").Text;
         }
 
-        /// <summary>
-        /// Answers the next dialog that match picks (a MessageBox or a file dialog, whose types
-        /// Rig.Answer cannot name): records its text in Rig.Seen and runs act on it.
-        /// </summary>
-        static void AnswerDialog(Func<Form, bool> match, Action<Form> act)
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.Visible && match(f))
-                    {
-                        timer.Stop();
-                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        Rig.Seen.Add(f.Text + "|" + (text != null ? text.GetValue(f) : ""));
-                        f.BeginInvoke(new MethodInvoker(() => act(f)));
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         /// <summary>Closes the next MessageBox with OK.</summary>
         static void AnswerMessageBox()
         {
-            AnswerDialog(f => f.GetType().Name == "MessageBoxForm", f => f.Close());
+            Rig.AnswerWhere(f => f.GetType().Name == "MessageBoxForm", f => f.Close());
         }
 
         /// <summary>Types path into the next file dialog and presses its Save / Open button.</summary>
         static void AnswerFileDialog(string path)
         {
-            AnswerDialog(f => f.GetType().Name == "DialogForm", f =>
+            Rig.AnswerWhere(f => f.GetType().Name == "DialogForm", f =>
             {
                 foreach (Control c in f.Controls)
                 {
