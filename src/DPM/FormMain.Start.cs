@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Globalization;
-using System.IO.Ports;
 using System.Resources;
 using System.Text;
 using System.Threading;
@@ -92,10 +91,7 @@ namespace DPM
             {
                 comboBoxDeviceBaudRate.Items.Add(rate.ToString());
             }
-            comboBoxDeviceFrameType.Items.AddRange(new object[]
-            {
-                "None-8Bit-1Stop", "None-8Bit-2Stop", "Even-8Bit-1Stop", "Even-8Bit-2Stop", "Odd-8Bit-1Stop", "Odd-8Bit-2Stop"
-            });
+            comboBoxDeviceFrameType.Items.AddRange(FormInterface.dataTypes);
             // the offset Apply button shows its state label after each press: one state, its own text
             buttonOffsetApply.SetStates(1, new string[] { buttonOffsetApply.Text });
 
@@ -143,22 +139,11 @@ namespace DPM
             ThmFactoryControl.unitTargetStationID = unitTargetStationID;
             ThmFactoryControl.unitConnect = unitConnect;
 
-            string[] typeMap = new string[]
-            {
-                "None-8Bit-1Stop",
-                "None-8Bit-2Stop",
-                "Even-8Bit-1Stop",
-                "Even-8Bit-2Stop",
-                "Odd-8Bit-1Stop",
-                "Odd-8Bit-2Stop"
-            };
-            Parity[] parityMap = new Parity[] { Parity.None, Parity.None, Parity.Even, Parity.Even, Parity.Odd, Parity.Odd };
-            StopBits[] stopMap = new StopBits[] { StopBits.One, StopBits.Two, StopBits.One, StopBits.Two, StopBits.One, StopBits.Two };
-            int type = Array.IndexOf(typeMap, portDataType);
+            int type = Array.IndexOf(FormInterface.dataTypes, portDataType);
             if (type >= 0)
             {
-                ThmFactoryControl.portParity = parityMap[type];
-                ThmFactoryControl.portStopBits = stopMap[type];
+                ThmFactoryControl.portParity = FormInterface.parity[type];
+                ThmFactoryControl.portStopBits = FormInterface.stopbits[type];
             }
         }
 

@@ -29,14 +29,6 @@ namespace DPM
         /// </summary>
         const ushort FW_VERSION_WORDS = 5;
 
-        /// <summary>
-        /// The texts of FormInterface's baud and frame lists, indexed the same way.
-        /// </summary>
-        string[] baudrates = new string[] { "9600", "19200", "38400", "57600", "115200" };
-        string[] dataTypes = new string[] { "None-8Bit-1Stop", "None-8Bit-2Stop", "Even-8Bit-1Stop", "Even-8Bit-2Stop", "Odd-8Bit-1Stop", "Odd-8Bit-2Stop" };
-        System.IO.Ports.Parity[] parity = new System.IO.Ports.Parity[] { System.IO.Ports.Parity.None, System.IO.Ports.Parity.None, System.IO.Ports.Parity.Even, System.IO.Ports.Parity.Even, System.IO.Ports.Parity.Odd, System.IO.Ports.Parity.Odd };
-        System.IO.Ports.StopBits[] stopbits = new System.IO.Ports.StopBits[] { System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two, System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two, System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two };
-
         delegate void ui_cb_station(int id);
         delegate void ui_cb_found(string text);
 
@@ -61,8 +53,8 @@ namespace DPM
         {
             this.InitializeComponent();
             this.Text = "Scan " + ThmFactoryControl.portName + " "
-                + this.baudrates[ThmFactoryControl.portRateIndex] + " "
-                + this.dataTypes[ThmFactoryControl.frameTypeIndex];
+                + FormInterface.baudrates[ThmFactoryControl.portRateIndex].ToString() + " "
+                + FormInterface.dataTypes[ThmFactoryControl.frameTypeIndex];
         }
 
         private void Scan_Shown(object sender, EventArgs e)
@@ -90,8 +82,8 @@ namespace DPM
             // timeout and retries (each silent station costs timeout x (retries + 1)); TryClose
             // puts the earlier session back.
             bool opened = Modbus_Poll.modbus.Open(ThmFactoryControl.portName,
-                int.Parse(this.baudrates[ThmFactoryControl.portRateIndex]), 8,
-                this.parity[ThmFactoryControl.frameTypeIndex], this.stopbits[ThmFactoryControl.frameTypeIndex],
+                FormInterface.baudrates[ThmFactoryControl.portRateIndex], 8,
+                FormInterface.parity[ThmFactoryControl.frameTypeIndex], FormInterface.stopbits[ThmFactoryControl.frameTypeIndex],
                 ThmFactoryControl.portReadTimeout, ThmFactoryControl.portWriteTimeout, ThmFactoryControl.portMaxTrial, true);
 
             for (int id = STATION_ID_FIRST; id <= STATION_ID_LAST; id++)
@@ -122,8 +114,8 @@ namespace DPM
                 ThmFactoryControl.mb_device[n].id = (byte)id;
                 ThmFactoryControl.mb_device[n].baud_id = ThmFactoryControl.portRateIndex;
                 ThmFactoryControl.mb_device[n].data_type = ThmFactoryControl.frameTypeIndex;
-                ThmFactoryControl.mb_device[n].baud_string = this.baudrates[ThmFactoryControl.portRateIndex];
-                ThmFactoryControl.mb_device[n].data_type_string = this.dataTypes[ThmFactoryControl.frameTypeIndex];
+                ThmFactoryControl.mb_device[n].baud_string = FormInterface.baudrates[ThmFactoryControl.portRateIndex].ToString();
+                ThmFactoryControl.mb_device[n].data_type_string = FormInterface.dataTypes[ThmFactoryControl.frameTypeIndex];
                 ThmFactoryControl.mb_device[n].model_name = registers_to_string(name);
                 ThmFactoryControl.mb_device[n].fw_version = fw_version;
                 ThmFactoryControl.mb_device_count = n + 1;

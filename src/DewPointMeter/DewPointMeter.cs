@@ -183,14 +183,14 @@ namespace DPM
 	}
 	public class FormInterface : Form
 	{
-		int[] baudrates = new int[] { 9600, 19200, 38400, 57600, 115200 };
+		internal static int[] baudrates = new int[] { 9600, 19200, 38400, 57600, 115200 };
 		/// <summary>
 		/// These three arrays are parallel: comboBoxData.SelectedIndex picks the label, the parity
 		/// and the stop bits from the same position. Data bits are fixed at 8 in the Open call.
 		/// </summary>
-		string[] dataTypes = new string[] { "None-8Bit-1Stop", "None-8Bit-2Stop", "Even-8Bit-1Stop", "Even-8Bit-2Stop", "Odd-8Bit-1Stop", "Odd-8Bit-2Stop" };
-		System.IO.Ports.Parity[] parity = new System.IO.Ports.Parity[] { System.IO.Ports.Parity.None, System.IO.Ports.Parity.None, System.IO.Ports.Parity.Even, System.IO.Ports.Parity.Even, System.IO.Ports.Parity.Odd, System.IO.Ports.Parity.Odd };
-		System.IO.Ports.StopBits[] stopbits = new System.IO.Ports.StopBits[] { System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two, System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two, System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two };
+		internal static string[] dataTypes = new string[] { "None-8Bit-1Stop", "None-8Bit-2Stop", "Even-8Bit-1Stop", "Even-8Bit-2Stop", "Odd-8Bit-1Stop", "Odd-8Bit-2Stop" };
+		internal static System.IO.Ports.Parity[] parity = new System.IO.Ports.Parity[] { System.IO.Ports.Parity.None, System.IO.Ports.Parity.None, System.IO.Ports.Parity.Even, System.IO.Ports.Parity.Even, System.IO.Ports.Parity.Odd, System.IO.Ports.Parity.Odd };
+		internal static System.IO.Ports.StopBits[] stopbits = new System.IO.Ports.StopBits[] { System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two, System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two, System.IO.Ports.StopBits.One, System.IO.Ports.StopBits.Two };
 
 		/// <summary>
 		/// Sorted COM numbers currently listed in comboBoxPort. TimerElapsed diffs a fresh scan
