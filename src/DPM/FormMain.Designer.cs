@@ -336,8 +336,8 @@ namespace DPM
         private int ModbusBaud;
         private int ModbusParity;
         private int ModbusStopBit;
-        // Baud rates by baud index (comboBoxDeviceBaudRate, the block's BAUD, register 50).
-        private static int[] baudrates = new int[] { 9600, 19200, 38400, 57600, 115200 };
+        // Baud rates by baud index (comboBoxDeviceBaudRate, the block's BAUD, register 50): the serial setup dialog's table.
+        private static int[] baudrates = FormInterface.baudrates;
         // Index 11 of the test error tables; offset 21 of the menu block (DIHI2), half of the 42 info words.
         private const int OriginalDataGroup = 11;
         private const int OriginalDataGroup2 = 21;

@@ -7,10 +7,10 @@ namespace DPM
 		// Language of the texts that get_local_string serves: "en", "zh-TW" or "zh-CN" (INI [FILE] Language).
 		private string _Lang = "en";
 
-		// Reads Strings.resx and its zh-TW / zh-CN satellites for the current UI culture.
+		// Reads the Strings.zh-TW / Strings.zh-CN satellites for the current UI culture.
 		private System.Resources.ResourceManager _LangRm;
 
-		// English texts: { name, text }, the same as Strings.resx.
+		// English texts: { name, text }, also served when a satellite lacks a name.
 		private static readonly string[,] _string_table =
 		{
 			{ "Calib_ALL_Backup", "Calib Backup " },

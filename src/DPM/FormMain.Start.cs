@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.Resources;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -50,23 +49,6 @@ namespace DPM
             tabControlMain.Controls.Remove(tabPageEng1);
             mainTabControl_index_Factory = -1;
             mainTabControl_index_Eng1 = -1;
-
-            // factory buttons, shown again by enable_factory_ui
-            checkBoxOut1_rh_pd.Visible = false;
-            but_TempOffset.Visible = false;
-            but_TempOffCler.Visible = false;
-            buttonInterApply.Visible = false;
-            but_RhOffset.Visible = false;
-            but_RhOffCler.Visible = false;
-            buttonInterApply2.Visible = false;
-            butWriteTableRH.Visible = false;
-            butWriteTableT.Visible = false;
-            labTempResponse.Visible = false;
-            labRhResponse.Visible = false;
-            numericUpDownTempResponse.Visible = false;
-            numericUpDownRhResponse.Visible = false;
-            label12.Visible = false;
-            textBox_temperature_offset.Visible = false;
 
             // linear tables: 10 rows of input / output
             inter_grid_init(dataGridViewInter);
@@ -239,10 +221,7 @@ namespace DPM
                     Modbus_Poll.modbus.CheckStationID = true;
                 }
                 ThmFactoryControl.portOpen = Modbus_Poll.modbus.IsOpen();
-                if (!ThmFactoryControl.portOpen)
-                {
-                    ThmFactoryControl.ctrlStatus = get_local_string("MB_Port_Error") + " " + ThmFactoryControl.portName;
-                }
+                ThmFactoryControl.ctrlStatus = ThmFactoryControl.portOpen ? "" : get_local_string("MB_Port_Error") + " " + ThmFactoryControl.portName;
             }
 
             openToolStripMenuItem.Text = ThmFactoryControl.portOpen ? get_local_string("MB_Close") : get_local_string("MB_Open");
@@ -271,6 +250,11 @@ namespace DPM
             ini_write_modbus_all(ThmFactoryControl.portOpen);
             if (ThmFactoryControl.portOpen)
             {
+                // a port error left by an earlier Open no longer holds
+                if (ThmFactoryControl.ctrlStatus.StartsWith(get_local_string("MB_Port_Error")))
+                {
+                    ThmFactoryControl.ctrlStatus = "";
+                }
                 timerDisplay_Enable();
             }
             InitFormTitle();
@@ -310,10 +294,12 @@ namespace DPM
 
         /// <summary>
         /// Checks the Log Interval item that matches _plot_logger_interval (seconds, one display
-        /// tick each).
+        /// tick each), and starts the average of a running log again, as starting a log does.
         /// </summary>
         private void LogInterval_check_update()
         {
+            _plot_logger_buffer_index = 0;
+            Array.Clear(_plot_logger_buffer, 0, _plot_logger_buffer.Length);
             LogInterval1sToolStripMenuItem.Checked = (_plot_logger_interval == 1);
             LogInterval10sToolStripMenuItem.Checked = (_plot_logger_interval == 10);
             LogInterval30sToolStripMenuItem.Checked = (_plot_logger_interval == 30);
@@ -421,6 +407,18 @@ namespace DPM
             labelInfo_ModelName.Text = info_read_string(Regs.modelName, 8);
             labelInfo_FwVer.Text = info_read_string(Regs.firmwareVersion, 5);
             labelInfo_SerialNo.Text = info_read_string(Regs.serialNo, 8);
+            // model description: the text from 250 up to sys_reserved
+            label9.Text = info_read_string(Regs.modelDescript, (Regs.sys_reserved - Regs.modelDescript) / 2);
+
+            // RS-485: station ID, baud and frame, as the status bar shows them
+            ushort rsId = 0, rsBaud = 0, rsType = 0;
+            labelRS485.Text = ThmFactoryControl.gth_read_setting(ref rsId, ref rsBaud, ref rsType)
+                ? "ID " + rsId.ToString() + " " + FormInterface.baudrates[rsBaud].ToString() + " " + FormInterface.dataTypes[rsType] : na;
+
+            // output mask (label43) and quantity mask (label45)
+            ushort mask = 0;
+            label43.Text = Modbus_Poll.modbus.ReadSingleUInt16(id, Regs.outputMask, ref mask) ? "0x" + mask.ToString("X4") : na;
+            label45.Text = Modbus_Poll.modbus.ReadSingleUInt16(id, Regs.quantityMask, ref mask) ? "0x" + mask.ToString("X4") : na;
 
             ushort checksum = 0;
             labelInfo_FwChkSum.Text = Modbus_Poll.modbus.ReadSingleUInt16(id, Regs.firmwareChecksum, ref checksum)
@@ -472,7 +470,7 @@ namespace DPM
         }
 
         /// <summary>
-        /// ASCII text held in words registers from reg, low byte first, up to the first NUL.
+        /// ASCII text held in words registers from reg (Scan.registers_to_string).
         /// </summary>
         private string info_read_string(ushort reg, int words)
         {
@@ -481,22 +479,7 @@ namespace DPM
             {
                 return get_local_string("Info_NA");
             }
-            byte[] text = new byte[words * 2];
-            int end = text.Length;
-            for (int i = 0; i < words; ++i)
-            {
-                text[2 * i] = (byte)buffer[i];
-                text[2 * i + 1] = (byte)(buffer[i] >> 8);
-            }
-            for (int i = 0; i < text.Length; ++i)
-            {
-                if (text[i] == 0)
-                {
-                    end = i;
-                    break;
-                }
-            }
-            return Encoding.ASCII.GetString(text, 0, end).Trim();
+            return Scan.registers_to_string(buffer);
         }
 
         /// <summary>

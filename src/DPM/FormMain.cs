@@ -43,8 +43,14 @@ namespace DPM
          adjustItem.Text = "Set DAC Calib Points";
          adjustItem.Click += new System.EventHandler(this.Menu_Set_DAC_Points_ClickHandler);
          fileToolStripMenuItem.DropDownItems.Add(adjustItem);
-         fileToolStripMenuItem.DropDownItems.Add("Test Error Table", null, (s, e) => new ErrorTable().ShowDialog());
-         fileToolStripMenuItem.DropDownItems.Add("Offset Adjust", null, this.buttonFat_Offset_Click);
+         ToolStripMenuItem errorTableItem = new ToolStripMenuItem();
+         errorTableItem.Text = "Test Error Table";
+         errorTableItem.Click += new System.EventHandler(this.Menu_Test_Error_Table_ClickHandler);
+         fileToolStripMenuItem.DropDownItems.Add(errorTableItem);
+         ToolStripMenuItem offsetItem = new ToolStripMenuItem();
+         offsetItem.Text = "Offset Adjust";
+         offsetItem.Click += new System.EventHandler(this.buttonFat_Offset_Click);
+         fileToolStripMenuItem.DropDownItems.Add(offsetItem);
          
          // select T normalize
          label12.Visible              = true;
@@ -123,6 +129,12 @@ namespace DPM
          ThmFactoryControl.LoadDACPoints();
          DPM.Calib.SetDAC setdac = new DPM.Calib.SetDAC();
          setdac.ShowDialog();
+      }
+
+      private void Menu_Test_Error_Table_ClickHandler(Object sender, EventArgs e)
+      {
+         ErrorTable errorTable = new ErrorTable();
+         errorTable.ShowDialog();
       }
 
       /// <summary>

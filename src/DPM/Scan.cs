@@ -130,7 +130,7 @@ namespace DPM
         /// ASCII text held in registers, low byte first, up to the first zero byte. For example
         /// the words 0x5044, 0x004D read "DPM".
         /// </summary>
-        private static string registers_to_string(ushort[] regs)
+        internal static string registers_to_string(ushort[] regs)
         {
             byte[] bytes = new byte[regs.Length * 2];
             int length = 0;

@@ -39,6 +39,8 @@ class Program
     const int T_CAL_POINT_LOW = 150;
     const int RH_CALIBRATION_DATE = 188;
     const int SYSTEM_STATUS = 232;
+    const int OUTPUT_MASK = 240;
+    const int QUANTITY_MASK = 242;
     const int CALIBRATION_DATE = 248;
     const int MODEL_DESCRIPT = 250;
     const int MANUFACTURING = 276;
@@ -161,6 +163,9 @@ class Program
         SetU16(RH_CALIBRATION_DATE + 2, (11 << 8) | 20);
         SetU16(CALIBRATION_DATE, (((23 << 4) | 11) << 5) | 20);
         SetU16(SYSTEM_STATUS, 0);
+        // A bit per output (OUT1, OUT2, relay) and per quantity of the program's output list.
+        SetU16(OUTPUT_MASK, 0x0007);
+        SetU16(QUANTITY_MASK, 0x007F);
         // Bit 0: factory calibration data in use (primary).
         SetU16(MANUFACTURING, 1);
 

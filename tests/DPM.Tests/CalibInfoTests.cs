@@ -302,12 +302,17 @@ namespace DPM.Tests
                 Assert.Equal("75.00% / 11.00%", text("labelInfo_RH"));
                 Assert.Equal("40.00°C / 10.00°C", text("labelInfo_TEMP"));
                 Assert.Equal("ON", text("labelInfo_FactoryMode"));
+                Assert.Equal("RH/T Dewpoint Meter", text("label9"));
+                Assert.Equal("ID 1 9600 None-8Bit-1Stop", text("labelRS485"));
+                Assert.Equal("0x0007", text("label43"));
+                Assert.Equal("0x007F", text("label45"));
 
                 Rig.StopInstrument();
                 Rig.Call(form, "info_read_all");
                 Assert.Equal("N/A", text("labelInfo_ModelName"));
                 Assert.Equal("N/A", text("labelInfo_RHCalDate"));
                 Assert.Equal("N/A", text("labelInfo_RH"));
+                Assert.Equal("N/A", text("labelRS485"));
             }
             finally
             {

@@ -55,6 +55,11 @@ namespace DPM.Tests
             FormMain form = Rig.Start(open: false);
             try
             {
+                // a failed Interface > Open shows its port error until the port opens
+                Rig.StopInstrument();
+                Rig.Call(form, "openToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("Port Error COM1", Rig.Get<ToolStripStatusLabel>(form, "toolStripStatusLabelCtrl").Text);
+                Rig.StartInstrument();
                 Rig.Answer<FormInterface>(d =>
                 {
                     PortListed(d);
@@ -76,6 +81,7 @@ namespace DPM.Tests
                 Assert.Equal("Close", Rig.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").Text);
                 Assert.EndsWith("ID 1 - Connected", form.Text);
                 Assert.EndsWith("19200 Even-8Bit-1Stop Opened", Rig.Get<ToolStripStatusLabel>(form, "toolStripStatusLabelMb").Text);
+                Assert.Equal("", Rig.Get<ToolStripStatusLabel>(form, "toolStripStatusLabelCtrl").Text);
                 Assert.Contains("portRate=19200", File.ReadAllText(ThmFactoryControl.FileNameIni));
                 Assert.Equal(new ushort[] { 1 }, Rig.Words(48, 1));
             }
@@ -286,8 +292,12 @@ namespace DPM.Tests
             string ini = ThmFactoryControl.FileNameIni;
             try
             {
+                Rig.StopInstrument();
+                Rig.Call(form, "openToolStripMenuItem_Click", null, EventArgs.Empty);
+                Rig.StartInstrument();
                 Rig.Call(form, "openToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.True(ThmFactoryControl.portOpen);
+                Assert.Equal("", Rig.Get<ToolStripStatusLabel>(form, "toolStripStatusLabelCtrl").Text);
                 Assert.True(Rig.Get<System.Windows.Forms.Timer>(form, "timerDisplay").Enabled);
                 Assert.Equal("Close", Rig.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").Text);
                 Assert.EndsWith("Connected", form.Text);

@@ -315,15 +315,19 @@ namespace DPM.Tests
                     // a NaN sample counts as the last good one
                     Rig.Call(form, "plot_add", new float[] { i, 2 * i, i == 5 ? float.NaN : 1, 7 });
                 }
+                // a new interval drops the average begun at the old one
+                Click(form, "LogIntervalToolStripMenuItem_1_Click");
+                Rig.Call(form, "plot_add", new float[] { 30, 60, 1, 7 });
                 Click(form, "plot_buttonLog_Click");
                 Assert.Equal("Log (OFF)", Rig.Get<Button>(form, "plot_buttonLog").Text);
                 Assert.Equal(CheckState.Unchecked, Rig.Get<ToolStripMenuItem>(form, "LockTabStripMenuItem").CheckState);
 
                 string[] lines = File.ReadAllLines(path);
-                Assert.Equal(3, lines.Length);
+                Assert.Equal(4, lines.Length);
                 Assert.StartsWith("Time,OUT1 T [°C]", lines[0]);
                 Assert.EndsWith(",4.5,9,1,7", lines[1]);
                 Assert.EndsWith(",14.5,29,1,7", lines[2]);
+                Assert.EndsWith(",30,60,1,7", lines[3]);
             }
             finally
             {
