@@ -1,8 +1,8 @@
 // Stand-in for System.Windows.Forms.DataVisualization.Charting (the .NET Framework chart control).
 // Mono's assembly throws NotImplementedException on the first ChartAreas.Add. This plain version
-// keeps the chart areas, axes, legends, series and points that the program uses, draws the series
-// of the first chart area as lines or points with its axes, titles and legend, zooms an axis by
-// mouse selection, and saves the drawing as an image.
+// keeps the chart areas, axes, legend, series and labelled points that the program uses, draws the
+// series of the first chart area as lines with its axes, titles and a legend at the bottom, zooms an
+// axis by mouse selection, and saves the drawing as an image.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,11 +19,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public enum AxisType { Primary, Secondary }
 
-    public enum Docking { Top, Right, Bottom, Left }
+    public enum Docking { Bottom = 2 }
 
     public enum IntervalAutoMode { FixedCount, VariableCount }
 
-    public enum SeriesChartType { Point = 0, FastPoint = 1, Line = 3, Spline = 4, StepLine = 5, FastLine = 6 }
+    public enum SeriesChartType { Line = 3, Spline = 4, StepLine = 5 }
 
     public enum ChartImageFormat { Bmp = 2 }
 
@@ -67,7 +67,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
     }
 
-    /// <summary>The chart's areas, legends or series, indexed by position or by name.</summary>
+    /// <summary>The chart's areas, legends or series, indexed by position.</summary>
     public class ChartNamedElementCollection<T> : Collection<T> where T : ChartNamedElement
     {
         readonly Chart chart;
@@ -75,21 +75,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal ChartNamedElementCollection(Chart chart)
         {
             this.chart = chart;
-        }
-
-        public T this[string name]
-        {
-            get
-            {
-                foreach (T item in this)
-                {
-                    if (item.Name == name)
-                    {
-                        return item;
-                    }
-                }
-                throw new ArgumentException("No chart element named '" + name + "'.");
-            }
         }
 
         protected override void InsertItem(int index, T item)
@@ -172,7 +157,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (Series series in ShownSeries())
             {
                 bool secondary = series.YAxisType == AxisType.Secondary;
-                bool indexed = series.Points.Indexed;
                 for (int i = 0; i < series.Points.Count; i++)
                 {
                     DataPoint point = series.Points[i];
@@ -180,7 +164,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     {
                         continue;
                     }
-                    Widen(ref xMin, ref xMax, series.XPosition(i, indexed));
+                    Widen(ref xMin, ref xMax, i + 1);
                     if (secondary)
                     {
                         Widen(ref y2Min, ref y2Max, point.YValues[0]);
@@ -427,11 +411,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             get { double low, high; axis.GetView(out low, out high); return low; }
         }
 
-        public double ViewMaximum
-        {
-            get { double low, high; axis.GetView(out low, out high); return high; }
-        }
-
         /// <summary>Shows viewStart..viewEnd of the axis.</summary>
         public void Zoom(double viewStart, double viewEnd)
         {
@@ -501,7 +480,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class Legend : ChartNamedElement
     {
         bool enabled = true;
-        Docking docking = Docking.Right;
+        Docking docking = Docking.Bottom;
         Color backColor = Color.Empty;
 
         public Legend()
@@ -588,7 +567,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             set { chartArea = value ?? ""; Changed(); }
         }
 
-        /// <summary>Name of the legend it is listed in; empty: the first one.</summary>
+        /// <summary>Name of the legend it is listed in; the first legend lists every shown series.</summary>
         public string Legend
         {
             get { return legend; }
@@ -596,13 +575,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
 
         public DataPointCollection Points { get; private set; }
-
-        /// <summary>The X position of point i: its XValue, or its number (1, 2, ...) when the
-        /// series is indexed (every XValue 0, as when the X values given were labels).</summary>
-        internal double XPosition(int i, bool indexed)
-        {
-            return indexed ? i + 1 : Points[i].XValue;
-        }
 
         internal void ChangedPoints()
         {
@@ -615,13 +587,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
         Color color = Color.Empty;
         string axisLabel = "";
 
-        internal DataPoint(ChartElement parent, double xValue, double[] yValues) : base(parent)
+        internal DataPoint(ChartElement parent, double[] yValues) : base(parent)
         {
-            XValue = xValue;
             YValues = yValues;
         }
 
-        public double XValue { get; set; }
         public double[] YValues { get; set; }
 
         /// <summary>Text shown under the X axis at this point.</summary>
@@ -664,53 +634,29 @@ namespace System.Windows.Forms.DataVisualization.Charting
             this.series = series;
         }
 
-        internal bool Indexed
+        /// <summary>Adds a point with xValue as its axis label; the series is placed by point
+        /// number (1, 2, ...).</summary>
+        public int AddXY(string xValue, params object[] yValue)
         {
-            get
-            {
-                foreach (DataPoint point in this)
-                {
-                    if (point.XValue != 0)
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            }
-        }
-
-        /// <summary>Adds a point. A string X value becomes the point's axis label (its XValue
-        /// stays 0, so the series is placed by point number); other X values are numbers.</summary>
-        public int AddXY(object xValue, params object[] yValue)
-        {
-            double x = 0;
-            string label = xValue as string;
-            if (label == null)
-            {
-                x = Convert.ToDouble(xValue, CultureInfo.InvariantCulture);
-            }
             double[] y = new double[yValue.Length];
             for (int i = 0; i < y.Length; i++)
             {
                 y[i] = Convert.ToDouble(yValue[i], CultureInfo.InvariantCulture);
             }
-            DataPoint point = new DataPoint(series, x, y);
-            if (label != null)
-            {
-                point.AxisLabel = label;
-            }
+            DataPoint point = new DataPoint(series, y);
+            point.AxisLabel = xValue;
             Add(point);
             return Count - 1;
         }
 
-        /// <summary>The point with the largest value named "X", "Y" or "Y2"... from startIndex on,
+        /// <summary>The point with the largest value named "Y" or "Y2"... from startIndex on,
         /// or null when none has a value.</summary>
         public DataPoint FindMaxByValue(string valueName, int startIndex)
         {
             return Find(valueName, startIndex, 1);
         }
 
-        /// <summary>The point with the smallest value named "X", "Y" or "Y2"... from startIndex on,
+        /// <summary>The point with the smallest value named "Y" or "Y2"... from startIndex on,
         /// or null when none has a value.</summary>
         public DataPoint FindMinByValue(string valueName, int startIndex)
         {
@@ -743,10 +689,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         static double Value(DataPoint point, string valueName)
         {
-            if (valueName == "X")
-            {
-                return point.XValue;
-            }
             if (valueName == "Y")
             {
                 return point.YValues[0];
@@ -894,13 +836,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
             viewYHigh = yHigh;
 
             double[] xTicks = Ticks(x, xLow, xHigh, plot.Width, 100);
-            bool indexedX = shown.Count > 0 && shown[0].Points.Indexed;
-            if (indexedX)
+            for (int i = 0; i < xTicks.Length; i++)
             {
-                for (int i = 0; i < xTicks.Length; i++)
-                {
-                    xTicks[i] = Math.Round(xTicks[i]);
-                }
+                xTicks[i] = Math.Round(xTicks[i]);
             }
 
             using (StringFormat center = new StringFormat())
@@ -926,8 +864,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         {
                             float px = ToPixelX(tick, xLow, xHigh, plot);
                             g.DrawLine(grid, px, plot.Top, px, plot.Bottom);
-                            string text = indexedX ? PointLabel(shown, (int)tick - 1) : null;
-                            g.DrawString(text ?? x.FormatLabel(tick), font, label,
+                            g.DrawString(PointLabel(shown, (int)tick - 1) ?? x.FormatLabel(tick), font, label,
                                          new RectangleF(px - 100, plot.Bottom + 2, 200, fontHeight + 2), center);
                         }
                         if (x.Title != "")
@@ -957,55 +894,31 @@ namespace System.Windows.Forms.DataVisualization.Charting
             g.Clip = clip;
         }
 
-        // Lists the enabled series of the first enabled legend along the docked side of box, and
-        // returns what is left of box.
-        Rectangle DrawLegend(Graphics g, Rectangle box, List<Series> shown)
+        // Lists the shown series in the first legend, when it is enabled, along the bottom of box,
+        // and returns what is left of box.
+        Rectangle DrawLegend(Graphics g, Rectangle box, List<Series> items)
         {
-            Legend legend = null;
-            foreach (Legend candidate in Legends)
-            {
-                if (candidate.Enabled)
-                {
-                    legend = candidate;
-                    break;
-                }
-            }
-            if (legend == null)
+            if (Legends.Count == 0 || !Legends[0].Enabled || items.Count == 0)
             {
                 return box;
             }
-            bool first = Legends.IndexOf(legend) == 0;
-            List<Series> items = new List<Series>();
-            foreach (Series series in shown)
-            {
-                if (series.Legend == legend.Name || (series.Legend == "" && first))
-                {
-                    items.Add(series);
-                }
-            }
-            if (items.Count == 0)
-            {
-                return box;
-            }
+            Legend legend = Legends[0];
 
             Font font = Font;
             int lineHeight = font.Height + 4;
             int[] widths = new int[items.Count];
-            int widest = 0;
             for (int i = 0; i < items.Count; i++)
             {
                 widths[i] = LegendSample + 4 + (int)Math.Ceiling(g.MeasureString(items[i].Name, font).Width) + 8;
-                widest = Math.Max(widest, widths[i]);
             }
 
-            // Rows of items: one item a row when docked left or right, as many as fit otherwise.
-            bool vertical = legend.Docking == Docking.Left || legend.Docking == Docking.Right;
+            // Rows of items, as many a row as fit.
             List<List<int>> rows = new List<List<int>>();
             List<int> row = null;
             int rowWidth = 0;
             for (int i = 0; i < items.Count; i++)
             {
-                if (row == null || vertical || rowWidth + widths[i] > box.Width)
+                if (row == null || rowWidth + widths[i] > box.Width)
                 {
                     row = new List<int>();
                     rows.Add(row);
@@ -1028,26 +941,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             legendWidth = Math.Min(legendWidth, box.Width);
             int legendHeight = Math.Min(rows.Count * lineHeight, box.Height);
 
-            Rectangle area;
-            switch (legend.Docking)
-            {
-                case Docking.Top:
-                    area = new Rectangle(box.Left + (box.Width - legendWidth) / 2, box.Top, legendWidth, legendHeight);
-                    box = new Rectangle(box.Left, box.Top + legendHeight + 4, box.Width, box.Height - legendHeight - 4);
-                    break;
-                case Docking.Left:
-                    area = new Rectangle(box.Left, box.Top + (box.Height - legendHeight) / 2, legendWidth, legendHeight);
-                    box = new Rectangle(box.Left + legendWidth + 4, box.Top, box.Width - legendWidth - 4, box.Height);
-                    break;
-                case Docking.Right:
-                    area = new Rectangle(box.Right - legendWidth, box.Top + (box.Height - legendHeight) / 2, legendWidth, legendHeight);
-                    box = new Rectangle(box.Left, box.Top, box.Width - legendWidth - 4, box.Height);
-                    break;
-                default:
-                    area = new Rectangle(box.Left + (box.Width - legendWidth) / 2, box.Bottom - legendHeight, legendWidth, legendHeight);
-                    box = new Rectangle(box.Left, box.Top, box.Width, box.Height - legendHeight - 4);
-                    break;
-            }
+            Rectangle area = new Rectangle(box.Left + (box.Width - legendWidth) / 2, box.Bottom - legendHeight, legendWidth, legendHeight);
+            box = new Rectangle(box.Left, box.Top, box.Width, box.Height - legendHeight - 4);
 
             if (!legend.BackColor.IsEmpty)
             {
@@ -1108,16 +1003,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         void DrawSeries(Graphics g, Series series, Rectangle plot, double xLow, double xHigh, double yLow, double yHigh)
         {
-            bool indexed = series.Points.Indexed;
             Color color = SeriesColor(series);
             List<PointF> run = new List<PointF>();
             PointF previous = PointF.Empty;
             bool hasPrevious = false;
-            float markerSize = 3 + series.BorderWidth;
             for (int i = 0; i < series.Points.Count; i++)
             {
                 DataPoint point = series.Points[i];
-                double xValue = series.XPosition(i, indexed);
+                double xValue = i + 1;
                 if (point.IsEmpty || xValue < xLow - (xHigh - xLow) || xValue > xHigh + (xHigh - xLow))
                 {
                     DrawRun(g, series, run, color);
@@ -1129,13 +1022,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 Color pointColor = point.Color.IsEmpty ? color : point.Color;
                 switch (series.ChartType)
                 {
-                    case SeriesChartType.Point:
-                    case SeriesChartType.FastPoint:
-                        using (Brush brush = new SolidBrush(pointColor))
-                        {
-                            g.FillEllipse(brush, current.X - markerSize / 2, current.Y - markerSize / 2, markerSize, markerSize);
-                        }
-                        break;
                     case SeriesChartType.Spline:
                         run.Add(current);
                         break;

@@ -128,7 +128,7 @@ namespace DPM.Tests
                 Assert.Equal(11, area.AxisX.ScaleView.ViewMinimum);
                 Rig.Get<TrackBar>(form, "plot_trackBarXZoom").Value = 1;
                 Assert.Equal(1, area.AxisX.ScaleView.ViewMinimum);
-                Assert.Equal(61, area.AxisX.ScaleView.ViewMaximum);
+                Assert.Equal(61, area.AxisX.Maximum);
                 Assert.Equal("1 min", Rig.Get<Label>(form, "plot_labelXZoom").Text);
 
                 Click(form, "plot_buttonClear_Click");
