@@ -19,14 +19,11 @@ namespace DPM
             // The UI culture is set before the controls are built, so the localized form
             // resources and the string table both follow the language kept in the INI file.
             _Lang = ini_read_lang();
-            if (_Lang == "zh-TW" || _Lang == "zh-CN")
-            {
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo(_Lang);
-            }
-            else
+            if (_Lang != "zh-TW" && _Lang != "zh-CN")
             {
                 _Lang = "en";
             }
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(_Lang);
             _LangRm = new ResourceManager("DPM.Strings", typeof(FormMain).Assembly);
 
             InitializeComponent();

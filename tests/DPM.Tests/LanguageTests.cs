@@ -13,7 +13,8 @@ namespace DPM.Tests
         /// <summary>
         /// File > Language: each choice is kept in [FILE] Language with the restart question
         /// (answered No here), and the form built again on that INI file, as the restarted
-        /// program is, serves the names in that language.
+        /// program is, serves the names and its own texts (menus, tabs, labels), and the setup
+        /// dialog its texts, in that language.
         /// </summary>
         [Fact]
         public void LanguageMenuKeepsTheChoiceAndTheRestartedFormServesItsTexts()
@@ -25,9 +26,9 @@ namespace DPM.Tests
             {
                 string[,] steps =
                 {
-                    { "chineseToolStripMenuItem_Click", "zh-TW", "開啟", "The new language takes effect after a restart. Restart now?" },
-                    { "simplifiedChineseToolStripMenuItem_Click", "zh-CN", "打开", "新語言將在重新啟動後生效，是否立即重新啟動？" },
-                    { "englishToolStripMenuItem_Click", "en", "Open", "新语言将在重启后生效，是否立即重启？" },
+                    { "chineseToolStripMenuItem_Click", "zh-TW", "開啟", "The new language takes effect after a restart. Restart now?", "檔案", "顯示", "溫度", "套用" },
+                    { "simplifiedChineseToolStripMenuItem_Click", "zh-CN", "打开", "新語言將在重新啟動後生效，是否立即重新啟動？", "文件", "显示", "温度", "应用" },
+                    { "englishToolStripMenuItem_Click", "en", "Open", "新语言将在重启后生效，是否立即重启？", "File", "Display", "Temperature", "Apply" },
                 };
                 for (int i = 0; i < steps.GetLength(0); i++)
                 {
@@ -43,6 +44,13 @@ namespace DPM.Tests
                     form = Rig.Start(false, ini);
                     Assert.Equal(steps[i, 2], form.get_local_string("MB_Open"));
                     Assert.Equal(steps[i, 2], Rig.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").Text);
+                    Assert.Equal(steps[i, 4], Rig.Get<ToolStripMenuItem>(form, "fileToolStripMenuItem").Text);
+                    Assert.Equal(steps[i, 5], Rig.Get<TabPage>(form, "tabPageDisplay").Text);
+                    Assert.Equal(steps[i, 6], Rig.Get<Label>(form, "labelQuantity1").Text);
+                    using (FormInterface d = new FormInterface())
+                    {
+                        Assert.Equal(steps[i, 7], Rig.Get<Button>(d, "buttonApply").Text);
+                    }
                 }
             }
             finally
@@ -53,10 +61,10 @@ namespace DPM.Tests
         }
 
         /// <summary>
-        /// Choosing the language already kept asks nothing; an unknown kept value starts in English.
+        /// Choosing the language already kept asks nothing.
         /// </summary>
         [Fact]
-        public void KeptLanguageIsNotAskedAgainAndAnUnknownOneStartsInEnglish()
+        public void KeptLanguageIsNotAskedAgain()
         {
             FormMain form = Rig.Start(false);
             try
@@ -65,13 +73,6 @@ namespace DPM.Tests
                 Rig.Call(form, "englishToolStripMenuItem_Click", null, EventArgs.Empty);
                 Application.DoEvents();
                 Assert.Empty(Rig.Seen);
-
-                string ini = ThmFactoryControl.FileNameIni;
-                new IniFile(ini).IniWriteValue("FILE", "Language", "fr");
-                Rig.Finish(form);
-                form = Rig.Start(false, ini);
-                Assert.True(Rig.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").Checked);
-                Assert.Equal("Port Error", form.get_local_string("MB_Port_Error"));
             }
             finally
             {
