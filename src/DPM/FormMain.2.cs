@@ -155,50 +155,56 @@ namespace DPM
             openFileDialog1.CheckFileExists = true;
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                BinaryReader reader = new BinaryReader(new FileStream(openFileDialog1.FileName, FileMode.Open));
-                for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
+                using (BinaryReader reader = new BinaryReader(new FileStream(openFileDialog1.FileName, FileMode.Open)))
                 {
-                    dmp_menu_config_block_backup[x] = reader.ReadUInt16();
+                    ushort[] block = new ushort[dmp_menu_config_block_backup.Length];
+                    for (int x = 0; x < block.Length; x++)
+                    {
+                        block[x] = reader.ReadUInt16();
+                    }
+                    if (Modbus_Poll.modbus.CalcCRC(block) == reader.ReadUInt16())
+                    {
+                        block.CopyTo(dmp_menu_config_block_backup, 0);
+                        String fileName = System.IO.Path.GetFileName(openFileDialog1.FileName);
+                        for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
+                        {
+                            menu_config_block.Set(x * 2, (dmp_menu_config_block_backup[x]));
+                        }
+                        label20.Text = "Configuration Brief (" + fileName + ")";
+                        dpm_menu_block_explain();
+                    }
+                    else
+                    {
+                        AckAction("Error", "Menu Block CRC Error");
+                    }
                 }
-                if (Modbus_Poll.modbus.CalcCRC(dmp_menu_config_block_backup) == reader.ReadUInt16())
+            }
+        }
+        private void functionSetting_Menu_Open(String FileName)
+        {
+            using (BinaryReader reader = new BinaryReader(new FileStream(FileName, FileMode.Open)))
+            {
+                ushort[] block = new ushort[dmp_menu_config_block_backup.Length];
+                for (int x = 0; x < block.Length; x++)
                 {
-                    String fileName = System.IO.Path.GetFileName(openFileDialog1.FileName);
+                    block[x] = reader.ReadUInt16();
+                }
+                if (Modbus_Poll.modbus.CalcCRC(block) == reader.ReadUInt16())
+                {
+                    block.CopyTo(dmp_menu_config_block_backup, 0);
                     for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
                     {
                         menu_config_block.Set(x * 2, (dmp_menu_config_block_backup[x]));
                     }
-                    label20.Text = "Configuration Brief (" + fileName + ")";
                     dpm_menu_block_explain();
+                    /** Write setting **/
+                    buttonSetting_Menu_Write_Click(null, null);
                 }
                 else
                 {
                     AckAction("Error", "Menu Block CRC Error");
                 }
-                reader.Close();
             }
-        }
-        private void functionSetting_Menu_Open(String FileName)
-        {
-            BinaryReader reader = new BinaryReader(new FileStream(FileName, FileMode.Open));
-            for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
-            {
-                dmp_menu_config_block_backup[x] = reader.ReadUInt16();
-            }
-            if (Modbus_Poll.modbus.CalcCRC(dmp_menu_config_block_backup) == reader.ReadUInt16())
-            {
-                for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
-                {
-                    menu_config_block.Set(x * 2, (dmp_menu_config_block_backup[x]));
-                }
-                dpm_menu_block_explain();
-                /** Write setting **/
-                buttonSetting_Menu_Write_Click(null, null);
-            }
-            else
-            {
-                AckAction("Error", "Menu Block CRC Error");
-            }
-            reader.Close();
         }
         private void buttonSetting_Menu_Save_Click(object sender, EventArgs e)
         {
@@ -756,6 +762,7 @@ namespace DPM
                     else
                     {
                         ThmFactoryControl.ctrlStatus = "Enter DAC Mode Error";
+                        ThmFactoryControl.factoryCalibDacEnabled = false;
                         SystemSounds.Beep.Play();
                     }
                 }

@@ -18,7 +18,11 @@ namespace DPM {
         private void textBoxAnalogOutput_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {
             if (e.KeyChar == (char)13)      // the Enter
             {
-                float value = Convert.ToSingle(textBoxAnalogOutput.Text);
+                float value;
+                if (!float.TryParse(textBoxAnalogOutput.Text, out value)) {
+                    AckAction("Error", "The Input is an invalid number.");
+                    return;
+                }
                 int CalibIdx = CalibIdx2Channel[ChOutputChannelIdx];
                 int TypeIdx = CalibIdx2Type[ChOutputChannelIdx];
                 int CurrentPointIdx = ChOutputPointIdx[ChOutputChannelIdx];
@@ -187,9 +191,9 @@ namespace DPM {
                         }
                     }
                     string ascii = Encoding.ASCII.GetString(mnf, 0, end);
-                    byte aTargetStationID = (byte)(((mnf[end - 2] - 0x30) * 10) + (mnf[end - 1] - 0x30));
                     //1. DIP_SW upper=>use upgraded calibration data
-                    if (ThmFactoryControl.fts_factory_command((ushort)769, (ushort)3679)) {
+                    if (end >= 2 && ThmFactoryControl.fts_factory_command((ushort)769, (ushort)3679)) {
+                        byte aTargetStationID = (byte)(((mnf[end - 2] - 0x30) * 10) + (mnf[end - 1] - 0x30));
                         //2. F0204=0 //use upgraded calibration data (!!!factory option!!!)
                         ushort restore_upgrade_calib_data = 0;
                         if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, ref restore_upgrade_calib_data)) {
@@ -216,9 +220,9 @@ namespace DPM {
                     if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 48, ref mnf_M0018_current)) {
                         //2. F0204=1 //use factory calibration data (!!!factory option!!!)
                         ushort restore_default_calib_data = 0;
-                        Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, ref restore_default_calib_data);
+                        bool restore_read = Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, ref restore_default_calib_data);
                         restore_default_calib_data |= 0x0001;
-                        if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, restore_default_calib_data)) {
+                        if (restore_read && Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, restore_default_calib_data)) {
                             //3. update M0018{station address} //restore default mnf
                             if (ThmFactoryControl.unitTargetStationID != mnf_M0018_current) {
                                 timerDisplay.Stop();
@@ -695,8 +699,8 @@ namespace DPM {
             for (int i = 0; i < menu_config_block_word_size; ++i) {
                 menu_config_block_buffer.Get((i * 2), out work_buffer[i]);
             }
-            Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, 304, (ushort)(menu_config_block_word_size - 20), work_buffer);
-            return ThmFactoryControl.fts_factory_command((ushort)49155, (ushort)0);
+            return Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, 304, (ushort)(menu_config_block_word_size - 20), work_buffer)
+                && ThmFactoryControl.fts_factory_command((ushort)49155, (ushort)0);
         }
 
         private string ushort_div_100(ushort value) {
@@ -803,15 +807,16 @@ namespace DPM {
         private bool excel_open_insert_ex(string FileName, string[] FieldNameAndType, string[] data) {
             string cssProperties = "'Excel 8.0;";
             string strConn = "Data Source=" + FileName + ";Provider=Microsoft.Jet.OLEDB.4.0;Extended Properties=" + cssProperties + "HDR=Yes;IMEX=0';";
+            OleDbConnection oleDbConn = null;
             try {
-                OleDbConnection oleDbConn = new OleDbConnection(strConn);
+                oleDbConn = new OleDbConnection(strConn);
                 try {
                     oleDbConn.Open();
                 }
                 catch (Exception e1) {
                     strConn = "Data Source=" + FileName + ";Provider=Microsoft.ACE.OLEDB.12.0;Extended Properties=" + cssProperties + "HDR=Yes;IMEX=0';";
-                    oleDbConn.Dispose();
                 }
+                oleDbConn.Dispose();
                 oleDbConn = new OleDbConnection(strConn);
                 oleDbConn.Open();
 
@@ -819,7 +824,7 @@ namespace DPM {
                 using (System.Data.DataTable usedTable = oleDbConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null))
                 {
                     int total = usedTable.Rows.Count;
-                    for (int x = 1; x < total; ++x) {
+                    for (int x = 0; x < total; ++x) {
                         if (usedTable.Rows[x][2].ToString().Trim() == SheetName + '$') {
                             bExists = true;
                             break;
@@ -869,6 +874,8 @@ namespace DPM {
                 }
             }
             catch (Exception e) {
+                if (oleDbConn != null)
+                    oleDbConn.Dispose();
                 if (!excel_create_new)
                     AckAction(get_local_string("Info_File_Error"), get_local_string("Info_Excel_Error"));
                 return false;

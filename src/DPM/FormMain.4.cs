@@ -182,8 +182,7 @@ namespace DPM
 				{
 					text = ((NumericUpDown)sender).Text;
 				}
-				value = Convert.ToSingle(text);
-				done = true;
+				done = float.TryParse(text, out value);
 			}
 		}
 
@@ -259,8 +258,7 @@ namespace DPM
 				{
 					text = ((NumericUpDown)sender).Text;
 				}
-				value = Convert.ToInt32(text);
-				done = true;
+				done = int.TryParse(text, out value);
 			}
 		}
 
@@ -418,7 +416,7 @@ namespace DPM
 			case CfgDataType.U32:
 			{
 				menu_config_block.Get(Offset, out uint value6);
-				return Convert.ToInt32(value6);
+				return (int)value6;
 			}
 			default:
 			{

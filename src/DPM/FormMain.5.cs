@@ -49,8 +49,8 @@ namespace DPM
                 plot_chart.Series[i].ChartType = PLOT_CHART_TYPE[ChartType_ID];
                 plot_chart.Series[i].BorderWidth = 2;
             }
-            plot_chart.Series[2].Enabled = false;
-            plot_chart.Series[3].Enabled = false;
+            if (_plot_channel_num > 2) plot_chart.Series[2].Enabled = false;
+            if (_plot_channel_num > 3) plot_chart.Series[3].Enabled = false;
            
 
             plot_chart.ChartAreas[0].AxisX.Minimum = 1;

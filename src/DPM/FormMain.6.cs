@@ -179,7 +179,7 @@ namespace DPM
                 float temp = (float)ThmFactoryControl.calInputValue[0] * 100;
                 ushort[] idata = new ushort[2];
                 idata[0] = 1281;
-                idata[1] = (ushort)temp;  // Offset* 100
+                idata[1] = (ushort)(short)temp;  // Offset* 100
                 if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)768, 2, idata))
                 {
                     ThmFactoryControl.ctrlStatus = "RH offset  Successful";
@@ -210,7 +210,7 @@ namespace DPM
                 float temp = (float)ThmFactoryControl.calInputValue[0] * 100;
                 ushort[] idata = new ushort[2];
                 idata[0] = 1280;
-                idata[1] = (ushort)temp;
+                idata[1] = (ushort)(short)temp;
                 if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)768, 2, idata))
                 {
                     ThmFactoryControl.ctrlStatus = "Temp offset  Successful";
@@ -230,7 +230,12 @@ namespace DPM
                 return;
             }
             ushort temp = (ushort)(radioButSimulation.Checked ? 1 : 0);
-            float cond = (float)Convert.ToDouble(textSimulation.Text);
+            float cond;
+            if (!float.TryParse(textSimulation.Text, out cond))
+            {
+                AckAction("Error", "The Input is an invalid number.");
+                return;
+            }
             if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)160, (ushort)temp))
             {
                 System.Threading.Thread.Sleep(5);
@@ -407,7 +412,7 @@ namespace DPM
 
             for (var i = 0; i < ThmFactoryControl.CALIB_POINT; i++)
             {
-                if ((dataGridViewInter2.Rows[i].Cells[0].Value == "") && (dataGridViewInter2.Rows[i].Cells[1].Value == ""))
+                if ((ObjectToString(dataGridViewInter2.Rows[i].Cells[0].Value) == "") && (ObjectToString(dataGridViewInter2.Rows[i].Cells[1].Value) == ""))
                 {
                     cond[i] = InterPointsInput2[i] = float.NaN;
                     cond[i + 10] = InterPointsOutput2[i] = float.NaN;
@@ -439,7 +444,7 @@ namespace DPM
             float[] cond = new float[ThmFactoryControl.CALIB_POINT * 2];
             for (var i = 0; i < ThmFactoryControl.CALIB_POINT; i++)
             {
-                if ((dataGridViewInter.Rows[i].Cells[0].Value == "") && (dataGridViewInter.Rows[i].Cells[1].Value == ""))
+                if ((ObjectToString(dataGridViewInter.Rows[i].Cells[0].Value) == "") && (ObjectToString(dataGridViewInter.Rows[i].Cells[1].Value) == ""))
                 {
                     cond[i] = InterPointsInput1[i] = float.NaN;
                     cond[i + 10] = InterPointsOutput1[i] = float.NaN;
@@ -549,6 +554,12 @@ namespace DPM
                 return;
             }
             ushort writeData = 0;
+            if (!Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)240, ref writeData))
+            {
+                ThmFactoryControl.ctrlStatus = "Write Temp. Compensation Fail";
+                updateStatusLabel();
+                return;
+            }
             if (switchButTempCompensation.ActiveState)
             {
                 writeData &= unchecked((ushort)~(1 << 10));

@@ -181,6 +181,7 @@ namespace DPM
                 System.Drawing.Pen drawingPen = new Pen(_active ? _colorON : _colorOFF);
                 drawingPen.Width = _barHeight;
                 pevent.Graphics.DrawLine(drawingPen, pX1, pY1, pX2, pY2);
+                drawingPen.Dispose();
             }
 
             public void SetStateActive()
@@ -955,16 +956,19 @@ namespace DPM
                 double dvalue;
                 if(double.TryParse(box.Text, out dvalue))
                 {
-                    box_value = dvalue;
-                    if (box_value < box_min)
+                    if (dvalue < box_min)
                     {
                         e.Cancel = true;
                         this.errorProvider.SetError(box, "Please Input a Number ≥ " + box_min.ToString(cfg_dp_format));
                     }
-                    else if(box_value > box_max)
+                    else if(dvalue > box_max)
                     {
                         e.Cancel = true;
                         this.errorProvider.SetError(box, "Please Input a Number ≤ " + box_max.ToString(cfg_dp_format));
+                    }
+                    else if (!e.Cancel)
+                    {
+                        box_value = dvalue;
                     }
                 }
                 else

@@ -64,6 +64,7 @@ namespace DPM
       {
          AboutBox ab = new AboutBox();
          ab.ShowDialog();
+         ab.Dispose();
 
          // enable factory mode or admin mode
          if (!this.bFactoryMode && ThmFactoryControl.factoryModeEnabled)
@@ -129,12 +130,14 @@ namespace DPM
          ThmFactoryControl.LoadDACPoints();
          DPM.Calib.SetDAC setdac = new DPM.Calib.SetDAC();
          setdac.ShowDialog();
+         setdac.Dispose();
       }
 
       private void Menu_Test_Error_Table_ClickHandler(Object sender, EventArgs e)
       {
          ErrorTable errorTable = new ErrorTable();
          errorTable.ShowDialog();
+         errorTable.Dispose();
       }
 
       /// <summary>

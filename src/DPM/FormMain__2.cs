@@ -255,9 +255,10 @@ namespace DPM
 			if (!_plot_init)
 				return false;
 
+			StreamWriter sw = null;
 			try
 			{
-				StreamWriter sw = new StreamWriter(filename);
+				sw = new StreamWriter(filename);
 
 				sw.Write(get_local_string("Plot_Time"));
 
@@ -293,6 +294,8 @@ namespace DPM
 			}
 			catch (Exception ex)
 			{
+				if (sw != null)
+					sw.Close();
 				AckAction(get_local_string("Plot_Error_Log"), get_local_string("Plot_Error_Create_File") +
 				          "\r\n" + get_local_string("Plot_Description") + ":" + ex.ToString());
 				return false;
@@ -352,6 +355,8 @@ namespace DPM
 			}
 			catch (Exception ex)
 			{
+				if (_plot_logger_sw != null)
+					_plot_logger_sw.Close();
 				AckAction(get_local_string("Plot_Error_Log"), get_local_string("Plot_Error_Create_File") +
 				          "\r\n" + get_local_string("Plot_Description") + ":" + ex.ToString());
 				return false;
@@ -593,14 +598,21 @@ namespace DPM
 				return;
 
 			Int16[] writeValues;
+			double upTemp;
+			Int16 upCount;
+			if(!double.TryParse(textuptemp.Text, out upTemp) || !Int16.TryParse(textupRH_Count.Text, out upCount))
+			{
+				AckAction("Error", "The Input is an invalid number.");
+				return;
+			}
 
 			if(radioButton1.Checked)
 			{
-				writeValues = new Int16[3] {1,(Int16)(Convert.ToDouble(textuptemp.Text)*100),Convert.ToInt16(textupRH_Count.Text)};
+				writeValues = new Int16[3] {1,(Int16)(upTemp*100),upCount};
 			}
 			else
 			{
-				writeValues = new Int16[3] {0,(Int16)(Convert.ToDouble(textuptemp.Text)*100),Convert.ToInt16(textupRH_Count.Text)};
+				writeValues = new Int16[3] {0,(Int16)(upTemp*100),upCount};
 			}
 
 			if(Modbus_Poll.modbus.WriteInt16(ThmFactoryControl.unitTargetStationID,512,3,writeValues))
@@ -768,7 +780,7 @@ namespace DPM
 
 			if (!ThmFactoryControl.calCancel) { // 若按下確認鈕
 				float tempValue = (float)ThmFactoryControl.calInputValue[0]*100f;
-				ushort[] writeTOffsetData = new ushort[2]{1282,(ushort)tempValue};
+				ushort[] writeTOffsetData = new ushort[2]{1282,(ushort)(short)tempValue};
 
 				if(Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID,768,2,writeTOffsetData)) {
 					ThmFactoryControl.ctrlStatus="Tb offset  Successful";

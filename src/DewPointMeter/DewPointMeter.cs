@@ -376,10 +376,13 @@ namespace DPM
 		{
 			buttonApply.Enabled = false;
 			Application.DoEvents();
-			// Convert.ToByte throws on empty text or a number above 255.
-			byte stationID = Convert.ToByte(textBoxStationID.Text);
-			ThmFactoryControl.portRateIndex = comboBoxBaud.SelectedIndex;
-			ThmFactoryControl.frameTypeIndex = comboBoxData.SelectedIndex;
+			// An empty station ID or one above 255 is refused before the port is touched.
+			byte stationID;
+			if (!byte.TryParse(textBoxStationID.Text, out stationID))
+			{
+				buttonApply.Enabled = true;
+				return;
+			}
 			if (!Modbus_Poll.modbus.Close())
 			{
 				buttonApply.Enabled = true;
@@ -403,6 +406,8 @@ namespace DPM
 					// Settings are written back only after Open succeeds, so a failed attempt
 					// leaves the previous configuration in ThmFactoryControl.
 					ThmFactoryControl.unitTargetStationID = stationID;
+					ThmFactoryControl.portRateIndex = comboBoxBaud.SelectedIndex;
+					ThmFactoryControl.frameTypeIndex = comboBoxData.SelectedIndex;
 					Modbus_Poll.modbus.CheckStationID = true;
 
 					// Update Serial Function Parameters
@@ -447,14 +452,14 @@ namespace DPM
 		private void textBoxStationID_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// A keystroke is swallowed while the shared flag is true. Enter applies the settings
-			// directly.
+			// directly, as the Apply button does while it is enabled.
 			if (ThmFactoryControl.nonNumberEntered_unsigned == true)
 			{
 				e.Handled = true;
 			}
 			else
 			{
-				if (e.KeyChar == (char)Keys.Enter)
+				if (e.KeyChar == (char)Keys.Enter && buttonApply.Enabled)
 				{
 					buttonApply_Click(sender, e);
 				}

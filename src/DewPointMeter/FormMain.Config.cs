@@ -341,7 +341,7 @@ namespace DPM
                 {
                     // Response times above menu_config_block_word_size are clamped to it.
                     // Convert.ToUInt16 throws on text that is not a whole number in range, and the
-                    // catch below then ends the handler.
+                    // catch below then reports the error.
                     value_word[0] = (Convert.ToUInt16(numericUpDownTempResponse.Text) <= menu_config_block_word_size) ? Convert.ToUInt16(numericUpDownTempResponse.Text) : (ushort)menu_config_block_word_size;
                     value_word[1] = (Convert.ToUInt16(numericUpDownRhResponse.Text) <= menu_config_block_word_size) ? Convert.ToUInt16(numericUpDownRhResponse.Text) : (ushort)menu_config_block_word_size;
                 }
@@ -357,17 +357,22 @@ namespace DPM
                 // The pause spaces the two Modbus transactions apart.
                 System.Threading.Thread.Sleep(250);
                 // Registers 1884 onward take the temperature response and then the RH response,
-                // the reverse of the offset order. On failure the status text is left as it was
-                // and only refreshed.
+                // the reverse of the offset order.
                 if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, 1884, 2, value_word))
                 {
                     ThmFactoryControl.ctrlStatus = "Write Offset Parameters Done";
+                }
+                else
+                {
+                    ThmFactoryControl.ctrlStatus = "Write Offset Parameters Error";
                 }
                 updateStatusLabel();
 
             }
             catch (Exception exception)
             {
+                ThmFactoryControl.ctrlStatus = "Write Offset Parameters Error";
+                updateStatusLabel();
             }
         }
 
@@ -416,12 +421,8 @@ namespace DPM
         {
             output_range_setup((object)numericUpDownAnalogUpper2, (int)comboBoxAnalogDecimal2.SelectedIndex);
             output_range_setup((object)numericUpDownAnalogLower2, (int)comboBoxAnalogDecimal2.SelectedIndex);
-            // On output 2 the alarm switch boxes are rescaled only while its alarm is disabled.
-            if (checkBoxAlarmEnable2.Checked == false)
-            {
-                output_range_setup((object)numericUpDownSwitchUpper2, (int)comboBoxAnalogDecimal2.SelectedIndex);
-                output_range_setup((object)numericUpDownSwitchLower2, (int)comboBoxAnalogDecimal2.SelectedIndex);
-            }
+            output_range_setup((object)numericUpDownSwitchUpper2, (int)comboBoxAnalogDecimal2.SelectedIndex);
+            output_range_setup((object)numericUpDownSwitchLower2, (int)comboBoxAnalogDecimal2.SelectedIndex);
         }
 
         private void comboBoxRealyDecimal3_SelectedIndexChanged(object sender, EventArgs e)

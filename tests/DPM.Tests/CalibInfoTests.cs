@@ -79,6 +79,7 @@ namespace DPM.Tests
 
                 // Write Table T: the grid's 10 points at 2128, read back through 1360 / 1400.
                 EditRow(form, "dataGridViewInter", 1, "40", "41");
+                Rig.Get<DataGridView>(form, "dataGridViewInter").Rows[2].SetValues(null, null);
                 Click(form, "butWriteTableT_Click");
                 float[] table = Rig.Floats(2128, 20);
                 Assert.Equal(41f, table[11]);
@@ -159,8 +160,10 @@ namespace DPM.Tests
 
                 // Write Table RH at 2048, read back through 1280 / 1320.
                 EditRow(form, "dataGridViewInter2", 2, "90", "95");
+                Rig.Get<DataGridView>(form, "dataGridViewInter2").Rows[3].SetValues(null, null);
                 Click(form, "butWriteTableRH_Click");
                 Assert.Equal(95f, Rig.Floats(2048 + 40 + 2 * 4, 1)[0]);
+                Assert.True(float.IsNaN(Rig.Floats(2048 + 3 * 4, 1)[0]));
                 Click(form, "buttonInterRead2_Click");
                 Assert.Equal("90", Cell(form, "dataGridViewInter2", 2, 0));
 
@@ -194,6 +197,10 @@ namespace DPM.Tests
 
                 Rig.Get<TextBox>(form, "textuptemp").Text = "";
                 Rig.Get<TextBox>(form, "textupRH_Count").Text = "";
+                Rig.Ack();
+                Click(form, "buttRH0CalibWrite_Click");
+                Assert.Contains("The Input is an invalid number.", Rig.Seen[Rig.Seen.Count - 1]);
+                Assert.Equal(new ushort[] { 1, 3050, 512 }, Rig.Words(512, 3));
                 Click(form, "radioButton1_Click");
                 Click(form, "buttRH0CalibRead_Click");
                 Assert.Equal("30.50", Rig.Get<TextBox>(form, "textuptemp").Text);

@@ -152,6 +152,20 @@ namespace DPM.Tests
                 box.Text = "";
                 Assert.True(refused(Keys.Back, '\b'));
                 Assert.True(refused(Keys.Return, '\r'));
+
+                // Apply with no station ID: nothing changes and Apply stays usable
+                PortListed(d);
+                Rig.Call(d, "buttonApply_Click", null, EventArgs.Empty);
+                Assert.True(Rig.Get<Button>(d, "buttonApply").Enabled);
+                Assert.Equal(1, ThmFactoryControl.unitTargetStationID);
+                Assert.False(ThmFactoryControl.portOpen);
+
+                // no port listed: Apply is off, and Enter in the box does not apply
+                Rig.Get<ComboBox>(d, "comboBoxPort").Items.Clear();
+                Rig.Get<Button>(d, "buttonApply").Enabled = false;
+                box.Text = "2";
+                Assert.False(refused(Keys.Return, '\r'));
+                Assert.Equal(1, ThmFactoryControl.unitTargetStationID);
             }
             finally
             {

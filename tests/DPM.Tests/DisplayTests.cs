@@ -181,6 +181,11 @@ namespace DPM.Tests
                 Assert.Contains("maximum cannot be empty", Rig.Seen[1]);
                 Assert.Equal(1, y.Value);
                 Assert.Equal("Full", Rig.Get<Label>(form, "plot_labelYZoom").Text);
+
+                // a sign alone and Enter: nothing taken, nothing thrown
+                Find<TextBox>(lower, t => true).Text = "-";
+                Rig.Call(form, "plot_numericUpDownYLower_KeyDown", lower, new KeyEventArgs(Keys.Return));
+                Rig.Call(form, "plot_numericUpDownYLower_KeyPress", lower, new KeyPressEventArgs('\r'));
             }
             finally
             {

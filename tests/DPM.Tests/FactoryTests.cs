@@ -229,6 +229,12 @@ namespace DPM.Tests
                 measured.Text = "70";
                 Rig.Call(form, "textBoxAnalogOutput_KeyPress", measured, new KeyPressEventArgs('\r'));
                 Assert.Equal(0, Rig.Get<int>(form, "ChOutputChannelIdx"));
+
+                measured.Text = "-";
+                Rig.Ack();
+                Rig.Call(form, "textBoxAnalogOutput_KeyPress", measured, new KeyPressEventArgs('\r'));
+                Assert.Contains("The Input is an invalid number.", Rig.Seen[Rig.Seen.Count - 1]);
+                Assert.Equal(0, Rig.Get<int>(form, "ChOutputChannelIdx"));
                 Assert.True(ThmFactoryControl.factoryCalibDacEnabled);
 
                 // leaving the Factory tab leaves DAC mode
@@ -337,6 +343,10 @@ namespace DPM.Tests
                 Assert.False(mnf.ActiveState);
                 Assert.Equal(1, Rig.Words(276, 1)[0] & 1);
                 Assert.Equal("Factory Calib Data Restore OK", Status(form));
+                // an empty serial number names no station: MNF stays off
+                Assert.True(Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, 32, 8, new ushort[8]));
+                Click(mnf);
+                Assert.False(mnf.ActiveState);
             }
             finally
             {
@@ -552,11 +562,11 @@ namespace DPM.Tests
                 Assert.Equal(0x0100, Rig.Words(1888, 1)[0]);
 
                 FormMain.SwitchButton compensation = Rig.Get<FormMain.SwitchButton>(form, "switchButTempCompensation");
-                Assert.True(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 240, 0x0400));
+                Assert.True(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 240, 0x0407));
                 Click(compensation);
-                Assert.Equal(0, Rig.Words(240, 1)[0]);
+                Assert.Equal(0x0007, Rig.Words(240, 1)[0]);
                 Click(compensation);
-                Assert.Equal(0x0400, Rig.Words(240, 1)[0]);
+                Assert.Equal(0x0407, Rig.Words(240, 1)[0]);
 
                 FormMain.SwitchButton heater = Rig.Get<FormMain.SwitchButton>(form, "switchButtonHeatOnOff");
                 TextBox power = Rig.Get<TextBox>(form, "textBox_Tcomp_C1");

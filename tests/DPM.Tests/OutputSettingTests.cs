@@ -134,6 +134,14 @@ namespace DPM.Tests
                 C<ComboBox>(form, "comboBoxAnalogRange2").SelectedIndex = 1;
                 Rig.Call(form, "buttonOutputApply2_Click", null, EventArgs.Empty);
                 Assert.Equal(new ushort[] { 1, 200, 40, 1 }, Rig.Words(576, 4));
+
+                // decimals 1 -> 2 with the alarm on: the switch points keep their counts, as the range does
+                C<CheckBox>(form, "checkBoxAlarmEnable2").Checked = true;
+                C<NumericUpDown>(form, "numericUpDownSwitchUpper2").Value = 50.5m;
+                C<NumericUpDown>(form, "numericUpDownSwitchLower2").Value = 10.5m;
+                C<ComboBox>(form, "comboBoxAnalogDecimal2").SelectedIndex = 2;
+                Rig.Call(form, "buttonOutputApply2_Click", null, EventArgs.Empty);
+                Assert.Equal(new ushort[] { 505, 0, 105, 0 }, Rig.Words(596, 4));
             }
             finally
             {
@@ -320,6 +328,9 @@ namespace DPM.Tests
                 Rig.Call(form, "buttonSetting_Menu_Open_Click", null, EventArgs.Empty);
                 Assert.Contains("Menu Block CRC Error", Rig.Seen[Rig.Seen.Count - 1]);
                 Assert.Equal(before, info.Text);
+                ushort[] kept = Rig.Words(304, 80);
+                Rig.Call(form, "buttonSetting_Menu_Write_Click", null, EventArgs.Empty);
+                Assert.Equal(kept, Rig.Words(304, 80));
             }
             finally
             {
