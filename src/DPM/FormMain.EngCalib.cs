@@ -21,7 +21,7 @@ namespace DPM
             float[] farr = new float[6];
             ushort readbuffer = 0;
             textC1.Text = "";
-            if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1440, (ushort)6, ref farr)
+            if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.TbCompe, 6, ref farr)
 
              && Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 1464, ref readbuffer))
             {
@@ -55,7 +55,7 @@ namespace DPM
             ushort[] idata = new ushort[2];
             idata[0] = 1546;
             idata[1] = (ushort)eCALIBRATION_RESET.TB_COMPE_OFFSET;
-            if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)768, (ushort)2, idata))
+            if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, Regs.Main_Function, 2, idata))
             {
                 ThmFactoryControl.ctrlStatus = "Tb Reset  Successful";
                 ReadTbOffset();
@@ -79,7 +79,7 @@ namespace DPM
             {
                 return;
             }
-            if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)1888, ref RH100Limite_Tb_T_State))
+            if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 1888, ref RH100Limite_Tb_T_State))
             {
                 switchButRH100Limite.ActiveState = ((RH100Limite_Tb_T_State & 0x0001) == 0x0001);
                 switchButTb_T.ActiveState = ((RH100Limite_Tb_T_State & 0x0100) == 0x0100);
@@ -100,7 +100,7 @@ namespace DPM
             if (switchButRH100Limite.ActiveState)
             {
                 RH100Limite_Tb_T_State |= 0x0001;
-                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)1888, RH100Limite_Tb_T_State))
+                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 1888, RH100Limite_Tb_T_State))
                 {
                     switchButRH100Limite.ActiveState = true;
                     ThmFactoryControl.ctrlStatus = "write Rh  Limite OFF Successful";
@@ -113,7 +113,7 @@ namespace DPM
             else
             {
                 RH100Limite_Tb_T_State &= 0xFF00;
-                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)1888, RH100Limite_Tb_T_State))
+                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 1888, RH100Limite_Tb_T_State))
                 {
                     switchButRH100Limite.ActiveState = false;
                     ThmFactoryControl.ctrlStatus = "write Rh  Limite ON Successful";
@@ -135,7 +135,7 @@ namespace DPM
             if (switchButTb_T.ActiveState)
             {
                 RH100Limite_Tb_T_State |= 0x0100;
-                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)1888, RH100Limite_Tb_T_State))
+                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 1888, RH100Limite_Tb_T_State))
                 {
                     switchButTb_T.ActiveState = true;
                     ThmFactoryControl.ctrlStatus = "write Tb to T OFF Successful";
@@ -148,7 +148,7 @@ namespace DPM
             else
             {
                 RH100Limite_Tb_T_State &= 0x00FF;
-                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)1888, RH100Limite_Tb_T_State))
+                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 1888, RH100Limite_Tb_T_State))
                 {
                     switchButTb_T.ActiveState = false;
                     ThmFactoryControl.ctrlStatus = "write Tb to T ON Successful";
@@ -180,7 +180,7 @@ namespace DPM
                 ushort[] idata = new ushort[2];
                 idata[0] = 1281;
                 idata[1] = (ushort)(short)temp;  // Offset* 100
-                if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)768, 2, idata))
+                if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, Regs.Main_Function, 2, idata))
                 {
                     ThmFactoryControl.ctrlStatus = "RH offset  Successful";
                 }
@@ -211,7 +211,7 @@ namespace DPM
                 ushort[] idata = new ushort[2];
                 idata[0] = 1280;
                 idata[1] = (ushort)(short)temp;
-                if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)768, 2, idata))
+                if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, Regs.Main_Function, 2, idata))
                 {
                     ThmFactoryControl.ctrlStatus = "Temp offset  Successful";
                 }
@@ -229,14 +229,14 @@ namespace DPM
             {
                 return;
             }
-            ushort temp = (ushort)(radioButSimulation.Checked ? 1 : 0);
+            ushort simEnable = (ushort)(radioButSimulation.Checked ? 1 : 0);
             float cond;
             if (!float.TryParse(textSimulation.Text, out cond))
             {
                 AckAction("Error", "The Input is an invalid number.");
                 return;
             }
-            if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)160, (ushort)temp))
+            if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.SimulationFeq, simEnable))
             {
                 System.Threading.Thread.Sleep(5);
                 if (Modbus_Poll.modbus.WriteSingleFloat(ThmFactoryControl.unitTargetStationID, 162, cond))
@@ -271,7 +271,7 @@ namespace DPM
             ushort[] idata = new ushort[2];
             idata[0] = 1284;
             idata[1] = (ushort)temp;  // Offset* 100
-            if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)768, 2, idata))
+            if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, Regs.Main_Function, 2, idata))
             {
                 ThmFactoryControl.ctrlStatus = "RH offset Cler Successful";
             }
@@ -295,7 +295,7 @@ namespace DPM
             ushort[] idata = new ushort[2];
             idata[0] = 1546;
             idata[1] = (ushort)eCALIBRATION_RESET.TEMP_OFFSET;
-            if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)768, 2, idata))
+            if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, Regs.Main_Function, 2, idata))
             {
                 ThmFactoryControl.ctrlStatus = "Temp. offset Cler Successful";
             }
@@ -317,17 +317,17 @@ namespace DPM
             float[] cond = new float[2];
             cond[0] = (float)Convert.ToDouble(textSimLO_pd.Text);
             cond[1] = (float)Convert.ToDouble(textSimLO_RH.Text);
-            if (Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, 1576, (ushort)2, cond))
+            if (Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, Regs.Calib_DataRhLow, 2, cond))
             {
                 System.Threading.Thread.Sleep(5);
 
                 DateTime cdt = DateTime.Now;
                 ushort wtemp = (ushort)(cdt.Year - 2000);
                 wtemp <<= 4;
-                wtemp += (ushort)(cdt.Month);
+                wtemp += (ushort)cdt.Month;
                 wtemp <<= 5;
-                wtemp += (ushort)(cdt.Day);
-                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)248, wtemp))
+                wtemp += (ushort)cdt.Day;
+                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.calibrationDate, wtemp))
                 {
                     ThmFactoryControl.ctrlStatus = "Low point ";
                 }
@@ -342,7 +342,7 @@ namespace DPM
                 return;
             }
 
-            float[] ot = new float[4];
+            float[] rhPoints = new float[4];
 
             float X1 = 0;
             float k;
@@ -350,7 +350,7 @@ namespace DPM
 
             float humValue = 0;
 
-            if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, (ushort)1568, (ushort)(4), ref ot))
+            if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.Calib_DataRhUp, 4, ref rhPoints))
             {
                 ThmFactoryControl.calInputx2 = false;
                 ThmFactoryControl.calInputTitle = "溫補計算高點50℃ 低點" + textBStandardTemp.Text + "℃";
@@ -367,7 +367,7 @@ namespace DPM
 
                     humValue = (float)Convert.ToDouble(textBstdHum.Text);
 
-                    X1 = (float)Math.Round(CalculateInterpolation(humValue, ot), 0);
+                    X1 = (float)Math.Round(CalculateInterpolation(humValue, rhPoints), 0);
 
                     k = (currentPeriod - X1) / (invalue - StandardTemp);
 
@@ -415,15 +415,15 @@ namespace DPM
                 if ((ObjectToString(dataGridViewInter2.Rows[i].Cells[0].Value) == "") && (ObjectToString(dataGridViewInter2.Rows[i].Cells[1].Value) == ""))
                 {
                     cond[i] = InterPointsInput2[i] = float.NaN;
-                    cond[i + 10] = InterPointsOutput2[i] = float.NaN;
+                    cond[i + ThmFactoryControl.CALIB_POINT] = InterPointsOutput2[i] = float.NaN;
                 }
                 else
                 {
                     cond[i] = InterPointsInput2[i] = (float)Convert.ToDouble(dataGridViewInter2.Rows[i].Cells[0].Value);
-                    cond[i + 10] = InterPointsOutput2[i] = (float)Convert.ToDouble(dataGridViewInter2.Rows[i].Cells[1].Value);
+                    cond[i + ThmFactoryControl.CALIB_POINT] = InterPointsOutput2[i] = (float)Convert.ToDouble(dataGridViewInter2.Rows[i].Cells[1].Value);
                 }
             }
-            if (Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, (ushort)2048, (ushort)(ThmFactoryControl.CALIB_POINT * 2), cond))
+            if (Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR2_2_input, ThmFactoryControl.CALIB_POINT * 2, cond))
             {
                 ThmFactoryControl.ctrlStatus = "Write RH Calib  Table Succ";
             }
@@ -447,15 +447,15 @@ namespace DPM
                 if ((ObjectToString(dataGridViewInter.Rows[i].Cells[0].Value) == "") && (ObjectToString(dataGridViewInter.Rows[i].Cells[1].Value) == ""))
                 {
                     cond[i] = InterPointsInput1[i] = float.NaN;
-                    cond[i + 10] = InterPointsOutput1[i] = float.NaN;
+                    cond[i + ThmFactoryControl.CALIB_POINT] = InterPointsOutput1[i] = float.NaN;
                 }
                 else
                 {
                     cond[i] = InterPointsInput1[i] = (float)Convert.ToDouble(dataGridViewInter.Rows[i].Cells[0].Value);
-                    cond[i + 10] = InterPointsOutput1[i] = (float)Convert.ToDouble(dataGridViewInter.Rows[i].Cells[1].Value);
+                    cond[i + ThmFactoryControl.CALIB_POINT] = InterPointsOutput1[i] = (float)Convert.ToDouble(dataGridViewInter.Rows[i].Cells[1].Value);
                 }
             }
-            if (Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, (ushort)2128, (ushort)(ThmFactoryControl.CALIB_POINT * 2), cond))
+            if (Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR1_2_input, ThmFactoryControl.CALIB_POINT * 2, cond))
             {
                 ThmFactoryControl.ctrlStatus = "Write Temp. Calib  Table Succ";
             }
@@ -476,17 +476,17 @@ namespace DPM
             float[] cond = new float[2];
             cond[0] = (float)Convert.ToDouble(textSimUP_pd.Text);
             cond[1] = (float)Convert.ToDouble(textSimUP_RH.Text);
-            if (Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, (ushort)1568, (ushort)2, cond))
+            if (Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, Regs.Calib_DataRhUp, 2, cond))
             {
                 System.Threading.Thread.Sleep(5);
 
                 DateTime cdt = DateTime.Now;
                 ushort wtemp = (ushort)(cdt.Year - 2000);
                 wtemp <<= 4;
-                wtemp += (ushort)(cdt.Month);
+                wtemp += (ushort)cdt.Month;
                 wtemp <<= 5;
-                wtemp += (ushort)(cdt.Day);
-                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)248, wtemp))
+                wtemp += (ushort)cdt.Day;
+                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.calibrationDate, wtemp))
                 {
                     ThmFactoryControl.ctrlStatus = "Up point ";
                 }
@@ -506,7 +506,7 @@ namespace DPM
 
                     if (switchButtonHeatOnOff.ActiveState)
                     {
-                        if (ThmFactoryControl.fts_factory_command((ushort)0xAA00, PowerLevel))
+                        if (ThmFactoryControl.fts_factory_command(0xAA00, PowerLevel))
                         {
                             switchButtonHeatOnOff.ActiveState = true;
                             ThmFactoryControl.ctrlStatus = "Set Heater ON";
@@ -519,7 +519,7 @@ namespace DPM
                     else
                     {
                         PowerLevel = 0;
-                        if (ThmFactoryControl.fts_factory_command((ushort)0xAA00, PowerLevel))
+                        if (ThmFactoryControl.fts_factory_command(0xAA00, PowerLevel))
                         {
                             switchButtonHeatOnOff.ActiveState = false;
                             ThmFactoryControl.ctrlStatus = "Set Heater OFF";
@@ -554,7 +554,7 @@ namespace DPM
                 return;
             }
             ushort writeData = 0;
-            if (!Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)240, ref writeData))
+            if (!Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.outputMask, ref writeData))
             {
                 ThmFactoryControl.ctrlStatus = "Write Temp. Compensation Fail";
                 updateStatusLabel();
@@ -563,7 +563,7 @@ namespace DPM
             if (switchButTempCompensation.ActiveState)
             {
                 writeData &= unchecked((ushort)~(1 << 10));
-                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)240, writeData))
+                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.outputMask, writeData))
                 {
                     switchButTempCompensation.ActiveState = true;
                     ThmFactoryControl.ctrlStatus = "Write Temp. Compensation Successful";
@@ -576,7 +576,7 @@ namespace DPM
             else
             {
                 writeData |= (1 << 10);
-                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, (ushort)240, writeData))
+                if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.outputMask, writeData))
                 {
                     switchButTempCompensation.ActiveState = false;
                     ThmFactoryControl.ctrlStatus = "Write Temp. Compensation Successful";
@@ -594,7 +594,7 @@ namespace DPM
             QueryBox q = new QueryBox("Reset", "Reset RH Calib Tab?");
             q.ShowDialog();
             if (q.ReturnValue == 0) { return; }
-            if (ThmFactoryControl.fts_factory_command((ushort)0x0402, 0xBC))
+            if (ThmFactoryControl.fts_factory_command(0x0402, 0xBC))
             {
                 ThmFactoryControl.ctrlStatus = "RH. Calib Reset Tab OK";
             }
@@ -668,22 +668,22 @@ namespace DPM
             f.ShowDialog();
             if (!ThmFactoryControl.calCancel)
             {
-                double atemp = Convert.ToDouble(ThmFactoryControl.calInputValue[0]);
-                if (atemp > 327)
+                double lowTemp = Convert.ToDouble(ThmFactoryControl.calInputValue[0]);
+                if (lowTemp > 327)
                 {
                     ThmFactoryControl.ctrlStatus = "The upper temperature limit has been exceeded";
                     updateStatusLabel();
                     return;
                 }
-                if (atemp < -327)
+                if (lowTemp < -327)
                 {
                     ThmFactoryControl.ctrlStatus = "The lower temperature limit has been exceeded";
                     updateStatusLabel();
                     return;
                 }
-                short temp = Convert.ToInt16(atemp * 100);
+                short writeValue = Convert.ToInt16(lowTemp * 100);
 
-                if (Modbus_Poll.modbus.WriteSingleInt16(ThmFactoryControl.unitTargetStationID, (ushort)150, temp))
+                if (Modbus_Poll.modbus.WriteSingleInt16(ThmFactoryControl.unitTargetStationID, Regs.CalibDataTLow, writeValue))
                 {
                     ThmFactoryControl.ctrlStatus = "Set Low Temperature Calibration ";
                 }
@@ -701,15 +701,15 @@ namespace DPM
             bool rvalue = false;
             if (!Modbus_Poll.modbus.IsOpen()) { return rvalue; }
 
-            short humL = 0;
-            short humH = 0;
-            if (Modbus_Poll.modbus.ReadSingleInt16(ThmFactoryControl.unitTargetStationID, (ushort)140, ref humL))
+            short humUp = 0;
+            short humLow = 0;
+            if (Modbus_Poll.modbus.ReadSingleInt16(ThmFactoryControl.unitTargetStationID, Regs.CalibDataRhUp, ref humUp))
             {
                 System.Threading.Thread.Sleep(3);
-                if (Modbus_Poll.modbus.ReadSingleInt16(ThmFactoryControl.unitTargetStationID, (ushort)142, ref humH))
+                if (Modbus_Poll.modbus.ReadSingleInt16(ThmFactoryControl.unitTargetStationID, Regs.CalibDataRhLow, ref humLow))
                 {
-                    farr[0] = humL;
-                    farr[1] = humH;
+                    farr[0] = humUp;
+                    farr[1] = humLow;
                     rvalue = true;
                 }
             }
@@ -721,16 +721,16 @@ namespace DPM
             bool rvalue = false;
             if (!Modbus_Poll.modbus.IsOpen()) { return rvalue; }
 
-            short getL = 0;
-            short getH = 0;
-            if (Modbus_Poll.modbus.ReadSingleInt16(ThmFactoryControl.unitTargetStationID, (ushort)148, ref getL))
+            short tempUp = 0;
+            short tempLow = 0;
+            if (Modbus_Poll.modbus.ReadSingleInt16(ThmFactoryControl.unitTargetStationID, Regs.CalibDataTUp, ref tempUp))
             {
                 System.Threading.Thread.Sleep(3);
-                if (Modbus_Poll.modbus.ReadSingleInt16(ThmFactoryControl.unitTargetStationID, (ushort)150, ref getH))
+                if (Modbus_Poll.modbus.ReadSingleInt16(ThmFactoryControl.unitTargetStationID, Regs.CalibDataTLow, ref tempLow))
                 {
-                    farr[0] = getL;
+                    farr[0] = tempUp;
                     farr[0] /= 100;
-                    farr[1] = getH;
+                    farr[1] = tempLow;
                     farr[1] /= 100;
                     rvalue = true;
                 }
@@ -770,7 +770,7 @@ namespace DPM
             ushort temp = buffer[idx];
             volt &= 0x0FFF;
             temp &= 0xF000;
-            temp |= (ushort)volt;
+            temp |= volt;
             buffer[idx] = temp;
         }
 
@@ -783,20 +783,18 @@ namespace DPM
             i = (ushort)(i & 0x0FFF);
             i = (ushort)(i | j);
             buffer[idx] = i;
-            buffer[idx + half] = (ushort)(flow);
+            buffer[idx + half] = (ushort)flow;
         }
 
         private ushort calc_point_redefine_get_volt(ushort[] buffer, int idx)
         {
-            ushort v = (ushort)(buffer[idx] & 0x0FFF);
-            return v;
+            return (ushort)(buffer[idx] & 0x0FFF);
         }
 
         private uint calc_point_redefine_get_flow(ushort[] buffer, int idx)
         {
             int half = buffer.Length >> 1;
-            uint f = (uint)((buffer[idx] & 0xF000) << 4) | (uint)(buffer[idx + half]);
-            return f;
+            return (uint)((buffer[idx] & 0xF000) << 4) | buffer[idx + half];
         }
 
         // Get Configure Discription
@@ -804,8 +802,8 @@ namespace DPM
         {
             ushort[] buffer1 = new ushort[22];
             ushort[] buffer2 = new ushort[42];
-            Modbus_Poll.modbus.ReadUInt16(ThmFactoryControl.unitTargetStationID, (ushort)232, (ushort)22, ref buffer1);
-            bool rvalue = Modbus_Poll.modbus.ReadUInt16(ThmFactoryControl.unitTargetStationID, (ushort)276, (ushort)42, ref buffer2);
+            Modbus_Poll.modbus.ReadUInt16(ThmFactoryControl.unitTargetStationID, Regs.OriginalVoltage, 22, ref buffer1);
+            bool rvalue = Modbus_Poll.modbus.ReadUInt16(ThmFactoryControl.unitTargetStationID, Regs.OriginalVoltageEx, 42, ref buffer2);
             int i = 0;
             int LoopCount = OriginalDataGroup;
             if (rvalue)

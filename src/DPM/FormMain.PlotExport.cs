@@ -100,26 +100,26 @@ namespace DPM
 		    		break;
 		    }
 
-	     	int nGridIdxx, nGridIdxx2;
-		    string strFormatterr;
+	     	int nGridIdx, nGridIdx2;
+		    string strFormatter;
 
-		    nGridIdxx = 0;
-		    nGridIdxx2 = 0;
-	     	strFormatterr = plot_get_formatter(dViewMax-dViewMin, ref nGridIdxx);
+		    nGridIdx = 0;
+		    nGridIdx2 = 0;
+	     	strFormatter = plot_get_formatter(dViewMax-dViewMin, ref nGridIdx);
 	     	if (_plot_axis_y2)
 	     	{
-	     		plot_chart.ChartAreas[0].AxisY.LabelStyle.Format = strFormatterr+_plot_ch_unit[0];
+	     		plot_chart.ChartAreas[0].AxisY.LabelStyle.Format = strFormatter+_plot_ch_unit[0];
 
-	     	    strFormatterr = plot_get_formatter(plot_chart.ChartAreas[0].AxisY2.Maximum-plot_chart.ChartAreas[0].AxisY2.Minimum, ref nGridIdxx2);
+	     	    strFormatter = plot_get_formatter(plot_chart.ChartAreas[0].AxisY2.Maximum-plot_chart.ChartAreas[0].AxisY2.Minimum, ref nGridIdx2);
 
 	     	    if(_plot_channel_num == 2)
-	     	        plot_chart.ChartAreas[0].AxisY2.LabelStyle.Format = strFormatterr+_plot_ch_unit[1];
+	     	        plot_chart.ChartAreas[0].AxisY2.LabelStyle.Format = strFormatter+_plot_ch_unit[1];
 	     	    else if(_plot_channel_num > 2)
-	     	        plot_chart.ChartAreas[0].AxisY2.LabelStyle.Format = strFormatterr;
+	     	        plot_chart.ChartAreas[0].AxisY2.LabelStyle.Format = strFormatter;
 	     	}
 	     	else
 	     	{
-	     		plot_chart.ChartAreas[0].AxisY.LabelStyle.Format = strFormatterr;
+	     		plot_chart.ChartAreas[0].AxisY.LabelStyle.Format = strFormatter;
 	     	}
 
 	        plot_chart.ChartAreas[0].AxisY.ScaleView.Zoom(dViewMin, dViewMax);
@@ -134,15 +134,15 @@ namespace DPM
 	     	if(_plot_scale_view_y_type != 2)
 	     	{
 		     	if (_plot_scale_view_y_max != dViewMax ||
-		     	   	      _plot_scale_grid_idx != nGridIdxx)
+		     	   	      _plot_scale_grid_idx != nGridIdx)
 		     	{
 					if(!Double.IsNaN(dViewMax)) {
 				     	_plot_scale_view_y_max = dViewMax;
 
 				     	_plot_direct_set_text = true;
 
-				     	plot_numericUpDownYUpper.Increment = _plot_grid_format_increment[nGridIdxx];
-				     	plot_numericUpDownYUpper.DecimalPlaces = _plot_grid_format_decimals[nGridIdxx];
+				     	plot_numericUpDownYUpper.Increment = _plot_grid_format_increment[nGridIdx];
+				     	plot_numericUpDownYUpper.DecimalPlaces = _plot_grid_format_decimals[nGridIdx];
 
 						if (!Double.IsNaN(dViewMax)) {
 					     	if(dViewMax > Convert.ToDouble(plot_numericUpDownYUpper.Maximum))
@@ -158,15 +158,15 @@ namespace DPM
 		     	}
 
 		     	if (_plot_scale_view_y_min != dViewMin ||
-		     	    _plot_scale_grid_idx != nGridIdxx)
+		     	    _plot_scale_grid_idx != nGridIdx)
 		     	{
 					if(!Double.IsNaN(dViewMin)) {
 				     	_plot_scale_view_y_min = dViewMin;
 
 				     	_plot_direct_set_text = true;
 
-				     	plot_numericUpDownYLower.Increment = _plot_grid_format_increment[nGridIdxx];
-				     	plot_numericUpDownYLower.DecimalPlaces = _plot_grid_format_decimals[nGridIdxx];
+				     	plot_numericUpDownYLower.Increment = _plot_grid_format_increment[nGridIdx];
+				     	plot_numericUpDownYLower.DecimalPlaces = _plot_grid_format_decimals[nGridIdx];
 
 				     	if(dViewMin > Convert.ToDouble(plot_numericUpDownYLower.Maximum))
 				     		dViewMin = Convert.ToDouble(plot_numericUpDownYLower.Maximum);
@@ -179,7 +179,7 @@ namespace DPM
 					}
 		     	}
 
-			    _plot_scale_grid_idx = nGridIdxx;
+			    _plot_scale_grid_idx = nGridIdx;
 	    	}
 	    }
 
@@ -273,9 +273,7 @@ namespace DPM
 				{
 					sw.WriteLine();
 
-					string strData = String.Format("{0:yyyy/MM/dd HH:mm:ss}", _plot_data_time[m]);
-
-					sw.Write(strData);
+					sw.Write(String.Format("{0:yyyy/MM/dd HH:mm:ss}", _plot_data_time[m]));
 
 					for (int i = 0; i < _plot_channel_num; i++)
 					{
@@ -490,18 +488,18 @@ namespace DPM
 			if (!ThmFactoryControl.calCancel) {
 				ushort writeValue=(ushort)((float)ThmFactoryControl.calInputValue[0]*100f);
 
-				if(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,140,writeValue))
+				if(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,Regs.CalibDataRhUp,writeValue))
 				{
-					DateTime foo = DateTime.Now;
+					DateTime now = DateTime.Now;
 
-					ushort uSoft = (ushort)foo.Year;
-					uSoft -= 2000;
-					uSoft<<=4;
-					uSoft += (ushort)foo.Month;
-					uSoft<<=5;
-					uSoft +=(ushort)foo.Day;
+					ushort packedDate = (ushort)now.Year;
+					packedDate -= 2000;
+					packedDate<<=4;
+					packedDate += (ushort)now.Month;
+					packedDate<<=5;
+					packedDate +=(ushort)now.Day;
 
-					if(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,248,uSoft))
+					if(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,Regs.calibrationDate,packedDate))
 					{
 						ThmFactoryControl.ctrlStatus="Up Calib point ";
 					}
@@ -526,18 +524,18 @@ namespace DPM
 			if (!ThmFactoryControl.calCancel) {
 				ushort writeValue=(ushort)((float)ThmFactoryControl.calInputValue[0]*100f);
 
-				if(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,142,writeValue))
+				if(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,Regs.CalibDataRhLow,writeValue))
 				{
-					DateTime foo = DateTime.Now;
+					DateTime now = DateTime.Now;
 
-					ushort uSoft = (ushort)foo.Year;
-					uSoft -= 2000;
-					uSoft<<=4;
-					uSoft += (ushort)foo.Month;
-					uSoft<<=5;
-					uSoft +=(ushort)foo.Day;
+					ushort packedDate = (ushort)now.Year;
+					packedDate -= 2000;
+					packedDate<<=4;
+					packedDate += (ushort)now.Month;
+					packedDate<<=5;
+					packedDate +=(ushort)now.Day;
 
-					if(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,248,uSoft))
+					if(Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,Regs.calibrationDate,packedDate))
 					{
 						ThmFactoryControl.ctrlStatus="Low Calib point ";
 					}
@@ -575,7 +573,7 @@ namespace DPM
 				}
 				Int16 writeValue=Convert.ToInt16(localTempValue*100.0);
 
-				if(Modbus_Poll.modbus.WriteSingleInt16(ThmFactoryControl.unitTargetStationID,148,writeValue))
+				if(Modbus_Poll.modbus.WriteSingleInt16(ThmFactoryControl.unitTargetStationID,Regs.CalibDataTUp,writeValue))
 				{
 					ThmFactoryControl.ctrlStatus="Set Up Temperature Calibration";
 				}
@@ -615,7 +613,7 @@ namespace DPM
 				writeValues = new Int16[3] {0,(Int16)(upTemp*100),upCount};
 			}
 
-			if(Modbus_Poll.modbus.WriteInt16(ThmFactoryControl.unitTargetStationID,512,3,writeValues))
+			if(Modbus_Poll.modbus.WriteInt16(ThmFactoryControl.unitTargetStationID,Regs.Rh0CalibEnable,3,writeValues))
 			{
 				ThmFactoryControl.ctrlStatus="Write RH 0% Calib succesful ";
 			}
@@ -633,7 +631,7 @@ namespace DPM
 
 			Int16[] readValue = new Int16[3];
 
-			if(Modbus_Poll.modbus.ReadInt16(ThmFactoryControl.unitTargetStationID,512,3,ref readValue))
+			if(Modbus_Poll.modbus.ReadInt16(ThmFactoryControl.unitTargetStationID,Regs.Rh0CalibEnable,3,ref readValue))
 			{
 				if(readValue[0]==0)
 				{
@@ -681,7 +679,7 @@ namespace DPM
 				ThmFactoryControl.ctrlStatus="Write Linear2 Table";
 				float[] ReadF_LnrTable = new float[10*2];
 
-	            if(Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID,1280,10*2,ref ReadF_LnrTable)){
+	            if(Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID,Regs.LINEAR2_input,10*2,ref ReadF_LnrTable)){
 				    interPointsInput_A = new float [10];
 				    interPointsOutput_A = new float [10];
 		            int enptyP=-1;
@@ -707,7 +705,7 @@ namespace DPM
 			        if( !ThmFactoryControl.calCancel)
 				    {
 
-						systemRegStart =(ushort) (1280+40+ (enptyP*4));
+						systemRegStart =(ushort) (Regs.LINEAR2_output+ (enptyP*4));
 						byte[] pData = BitConverter.GetBytes((float)ThmFactoryControl.calInputValue[0]);
 						ushort[] writeValues = new ushort[2]{BitConverter.ToUInt16(pData, 0), BitConverter.ToUInt16(pData, 2)};
 					    if(Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID,systemRegStart,2,writeValues))
@@ -729,8 +727,8 @@ namespace DPM
 			if(ThmFactoryControl.portOpen)
 			{
 				ThmFactoryControl.ctrlStatus="Read Linear2 Table";
-	           if(Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1280, 10, ref InterPointsInput2) &&
-				Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID,1320, 10, ref InterPointsOutput2)) {
+	           if(Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR2_input, 10, ref InterPointsInput2) &&
+				Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID,Regs.LINEAR2_output, 10, ref InterPointsOutput2)) {
 				    int x;
 		            int cnt;
 			        for (x=0, cnt=0; x < 10; x++)
@@ -756,7 +754,7 @@ namespace DPM
             	return;
 
 			float[] sim = new float[4];
-			if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1568, 4, ref sim)) {
+			if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.Calib_DataRhUp, 4, ref sim)) {
 				textSimUP_RH.Text = sim[1].ToString("F2");
 				textSimLO_RH.Text = sim[3].ToString("F2");
 				textSimUP_pd.Text = sim[0].ToString("F0");
@@ -782,7 +780,7 @@ namespace DPM
 				float tempValue = (float)ThmFactoryControl.calInputValue[0]*100f;
 				ushort[] writeTOffsetData = new ushort[2]{1282,(ushort)(short)tempValue};
 
-				if(Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID,768,2,writeTOffsetData)) {
+				if(Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID,Regs.Main_Function,2,writeTOffsetData)) {
 					ThmFactoryControl.ctrlStatus="Tb offset  Successful";
 					ReadTbOffset();
 				}else {
@@ -810,7 +808,7 @@ namespace DPM
 			else
 				uk = 0;
 
-			if(Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID,1440,6,values) &&
+			if(Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID,Regs.TbCompe,6,values) &&
 				Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID,1464,uk) ) {
 				ThmFactoryControl.ctrlStatus = "Write Tb compe Successful";
 				updateStatusLabel();
