@@ -23,10 +23,10 @@ namespace DPM {
                     AckAction("Error", "The Input is an invalid number.");
                     return;
                 }
-                int CalibIdx = CalibIdx2Channel[ChOutputChannelIdx];
-                int TypeIdx = CalibIdx2Type[ChOutputChannelIdx];
+                int channel = CalibIdx2Channel[ChOutputChannelIdx];
+                int type = CalibIdx2Type[ChOutputChannelIdx];
                 int CurrentPointIdx = ChOutputPointIdx[ChOutputChannelIdx];
-                if (false == ThmFactoryControl.gth_dac_calib_set_point(CalibIdx, TypeIdx, CurrentPointIdx, ChOutputChannelDAC, value)) {
+                if (false == ThmFactoryControl.gth_dac_calib_set_point(channel, type, CurrentPointIdx, ChOutputChannelDAC, value)) {
                     ThmFactoryControl.ctrlStatus = "Write DAC Point Failed";
                     this.updateStatusLabel();
                 } else if ((CurrentPointIdx + 1) >= ThmFactoryControl.factoryCalibDacPointCount) {
@@ -130,7 +130,7 @@ namespace DPM {
             if (!QueryAction("Confirmation", "Recall Backup Calibration ?")) {
                 return;
             }
-            if (ThmFactoryControl.fts_factory_command((ushort)1026, (ushort)186)) {
+            if (ThmFactoryControl.fts_factory_command(1026, 186)) {
                 ThmFactoryControl.ctrlStatus = "Calib Recall " + get_local_string("Result_OK");
             } else {
                 ThmFactoryControl.ctrlStatus = "Calib Recall " + get_local_string("Result_FAIL");
@@ -153,10 +153,10 @@ namespace DPM {
             value[1] <<= 8;
             value[1] += (short)now.Day;
 
-            retVal = Modbus_Poll.modbus.WriteInt16(ThmFactoryControl.unitTargetStationID, 188, 2, value);
+            retVal = Modbus_Poll.modbus.WriteInt16(ThmFactoryControl.unitTargetStationID, Regs.rhcalibrationDate, 2, value);
 
             if (retVal) {
-                retVal = ThmFactoryControl.fts_factory_command((ushort)1025, (ushort)186);
+                retVal = ThmFactoryControl.fts_factory_command(1025, 186);
             }
 
             if (retVal) {
@@ -176,7 +176,7 @@ namespace DPM {
                 int end;
                 byte i;
 
-                if (Modbus_Poll.modbus.ReadUInt16(ThmFactoryControl.unitTargetStationID, 32, (ushort)sn_buffer.Length, ref sn_buffer)) {
+                if (Modbus_Poll.modbus.ReadUInt16(ThmFactoryControl.unitTargetStationID, Regs.serialNo, (ushort)sn_buffer.Length, ref sn_buffer)) {
                     end = 16;
                     for (i = 0; i < (ushort)sn_buffer.Length; ++i) {
                         mnf[2 * i] = (byte)sn_buffer[i];
@@ -192,13 +192,13 @@ namespace DPM {
                     }
                     string ascii = Encoding.ASCII.GetString(mnf, 0, end);
                     //1. DIP_SW upper=>use upgraded calibration data
-                    if (end >= 2 && ThmFactoryControl.fts_factory_command((ushort)769, (ushort)3679)) {
+                    if (end >= 2 && ThmFactoryControl.fts_factory_command(769, 3679)) {
                         byte aTargetStationID = (byte)(((mnf[end - 2] - 0x30) * 10) + (mnf[end - 1] - 0x30));
                         //2. F0204=0 //use upgraded calibration data (!!!factory option!!!)
                         ushort restore_upgrade_calib_data = 0;
-                        if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, ref restore_upgrade_calib_data)) {
+                        if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.manufacturing, ref restore_upgrade_calib_data)) {
                             restore_upgrade_calib_data &= 0xFFFE;
-                            if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, restore_upgrade_calib_data)) {
+                            if (Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.manufacturing, restore_upgrade_calib_data)) {
                                 //3. update M0018{station address} //copy new mnf information to monitored station
                                 if (ThmFactoryControl.unitTargetStationID != aTargetStationID) {
                                     timerDisplay.Stop();
@@ -215,14 +215,14 @@ namespace DPM {
                 buttonMNF_SW.ActiveState = false;
             } else {
                 //1. DIP_SW lower=>use factory calibration data
-                if (ThmFactoryControl.fts_factory_command((ushort)769, (ushort)3679)) {
+                if (ThmFactoryControl.fts_factory_command(769, 3679)) {
                     ushort mnf_M0018_current = 1;
-                    if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 48, ref mnf_M0018_current)) {
+                    if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.address485, ref mnf_M0018_current)) {
                         //2. F0204=1 //use factory calibration data (!!!factory option!!!)
                         ushort restore_default_calib_data = 0;
-                        bool restore_read = Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, ref restore_default_calib_data);
+                        bool restore_read = Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.manufacturing, ref restore_default_calib_data);
                         restore_default_calib_data |= 0x0001;
-                        if (restore_read && Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, restore_default_calib_data)) {
+                        if (restore_read && Modbus_Poll.modbus.WriteSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.manufacturing, restore_default_calib_data)) {
                             //3. update M0018{station address} //restore default mnf
                             if (ThmFactoryControl.unitTargetStationID != mnf_M0018_current) {
                                 timerDisplay.Stop();
@@ -269,10 +269,10 @@ namespace DPM {
                 try {
                     result = Convert.ToSingle(text);
                 } catch (Exception e) {
-                    result = BitConverter.ToSingle(BitConverter.GetBytes((uint)0xFFFFFFFF), 0);
+                    result = BitConverter.ToSingle(BitConverter.GetBytes(0xFFFFFFFF), 0);
                 }
             } else {
-                result = BitConverter.ToSingle(BitConverter.GetBytes((uint)0xFFFFFFFF), 0);
+                result = BitConverter.ToSingle(BitConverter.GetBytes(0xFFFFFFFF), 0);
             }
             return result;
         }
@@ -488,19 +488,19 @@ namespace DPM {
                 return;
             }
 
-            string danger = "";
-            int dCount = 0;
+            string errorText = "";
+            int emptyCount = 0;
             if (sX == "") {
-                danger = "Input ";
-                ++dCount;
+                errorText = "Input ";
+                ++emptyCount;
             }
             if (sY == "") {
-                danger += "Output ";
-                ++dCount;
+                errorText += "Output ";
+                ++emptyCount;
             }
-            if (dCount > 0) {
-                danger += "can not empty";
-                dataGridViewInter.Rows[e.RowIndex].ErrorText = danger;
+            if (emptyCount > 0) {
+                errorText += "can not empty";
+                dataGridViewInter.Rows[e.RowIndex].ErrorText = errorText;
             } else {
                 dataGridViewInter.Rows[e.RowIndex].ErrorText = null;
                 _dgv_sorting = true;
@@ -539,19 +539,19 @@ namespace DPM {
                 return;
             }
 
-            string danger = "";
-            int dCount = 0;
+            string errorText = "";
+            int emptyCount = 0;
             if (sX == "") {
-                danger = "Input ";
-                ++dCount;
+                errorText = "Input ";
+                ++emptyCount;
             }
             if (sY == "") {
-                danger += "Output ";
-                ++dCount;
+                errorText += "Output ";
+                ++emptyCount;
             }
-            if (dCount > 0) {
-                danger += "can not empty";
-                dataGridViewInter.Rows[e.RowIndex].ErrorText = danger;
+            if (emptyCount > 0) {
+                errorText += "can not empty";
+                dataGridViewInter.Rows[e.RowIndex].ErrorText = errorText;
             } else {
                 dataGridViewInter.Rows[e.RowIndex].ErrorText = null;
                 _dgv_sorting = true;
@@ -563,7 +563,7 @@ namespace DPM {
         private void buttonInterRead_Click(object sender, System.EventArgs e) {
             if (ThmFactoryControl.portOpen) {
                 ThmFactoryControl.ctrlStatus = "Read Linear1 Table";
-                if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1360, 10, ref InterPointsInput1) && Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1400, 10, ref InterPointsOutput1)) {
+                if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR1_input, 10, ref InterPointsInput1) && Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR1_output, 10, ref InterPointsOutput1)) {
                     int x, j;
                     for (x = j = 0; x < 10; x++) {
                         if (!float.IsNaN(InterPointsInput1[x]) && !float.IsNaN(InterPointsOutput1[x])) {
@@ -586,20 +586,20 @@ namespace DPM {
                 ThmFactoryControl.ctrlStatus = "Write Linear1 Table";
                 float[] datarow = new float[20];
                 // Read both X and Y;
-                if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1360,
+                if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR1_input,
                                                                     20, ref datarow)) {
                     float[] newx = new float[10];
                     float[] newy = new float[10];
-                    short valid = -1;
+                    short firstEmpty = -1;
                     for (int x = 0; x < 10; ++x) {
                         newx[x] = datarow[x];
                         newy[x] = datarow[x + 10];
-                        if (float.IsNaN(datarow[x + 10]) && (valid == -1)) {
-                            valid = (short)x;
+                        if (float.IsNaN(datarow[x + 10]) && (firstEmpty == -1)) {
+                            firstEmpty = (short)x;
                         }
                     }
-                    if (valid == -1) {
-                        valid = 0;
+                    if (firstEmpty == -1) {
+                        firstEmpty = 0;
                     }
 
                     ThmFactoryControl.calInputx2 = false;
@@ -610,13 +610,13 @@ namespace DPM {
                     DPM.Calib.FormInput fi = new DPM.Calib.FormInput();
                     fi.ShowDialog();
                     if (!ThmFactoryControl.calCancel) {
-                        int add = 1400 + valid * 4;
-                        byte[] ioptr = BitConverter.GetBytes((float)ThmFactoryControl.calInputValue[0]);
+                        int address = Regs.LINEAR1_output + firstEmpty * 4;
+                        byte[] bytes = BitConverter.GetBytes((float)ThmFactoryControl.calInputValue[0]);
                         ushort[] buffer = {
-                            BitConverter.ToUInt16(ioptr, 0),
-                            BitConverter.ToUInt16(ioptr, 2)
+                            BitConverter.ToUInt16(bytes, 0),
+                            BitConverter.ToUInt16(bytes, 2)
                         };
-                        if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)add, 2, buffer)) {
+                        if (Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, (ushort)address, 2, buffer)) {
                             buttonInterRead_Click(null, null);
                         }
                     }
@@ -635,7 +635,7 @@ namespace DPM {
                 return;
             }
 
-            if (ThmFactoryControl.fts_factory_command((ushort)1026, (ushort)187)) {
+            if (ThmFactoryControl.fts_factory_command(1026, 187)) {
                 ThmFactoryControl.ctrlStatus = "Temp. Calib Reset Tab OK";
             } else {
                 ThmFactoryControl.ctrlStatus = "Temp. Calib Reset Tab Fail";
@@ -681,7 +681,7 @@ namespace DPM {
         //***************************************************************************************
         public bool dpm_menu_config_block_read() {
             ushort[] work_buffer = new ushort[menu_config_block_word_size];
-            if (Modbus_Poll.modbus.ReadUInt16(ThmFactoryControl.unitTargetStationID, 304, (ushort)menu_config_block_word_size, ref work_buffer)) {
+            if (Modbus_Poll.modbus.ReadUInt16(ThmFactoryControl.unitTargetStationID, Regs.Config_Block, menu_config_block_word_size, ref work_buffer)) {
                 menu_config_block_buffer = new BufferBlock(menu_config_block_byte_size);
                 for (int i = 0; i < menu_config_block_word_size; ++i) {
                     menu_config_block_buffer.Set((i * 2), work_buffer[i]);
@@ -699,8 +699,8 @@ namespace DPM {
             for (int i = 0; i < menu_config_block_word_size; ++i) {
                 menu_config_block_buffer.Get((i * 2), out work_buffer[i]);
             }
-            return Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, 304, (ushort)(menu_config_block_word_size - 20), work_buffer)
-                && ThmFactoryControl.fts_factory_command((ushort)49155, (ushort)0);
+            return Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, Regs.Config_Block, menu_config_block_word_size - 20, work_buffer)
+                && ThmFactoryControl.fts_factory_command(49155, 0);
         }
 
         private string ushort_div_100(ushort value) {
@@ -725,7 +725,7 @@ namespace DPM {
         private string calc_ushort_to_real(ushort value, int offset_sign) {
             int index = offset_sign / 16;
             int bit = offset_sign % 16;
-            double real_value = (double)value;
+            double real_value = value;
             if ((LogADC_SignBitArray[index] & (1 << bit)) != 0) {
                 real_value *= (-1);
             }
@@ -966,7 +966,7 @@ namespace DPM {
 
         private void ini_write_modbus(string Item, byte Value) {
             IniFile protocol_file = new IniFile(ThmFactoryControl.FileNameIni);
-            protocol_file.IniWriteValue("MB", Item, ((byte)Value).ToString());
+            protocol_file.IniWriteValue("MB", Item, Value.ToString());
         }
 
         private void ini_write_modbus(string Item, bool Value) {

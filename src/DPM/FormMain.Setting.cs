@@ -26,7 +26,7 @@ namespace DPM
             uiFrame = (ushort)comboBoxDeviceFrameType.SelectedIndex;
             /** Check ID override in secondary mode **/
             ushort DataShareStatus = 0;
-            if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, ref DataShareStatus) && ((DataShareStatus & 0x1) == 0))
+            if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.manufacturing, ref DataShareStatus) && ((DataShareStatus & 0x1) == 0))
             {
                 if (ThmFactoryControl.unitTargetStationID != uiID)
                 {
@@ -115,7 +115,7 @@ namespace DPM
             {
                 ushort uiCommStatus = 0;
                 bool checkRestOnDone = true;
-                if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, 276, ref uiCommStatus))
+                if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.manufacturing, ref uiCommStatus))
                     checkRestOnDone = ((uiCommStatus & 0x1) == 0);
                 /** Write new configuration **/
                 if (ThmFactoryControl.dpm_menu_config_block_write(dmp_menu_config_block_backup))
@@ -137,7 +137,7 @@ namespace DPM
                         int ModbusImgFrameType = ModbusStopBit;
                         ModbusImgFrameType += 2 * ModbusParity;
                         comboBoxDeviceFrameType.SelectedIndex = ModbusImgFrameType;
-                        Thread.Sleep(PLOT_RESIZE_TAB_CLIENT_WEIGHT_MARGIN);
+                        Thread.Sleep(20);
                         menu_reset_serial_protocol(ModbusID, ModbusBaud, ModbusParity, ModbusStopBit, checkRestOnDone);
                     }
                     return;
@@ -256,8 +256,7 @@ namespace DPM
             String fmt = "F" + DP.ToString();
             int div = System.Convert.ToInt32(Math.Pow(10, DP));
             value /= div;
-            String tmps = value.ToString(fmt);
-            return tmps;
+            return value.ToString(fmt);
         }
         private String makeConnectionString(int CONN)
         {
@@ -268,8 +267,7 @@ namespace DPM
         {
             String[] strPCHK = { "NONE", "EVEN", "ODD" };
             String[] strSBIT = { "1", "2" };
-            String retString = rate + " BPS, " + strPCHK[PCHK] + " Parity Check,\r\n" + strSBIT[SBIT] + " Stop Bit(s)";
-            return retString;
+            return rate + " BPS, " + strPCHK[PCHK] + " Parity Check,\r\n" + strSBIT[SBIT] + " Stop Bit(s)";
         }
         private String makeRelayString(int ID, byte DP, byte RELU, byte RELx, int SETP, byte ACTx,
             int HYSx, byte ERRx, UInt16 ONDE, UInt16 OFDE)
@@ -315,27 +313,27 @@ namespace DPM
             String expStr = "";
             try
             {
-                byte ch1Unit; menu_config_block.Get(4, out ch1Unit);
-                byte ch1DP; menu_config_block.Get(5, out ch1DP);
-                int ch1Lower; menu_config_block.Get(6, out ch1Lower);
-                int ch1Upper; menu_config_block.Get(10, out ch1Upper);
-                byte ch1Resp; menu_config_block.Get(14, out ch1Resp);
+                byte ch1Unit; menu_config_block.Get(Offset.CH1, out ch1Unit);
+                byte ch1DP; menu_config_block.Get(Offset.DECP1, out ch1DP);
+                int ch1Lower; menu_config_block.Get(Offset.DILO1, out ch1Lower);
+                int ch1Upper; menu_config_block.Get(Offset.DIHI1, out ch1Upper);
+                byte ch1Resp; menu_config_block.Get(Offset.RESP1, out ch1Resp);
                 /** Display for CH1 **/
                 expStr = expStr + "=== CHANNEL 1 ===\r\n";
-                expStr = expStr + "MEASURES " + output_unit_list[(int)ch1Unit] + Environment.NewLine;
+                expStr = expStr + "MEASURES " + output_unit_list[ch1Unit] + Environment.NewLine;
                 expStr = expStr + "DEC.P=" + makeDecPosString(ch1DP) + Environment.NewLine;
                 expStr = expStr + "RANGE=" + makeRangeString(ch1DP, ch1Lower, ch1Upper) + Environment.NewLine;
                 expStr = expStr + "RESP=" + ch1Resp.ToString() + Environment.NewLine;
 
                 meas_ch1_fmt = "F" + ch1DP.ToString();
-                byte ch2Unit; menu_config_block.Get(15, out ch2Unit);
-                byte ch2DP; menu_config_block.Get(16, out ch2DP);
-                int ch2Lower; menu_config_block.Get(17, out ch2Lower);
-                int ch2Upper; menu_config_block.Get(OriginalDataGroup2, out ch2Upper);
-                byte ch2Resp; menu_config_block.Get(25, out ch2Resp);
+                byte ch2Unit; menu_config_block.Get(Offset.CH2, out ch2Unit);
+                byte ch2DP; menu_config_block.Get(Offset.DECP2, out ch2DP);
+                int ch2Lower; menu_config_block.Get(Offset.DILO2, out ch2Lower);
+                int ch2Upper; menu_config_block.Get(Offset.DIHI2, out ch2Upper);
+                byte ch2Resp; menu_config_block.Get(Offset.RESP2, out ch2Resp);
                 /** Display for CH2 **/
                 expStr = expStr + "=== CHANNEL 2 ===\r\n";
-                expStr = expStr + "MEASURES " + output_unit_list[(int)ch2Unit] + Environment.NewLine;
+                expStr = expStr + "MEASURES " + output_unit_list[ch2Unit] + Environment.NewLine;
                 expStr = expStr + "DEC.P=" + makeDecPosString(ch2DP) + Environment.NewLine;
                 expStr = expStr + "RANGE=" + makeRangeString(ch2DP, ch2Lower, ch2Upper) + Environment.NewLine;
                 expStr = expStr + "RESP=" + ch2Resp.ToString() + Environment.NewLine;
@@ -346,8 +344,8 @@ namespace DPM
                 if (ThmFactoryControl.unitOutputTotalizer)
                 {
                     String[] StrMap_Totalizer = { "m³", "liter", "mL", "ft³", "inch³", "gallon,us", "gallon,uk" };
-                    menu_config_block.Get(27, out outputTotalizerDP);
-                    byte outputTotalizerU; menu_config_block.Get(26, out outputTotalizerU);
+                    menu_config_block.Get(Offset.DECP_T, out outputTotalizerDP);
+                    byte outputTotalizerU; menu_config_block.Get(Offset.TOTAL, out outputTotalizerU);
                     output_relay_range_decimal = outputTotalizerDP;
                     expStr = expStr + "=== TOTALIZER ===\r\n";
                     expStr = expStr + "DEC.P=" + makeDecPosString(outputTotalizerDP) + Environment.NewLine;
@@ -355,14 +353,14 @@ namespace DPM
                 }
                 if (ThmFactoryControl.unitEnableOutput1)
                 {
-                    byte outputDacMap; menu_config_block.Get(55, out outputDacMap);
+                    byte outputDacMap; menu_config_block.Get(Offset.TYPE_AO, out outputDacMap);
                     expStr = expStr + "=== AOUT ===\r\n";
                     String strErrorAlarm = "";
                     if (outputDacMap == 0)
                     {
                         expStr = expStr + "AOUT=CURR" + Environment.NewLine;
-                        byte outputAoRange; menu_config_block.Get(56, out outputAoRange);
-                        byte outputErrorAlarm; menu_config_block.Get(58, out outputErrorAlarm);
+                        byte outputAoRange; menu_config_block.Get(Offset.RANG_OA, out outputAoRange);
+                        byte outputErrorAlarm; menu_config_block.Get(Offset.ERR_AO, out outputErrorAlarm);
                         expStr = expStr + "RANGE=";
                         switch (outputAoRange)
                         {
@@ -396,7 +394,7 @@ namespace DPM
                     {
 
                         expStr = expStr + "AOUT=VOLT" + Environment.NewLine;
-                        byte outputAoRange; menu_config_block.Get(57, out outputAoRange);
+                        byte outputAoRange; menu_config_block.Get(Offset.RANG_OV, out outputAoRange);
                         switch (outputAoRange)
                         {
                             default:
@@ -423,7 +421,7 @@ namespace DPM
                 if (ThmFactoryControl.unitEnableOutput2)
                 {
                     expStr = expStr + "=== RELAY ===\r\n";
-                    byte outputRelayFunc; menu_config_block.Get(32, out outputRelayFunc);
+                    byte outputRelayFunc; menu_config_block.Get(Offset.FUN_R1, out outputRelayFunc);
                     byte outputRelayActiveDP, outputRelayError, outputRelayActive;
                     int outputRelaySetpoint, outputRelayHysteresis;
                     byte outputRelayUnit = 1;
@@ -434,28 +432,28 @@ namespace DPM
                     {
                         expStr = expStr + "FUNCTION=RATE" + Environment.NewLine;
                         outputRelayActiveDP = ch2DP;
-                        menu_config_block.Get(33, out outputRelaySetpoint);
-                        menu_config_block.Get(42, out outputRelayHysteresis);
+                        menu_config_block.Get(Offset.SP_R1, out outputRelaySetpoint);
+                        menu_config_block.Get(Offset.HYS_R1, out outputRelayHysteresis);
                         output_relay_function_rate = true;
                     }
                     else
                     {
                         expStr = expStr + "FUNCTION=TOTAL" + Environment.NewLine;
                         outputRelayActiveDP = outputTotalizerDP;
-                        menu_config_block.Get(37, out outputRelaySetpoint);
-                        menu_config_block.Get(46, out outputRelayHysteresis);
+                        menu_config_block.Get(Offset.SP_T1, out outputRelaySetpoint);
+                        menu_config_block.Get(Offset.HYS_T1, out outputRelayHysteresis);
                         output_relay_function_rate = false;
                     }
-                    menu_config_block.Get(41, out outputRelayActive);
-                    menu_config_block.Get(50, out outputRelayError);
-                    menu_config_block.Get(51, out outputRelayResetONDE);
-                    menu_config_block.Get(53, out outputRelayResetOFDE);
+                    menu_config_block.Get(Offset.ALM_R1, out outputRelayActive);
+                    menu_config_block.Get(Offset.ERR_R1, out outputRelayError);
+                    menu_config_block.Get(Offset.ON_R1, out outputRelayResetONDE);
+                    menu_config_block.Get(Offset.OFF_R1, out outputRelayResetOFDE);
                     expStr = expStr + makeRelayString(1, outputRelayActiveDP, outputRelayUnit, outputRelayUnit2, outputRelaySetpoint, 
                         outputRelayActive, outputRelayHysteresis, outputRelayError, outputRelayResetONDE, outputRelayResetOFDE);
                 }
 
                 /** Display for Linearization **/
-                byte outputLinearization; menu_config_block.Get(59, out outputLinearization);
+                byte outputLinearization; menu_config_block.Get(Offset.LINE, out outputLinearization);
                 expStr = expStr + "=== LINEARIZATION ===\r\n";
                 expStr += "LINEARIZATION=";
                 switch (outputLinearization)
@@ -469,8 +467,8 @@ namespace DPM
                 }
                 expStr += "\r\n";
                 if ((outputLinearization == 1)
-                    && (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1360, 10, ref InterPointsInput1))
-                    && (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1400, 10, ref InterPointsOutput1)))
+                    && (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR1_input, 10, ref InterPointsInput1))
+                    && (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR1_output, 10, ref InterPointsOutput1)))
                 {
                     int xPoints, yPoints;
                     /* Cal valid points */
@@ -492,8 +490,8 @@ namespace DPM
                 byte outputAOepoch = 1;
                 /* Display Readback Values */
                 if ((outputAOepoch == 1)
-                    && (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1280, 10, ref InterPointsInput2))
-                    && (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1320, 10, ref InterPointsOutput2)))
+                    && (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR2_input, 10, ref InterPointsInput2))
+                    && (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.LINEAR2_output, 10, ref InterPointsOutput2)))
                 {
                     int xPoints, yPoints;
                     /* Cal valid points */
@@ -513,9 +511,9 @@ namespace DPM
                     }
                 }
                 /** Display for Offset, LowCut, and Temperature Offset **/
-                int outputOffsetFlow; menu_config_block.Get(64, out outputOffsetFlow);
-                int outputOffsetTemp; menu_config_block.Get(68, out outputOffsetTemp);
-                int outputLowCut; menu_config_block.Get(60, out outputLowCut);
+                int outputOffsetFlow; menu_config_block.Get(Offset.OFST_F, out outputOffsetFlow);
+                int outputOffsetTemp; menu_config_block.Get(Offset.OFST_T, out outputOffsetTemp);
+                int outputLowCut; menu_config_block.Get(Offset.LOWC, out outputLowCut);
                 ushort regData = 0;
                 byte outputOffsetFlowDP = 1, outputOffsetTempDP = 1;
                 byte outputOffsetFlowIndex = 0, outputOffsetTempIndex = 6; 
@@ -542,10 +540,10 @@ namespace DPM
                 String[] strPCHK = { "NONE", "EVEN", "ODD" };
                 String[] strSBIT = { "1", "2" };
                 byte modbusID, modbusBAUD, modbusPCHK, modbusSBIT;
-                menu_config_block.Get(78, out modbusID);
-                menu_config_block.Get(79, out modbusBAUD);
-                menu_config_block.Get(80, out modbusPCHK);
-                menu_config_block.Get(81, out modbusSBIT);
+                menu_config_block.Get(Offset.ID, out modbusID);
+                menu_config_block.Get(Offset.BAUD, out modbusBAUD);
+                menu_config_block.Get(Offset.PCHK, out modbusPCHK);
+                menu_config_block.Get(Offset.STOP, out modbusSBIT);
 
                 ModbusType = ModbusFrameType.MODBUS_RTU;
                 ModbusID = modbusID;
@@ -560,21 +558,21 @@ namespace DPM
                 expStr = expStr + "S.BIT=" + (strSBIT[modbusSBIT]) + Environment.NewLine;
                 /** Display for Option **/
                 String[] StrMap_Option = { "CH1", "CH2", "Factory Mode(ΔT)", "Factory Mode(CTA)" };
-                byte opt1; menu_config_block.Get(PLOT_RESIZE_TAB_HEIGHT_MARGIN, out opt1);
-                byte opt2; menu_config_block.Get(86, out opt2);
+                byte line1Disp; menu_config_block.Get(Offset.DISP, out line1Disp);
+                byte brightness; menu_config_block.Get(Offset.LIGHT, out brightness);
                 expStr = expStr + "=== OPTION ===\r\n";
-                expStr = expStr + "LINE1 DISP=" + StrMap_Option[opt1];
-                if(opt1 <= 1) expStr = expStr + " (" + output_unit_list[opt1] + ")";
+                expStr = expStr + "LINE1 DISP=" + StrMap_Option[line1Disp];
+                if(line1Disp <= 1) expStr = expStr + " (" + output_unit_list[line1Disp] + ")";
                 expStr = expStr + Environment.NewLine;
-                expStr = expStr + "BRIGHTNESS=LEVEL " + opt2.ToString() + Environment.NewLine;
+                expStr = expStr + "BRIGHTNESS=LEVEL " + brightness.ToString() + Environment.NewLine;
 
-                byte opt3hi;
+                byte passEnable;
                 expStr = expStr + "E.PASS=";
-                menu_config_block.Get(82, out opt3hi);
-                if (opt3hi == 1)
+                menu_config_block.Get(Offset.PASS_EN, out passEnable);
+                if (passEnable == 1)
                 {
                     expStr = expStr + "YES\r\n";
-                    UInt16 pass_word; menu_config_block.Get(83, out pass_word);
+                    UInt16 pass_word; menu_config_block.Get(Offset.PASS, out pass_word);
                     expStr = expStr + "PASSWORD=" + pass_word.ToString();
                 }
                 else
@@ -595,7 +593,7 @@ namespace DPM
             textBoxAnalogOutput.Clear();
             textBoxAnalogOutput.Focus();
 
-            if (selected_id == menu_config_block_word_size)
+            if (selected_id == 100)
             {
                 buttonCh1Volt.Enabled = true;
                 buttonCh1Curr.Enabled = true;
@@ -604,7 +602,7 @@ namespace DPM
                 buttonCh3Relay.Enabled = true;
                 buttonCh3Relay.SetStateIdle();
                 textBoxAnalogOutput.Enabled = true;
-                ChOutputPointIdx[0] = ChOutputPointIdx[1] = ChOutputPointIdx[2] = ChOutputPointIdx[3] = menu_config_block_word_size;
+                ChOutputPointIdx[0] = ChOutputPointIdx[1] = ChOutputPointIdx[2] = ChOutputPointIdx[3] = 100;
                 return;
             }
             buttonCh1Volt.ForeColor = buttonCh1Curr.ForeColor = buttonCh2Volt.ForeColor = buttonCh2Curr.ForeColor = Color.Black;
@@ -661,13 +659,13 @@ namespace DPM
         }
         private void buttonCh1Volt_Click(object sender, EventArgs e)
         {
-            ChOutputPointIdx[0] = ChOutputPointIdx[1] = menu_config_block_word_size;
+            ChOutputPointIdx[0] = ChOutputPointIdx[1] = 100;
             FactoryDacButtonControl(0);
         }
 
         private void buttonCh1Curr_Click(object sender, EventArgs e)
         {
-            ChOutputPointIdx[0] = ChOutputPointIdx[1] = menu_config_block_word_size;
+            ChOutputPointIdx[0] = ChOutputPointIdx[1] = 100;
             FactoryDacButtonControl(1);
         }
 
@@ -756,7 +754,7 @@ namespace DPM
                             firstEnableChannel = 1; ChOutputChannelMax = 2;
                         }
                         ChOutputChannelIdx = firstEnableChannel;
-                        FactoryDacButtonControl(menu_config_block_word_size);  // Reset Each ASK Control
+                        FactoryDacButtonControl(100);  // Reset Each ASK Control
                         FactoryDacButtonControl(ChOutputChannelIdx);
                     }
                     else
