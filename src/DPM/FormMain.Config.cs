@@ -161,20 +161,20 @@ namespace DPM
             double value = 0;
             if (ThmFactoryControl.output_cfg_velocity_based)
             {
-                if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.VELOCITY)))
+                if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.VELOCITY)
                 {
                     value = x;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.VOLUME_IMPERIAL)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.VOLUME_IMPERIAL)
                 {
                     // Multiplies by the metre-to-foot factor.
                     value = x * 3.28084f;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.HUMIDITY)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.HUMIDITY)
                 {
                     value = x;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.TEMPERATURE_IMPERIAL)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.TEMPERATURE_IMPERIAL)
                 {
                     // Celsius to Fahrenheit: 20 becomes 20 × 1.8 + 32 = 68.
                     value = (x * 1.8f) + 32;
@@ -183,44 +183,44 @@ namespace DPM
                 {
                     // In velocity mode, flow units come from velocity times
                     // output_cfg_pipe_area_x_pf, then a per-unit time factor: ×60000 for
-                    // FLOWRATE_LM, ×3600 for CFH, ×60 for CFM. Example: tmp 0.5 gives 30000 for
+                    // FLOWRATE_LM, ×3600 for CFH, ×60 for CFM. Example: flow 0.5 gives 30000 for
                     // LM. Any other quantity here leaves value at 0.
-                    float tmp = x * ThmFactoryControl.output_cfg_pipe_area_x_pf;
-                    if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_LM)))
+                    float flow = x * ThmFactoryControl.output_cfg_pipe_area_x_pf;
+                    if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_LM)
                     {
-                        value = tmp * 1000 * 60;
+                        value = flow * 1000 * 60;
                     }
-                    else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFH)))
+                    else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFH)
                     {
-                        value = tmp * 3600;
+                        value = flow * 3600;
                     }
-                    else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFM)))
+                    else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFM)
                     {
-                        value = tmp * 60;
+                        value = flow * 60;
                     }
                 }
             }
             else
             {
-                if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_LM)))
+                if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_LM)
                 {
                     // Without velocity mode, the base flow is taken as the CFH value: LM is x ×
                     // 1000 / 60 and CFM is x / 60, so 120 gives 2000 LM or 2 CFM.
                     value = (x * 1000) / 60;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFH)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFH)
                 {
                     value = x;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFM)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFM)
                 {
                     value = x / 60f;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.HUMIDITY)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.HUMIDITY)
                 {
                     value = x;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.TEMPERATURE_IMPERIAL)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.TEMPERATURE_IMPERIAL)
                 {
                     value = (x * 1.8f) + 32;
                 }
@@ -241,19 +241,19 @@ namespace DPM
             double value = 0;
             if (ThmFactoryControl.output_cfg_velocity_based)
             {
-                if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.VELOCITY)))
+                if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.VELOCITY)
                 {
                     value = x;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.VOLUME_IMPERIAL)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.VOLUME_IMPERIAL)
                 {
                     value = x / 3.28084f;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.HUMIDITY)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.HUMIDITY)
                 {
                     value = x;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.TEMPERATURE_IMPERIAL)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.TEMPERATURE_IMPERIAL)
                 {
                     // Fahrenheit to Celsius: 68 becomes (68 − 32) × 5 / 9 = 20.
                     value = (x - 32) * 5f / 9;
@@ -262,41 +262,41 @@ namespace DPM
                 {
                     // Divides by the pipe-area factor before removing the time factor. Float
                     // division by a zero factor yields infinity or NaN rather than an exception.
-                    float tmp = x / ThmFactoryControl.output_cfg_pipe_area_x_pf;
-                    if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_LM)))
+                    float flow = x / ThmFactoryControl.output_cfg_pipe_area_x_pf;
+                    if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_LM)
                     {
-                        value = tmp / (1000f * 60f);
+                        value = flow / (1000f * 60f);
                     }
-                    else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFH)))
+                    else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFH)
                     {
-                        value = tmp / 3600f;
+                        value = flow / 3600f;
                     }
-                    else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFM)))
+                    else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFM)
                     {
-                        value = tmp / 60f;
+                        value = flow / 60f;
                     }
                 }
             }
             else
             {
-                if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_LM)))
+                if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_LM)
                 {
                     // Inverse of the LM factor: 2000 LM becomes 2000 × 60 / 1000 = 120.
                     value = (x * 60f) / 1000;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFH)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFH)
                 {
                     value = x;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFM)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.FLOWRATE_CFM)
                 {
                     value = x * 60f;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.HUMIDITY)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.HUMIDITY)
                 {
                     value = x;
                 }
-                else if (eQuantity == ((int)(Ctrl_Profile.Class.PhyQuantity.TEMPERATURE_IMPERIAL)))
+                else if (eQuantity == (int)Ctrl_Profile.Class.PhyQuantity.TEMPERATURE_IMPERIAL)
                 {
                     value = (x - 32) * 5f / 9;
                 }
@@ -348,7 +348,7 @@ namespace DPM
 
                 // Registers 1872 onward take the RH offset and then the temperature offset, two
                 // floats in that order. If this write fails, the response times are not written.
-                if (!Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, 1872, 2, value_float))
+                if (!Modbus_Poll.modbus.WriteFloat(ThmFactoryControl.unitTargetStationID, Regs.Process, 2, value_float))
                 {
                     ThmFactoryControl.ctrlStatus = "Write Offset Parameters Error";
                     updateStatusLabel();
@@ -388,7 +388,7 @@ namespace DPM
             ushort[] value_word = new ushort[2];
             // Three floats are fetched from 1872, but only the first two are shown: RH offset,
             // then temperature offset.
-            if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, 1872, 3, ref value_float))
+            if (Modbus_Poll.modbus.ReadFloat(ThmFactoryControl.unitTargetStationID, Regs.Process, 3, ref value_float))
             {
                 float _offset_rh = value_float[0];
                 float _offset_temperature = value_float[1];
@@ -411,26 +411,26 @@ namespace DPM
         /// </summary>
         private void comboBoxAnalogDecimal1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            output_range_setup((object)numericUpDownAnalogUpper1, (int)comboBoxAnalogDecimal1.SelectedIndex);
-            output_range_setup((object)numericUpDownAnalogLower1, (int)comboBoxAnalogDecimal1.SelectedIndex);
-            output_range_setup((object)numericUpDownSwitchUpper1, (int)comboBoxAnalogDecimal1.SelectedIndex);
-            output_range_setup((object)numericUpDownSwitchLower1, (int)comboBoxAnalogDecimal1.SelectedIndex);
+            output_range_setup(numericUpDownAnalogUpper1, comboBoxAnalogDecimal1.SelectedIndex);
+            output_range_setup(numericUpDownAnalogLower1, comboBoxAnalogDecimal1.SelectedIndex);
+            output_range_setup(numericUpDownSwitchUpper1, comboBoxAnalogDecimal1.SelectedIndex);
+            output_range_setup(numericUpDownSwitchLower1, comboBoxAnalogDecimal1.SelectedIndex);
         }
 
         private void comboBoxAnalogDecimal2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            output_range_setup((object)numericUpDownAnalogUpper2, (int)comboBoxAnalogDecimal2.SelectedIndex);
-            output_range_setup((object)numericUpDownAnalogLower2, (int)comboBoxAnalogDecimal2.SelectedIndex);
-            output_range_setup((object)numericUpDownSwitchUpper2, (int)comboBoxAnalogDecimal2.SelectedIndex);
-            output_range_setup((object)numericUpDownSwitchLower2, (int)comboBoxAnalogDecimal2.SelectedIndex);
+            output_range_setup(numericUpDownAnalogUpper2, comboBoxAnalogDecimal2.SelectedIndex);
+            output_range_setup(numericUpDownAnalogLower2, comboBoxAnalogDecimal2.SelectedIndex);
+            output_range_setup(numericUpDownSwitchUpper2, comboBoxAnalogDecimal2.SelectedIndex);
+            output_range_setup(numericUpDownSwitchLower2, comboBoxAnalogDecimal2.SelectedIndex);
         }
 
         private void comboBoxRealyDecimal3_SelectedIndexChanged(object sender, EventArgs e)
         {
-            output_range_setup((object)numericUpDownRelayUpper3, (int)comboBoxRelayDecimal3.SelectedIndex);
-            output_range_setup((object)numericUpDownRelayLower3, (int)comboBoxRelayDecimal3.SelectedIndex);
-            output_range_setup((object)numericUpDownSwitchSetPoint3, (int)comboBoxRelayDecimal3.SelectedIndex);
-            output_range_setup((object)numericUpDownSwitchHysteresis3, (int)comboBoxRelayDecimal3.SelectedIndex);
+            output_range_setup(numericUpDownRelayUpper3, comboBoxRelayDecimal3.SelectedIndex);
+            output_range_setup(numericUpDownRelayLower3, comboBoxRelayDecimal3.SelectedIndex);
+            output_range_setup(numericUpDownSwitchSetPoint3, comboBoxRelayDecimal3.SelectedIndex);
+            output_range_setup(numericUpDownSwitchHysteresis3, comboBoxRelayDecimal3.SelectedIndex);
         }
 
         /// <summary>
@@ -549,7 +549,7 @@ namespace DPM
         /// </summary>
         private bool output_read_config1()
         {
-            if (!ThmFactoryControl.fcm_read_output_config(544, ref OutputCfg1))
+            if (!ThmFactoryControl.fcm_read_output_config(Regs.ch1_voltageOrCurrent, ref OutputCfg1))
                 return false;
 
             try
@@ -579,10 +579,10 @@ namespace DPM
 
                 // Measure ranges and switch points arrive as counts, with box bounds of ±99999
                 // counts at the stored decimals.
-                output_range_setup((object)numericUpDownAnalogUpper1, decimals, maxBox, minBox, OutputCfg1.upperMeasureRange);
-                output_range_setup((object)numericUpDownAnalogLower1, decimals, maxBox, minBox, OutputCfg1.lowerMeasureRange);
-                output_range_setup((object)numericUpDownSwitchUpper1, decimals, maxBox, minBox, OutputCfg1.upperPoint);
-                output_range_setup((object)numericUpDownSwitchLower1, decimals, maxBox, minBox, OutputCfg1.lowerPoint);
+                output_range_setup(numericUpDownAnalogUpper1, decimals, maxBox, minBox, OutputCfg1.upperMeasureRange);
+                output_range_setup(numericUpDownAnalogLower1, decimals, maxBox, minBox, OutputCfg1.lowerMeasureRange);
+                output_range_setup(numericUpDownSwitchUpper1, decimals, maxBox, minBox, OutputCfg1.upperPoint);
+                output_range_setup(numericUpDownSwitchLower1, decimals, maxBox, minBox, OutputCfg1.lowerPoint);
 
                 // Levels are stored in tenths: 125 shows as 12.5.
                 numericUpDownLevelUpper1.Value = Convert.ToDecimal(OutputCfg1.upperLevel / 10f);
@@ -607,7 +607,7 @@ namespace DPM
         /// </summary>
         private bool output_write_config1()
         {
-            ushort caculate_data;
+            ushort alarmMode;
             int numBase;
             // With the alarm enabled, the upper switch point must be strictly greater than the
             // lower one, or nothing is written.
@@ -622,10 +622,10 @@ namespace DPM
             numBase = Convert.ToInt32(Math.Pow(10, comboBoxAnalogDecimal1.SelectedIndex));
             // Packed as on read: decimals shifted left by one, plus the enable bit. Example: 2
             // decimals with the alarm on gives 5.
-            caculate_data = (ushort)((int)comboBoxAnalogDecimal1.SelectedIndex << 1);
-            caculate_data |= (ushort)((checkBoxAlarmEnable1.Checked == true) ? 1 : 0);
+            alarmMode = (ushort)(comboBoxAnalogDecimal1.SelectedIndex << 1);
+            alarmMode |= (ushort)((checkBoxAlarmEnable1.Checked == true) ? 1 : 0);
 
-            OutputCfg1.alarmMode = (ushort)caculate_data;
+            OutputCfg1.alarmMode = alarmMode;
             OutputCfg1.voltageOrCunnent = (ushort)((radioButtonVolt1.Checked == true) ? 0 : 1);
             OutputCfg1.upperOutRange = output_ui_to_analogOutRange(true, 1);
             OutputCfg1.lowerOutRange = output_ui_to_analogOutRange(false, 1);
@@ -642,7 +642,7 @@ namespace DPM
 
             bool ret = false;
 
-            if (ThmFactoryControl.fcm_write_output_config(544, OutputCfg1))
+            if (ThmFactoryControl.fcm_write_output_config(Regs.ch1_voltageOrCurrent, OutputCfg1))
             {
 
                 ThmFactoryControl.ctrlStatus = "Write Output1 Succesful ";
@@ -663,7 +663,7 @@ namespace DPM
         /// </summary>
         private bool output_read_config2()
         {
-            if (!ThmFactoryControl.fcm_read_output_config(576, ref OutputCfg2))
+            if (!ThmFactoryControl.fcm_read_output_config(Regs.ch2_voltageOrCurrent, ref OutputCfg2))
                 return false;
 
             try
@@ -687,10 +687,10 @@ namespace DPM
                 }
                 comboBoxAnalogRange2.SelectedIndex = output_analogOutRange_to_idx(OutputCfg2.lowerOutRange, OutputCfg2.upperOutRange, 2);
 
-                output_range_setup((object)numericUpDownAnalogUpper2, decimals, maxBox, minBox, OutputCfg2.upperMeasureRange);
-                output_range_setup((object)numericUpDownAnalogLower2, decimals, maxBox, minBox, OutputCfg2.lowerMeasureRange);
-                output_range_setup((object)numericUpDownSwitchUpper2, decimals, maxBox, minBox, OutputCfg2.upperPoint);
-                output_range_setup((object)numericUpDownSwitchLower2, decimals, maxBox, minBox, OutputCfg2.lowerPoint);
+                output_range_setup(numericUpDownAnalogUpper2, decimals, maxBox, minBox, OutputCfg2.upperMeasureRange);
+                output_range_setup(numericUpDownAnalogLower2, decimals, maxBox, minBox, OutputCfg2.lowerMeasureRange);
+                output_range_setup(numericUpDownSwitchUpper2, decimals, maxBox, minBox, OutputCfg2.upperPoint);
+                output_range_setup(numericUpDownSwitchLower2, decimals, maxBox, minBox, OutputCfg2.lowerPoint);
                 numericUpDownLevelUpper2.Value = Convert.ToDecimal(OutputCfg2.upperLevel / 10f);
                 numericUpDownLevelLower2.Value = Convert.ToDecimal(OutputCfg2.lowerLevel / 10f);
                 comboBoxAnalogDecimal2.SelectedIndex = decimals;
@@ -708,7 +708,7 @@ namespace DPM
         /// </summary>
         private bool output_write_config2()
         {
-            ushort caculate_data;
+            ushort alarmMode;
             int numBase;
             if ((checkBoxAlarmEnable2.Checked == true) && (numericUpDownSwitchUpper2.Value <= numericUpDownSwitchLower2.Value))
             {
@@ -718,10 +718,10 @@ namespace DPM
             OutputCfg2.phyQuantity = (ushort)output_quantity_index_ui_to_fw[comboBoxOutGroup2.SelectedIndex];
             OutputCfg2.responseRate = (ushort)this.numericUpDownResponseRate2.Value;
             numBase = Convert.ToInt32(Math.Pow(10, comboBoxAnalogDecimal2.SelectedIndex));
-            caculate_data = (ushort)((int)comboBoxAnalogDecimal2.SelectedIndex << 1);
-            caculate_data |= (ushort)((checkBoxAlarmEnable2.Checked == true) ? 1 : 0);
+            alarmMode = (ushort)(comboBoxAnalogDecimal2.SelectedIndex << 1);
+            alarmMode |= (ushort)((checkBoxAlarmEnable2.Checked == true) ? 1 : 0);
 
-            OutputCfg2.alarmMode = (ushort)caculate_data;
+            OutputCfg2.alarmMode = alarmMode;
             OutputCfg2.voltageOrCunnent = (ushort)((radioButtonVolt2.Checked == true) ? 0 : 1);
             OutputCfg2.upperOutRange = output_ui_to_analogOutRange(true, 2);
             OutputCfg2.lowerOutRange = output_ui_to_analogOutRange(false, 2);
@@ -736,7 +736,7 @@ namespace DPM
             OutputCfg2.lowerLevel = Convert.ToUInt16(numericUpDownLevelLower2.Value * 10);
             bool ret = false;
 
-            if (ThmFactoryControl.fcm_write_output_config(576, OutputCfg2))
+            if (ThmFactoryControl.fcm_write_output_config(Regs.ch2_voltageOrCurrent, OutputCfg2))
             {
                 ThmFactoryControl.ctrlStatus = "Write Output2 Succesful ";
                 ret = true;
@@ -760,7 +760,7 @@ namespace DPM
         private bool output_read_config3()
         {
 
-            if (!ThmFactoryControl.fcm_read_output_config(698, ref OutputCfg3))
+            if (!ThmFactoryControl.fcm_read_output_config(Regs.ch3_voltageOrCurrent, ref OutputCfg3))
                 return false;
 
             try
@@ -791,11 +791,11 @@ namespace DPM
                 }
                 comboBoxRelayEr.SelectedIndex = OutputCfg3.upperOutRange;
                 comboBoxRelayLevel3.SelectedIndex = OutputCfg3.voltageOrCunnent;
-                output_range_setup((object)numericUpDownRelayUpper3, decimals, maxBox, minBox, OutputCfg3.upperMeasureRange);
-                output_range_setup((object)numericUpDownRelayLower3, decimals, maxBox, minBox, OutputCfg3.lowerMeasureRange);
-                output_range_setup((object)numericUpDownSwitchSetPoint3, (int)d, mx, mi, OutputCfg3.upperPoint);
+                output_range_setup(numericUpDownRelayUpper3, decimals, maxBox, minBox, OutputCfg3.upperMeasureRange);
+                output_range_setup(numericUpDownRelayLower3, decimals, maxBox, minBox, OutputCfg3.lowerMeasureRange);
+                output_range_setup(numericUpDownSwitchSetPoint3, d, mx, mi, OutputCfg3.upperPoint);
                 // The hysteresis floor is 0 counts, so it cannot go negative.
-                output_range_setup((object)numericUpDownSwitchHysteresis3, (int)d, mx, 0, OutputCfg3.lowerPoint);
+                output_range_setup(numericUpDownSwitchHysteresis3, d, mx, 0, OutputCfg3.lowerPoint);
                 numericUpDownLevelDelayOn3.Value = OutputCfg3.upperLevel;
                 numericUpDownLevelDelayOff3.Value = OutputCfg3.lowerLevel;
                 comboBoxRelayDecimal3.SelectedIndex = decimals;
@@ -815,7 +815,7 @@ namespace DPM
         private bool output_write_config3()
         {
 
-            ushort caculate_data;
+            ushort alarmMode;
             int numBase;
 
             OutputCfg3.phyQuantity = (ushort)output_quantity_index_ui_to_fw[comboBoxOutGroup3.SelectedIndex];
@@ -823,13 +823,13 @@ namespace DPM
             OutputCfg3.responseRate = 98;
             OutputCfg3.voltageOrCunnent = (ushort)comboBoxRelayLevel3.SelectedIndex;
             numBase = Convert.ToInt32(Math.Pow(10, comboBoxRelayDecimal3.SelectedIndex));
-            caculate_data = (ushort)((int)comboBoxRelayDecimal3.SelectedIndex << 1);
+            alarmMode = (ushort)(comboBoxRelayDecimal3.SelectedIndex << 1);
             int alNumBase = numBase;
             // Value 16 is always set next to the decimals bits and the enable bit is left clear.
             // The read side masks the 16 back out.
-            caculate_data |= (ushort)(16);
+            alarmMode |= 16;
 
-            OutputCfg3.alarmMode = caculate_data;
+            OutputCfg3.alarmMode = alarmMode;
             OutputCfg3.upperOutRange = (ushort)comboBoxRelayEr.SelectedIndex;
 
             OutputCfg3.upperMeasureRange = Convert.ToInt32(numericUpDownRelayUpper3.Value * numBase);
@@ -844,7 +844,7 @@ namespace DPM
             OutputCfg3.upperLevel = Convert.ToUInt16(numericUpDownLevelDelayOn3.Value);
             OutputCfg3.lowerLevel = Convert.ToUInt16(numericUpDownLevelDelayOff3.Value);
 
-            return ThmFactoryControl.fcm_write_output_config(698, OutputCfg3);
+            return ThmFactoryControl.fcm_write_output_config(Regs.ch3_voltageOrCurrent, OutputCfg3);
         }
 
         /// <summary>
@@ -857,12 +857,12 @@ namespace DPM
             {
                 // The high word goes in bits 16–31. Example: raw[5] 0x3F80 and raw[4] 0x0000 give
                 // 0x3F800000, which is 1.0f.
-                uint tmp = raw[5];
-                tmp <<= 16;
-                tmp += raw[4];
+                uint bits = raw[5];
+                bits <<= 16;
+                bits += raw[4];
                 // GetBytes and ToSingle use the same byte order, so the 32 bits are reinterpreted
                 // as a float unchanged.
-                area = BitConverter.ToSingle(BitConverter.GetBytes(tmp), 0);
+                area = BitConverter.ToSingle(BitConverter.GetBytes(bits), 0);
                 return true;
             }
             else

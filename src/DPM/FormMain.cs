@@ -178,7 +178,7 @@ namespace DPM
       {
          if (Modbus_Poll.modbus.TryOpenNow) return;
 
-         const ushort READ_BEGIN = 1904;
+         const ushort READ_BEGIN = Regs.Out;
          float[] values = new float[5];
 
          // try reading a big block of registers.
@@ -195,7 +195,7 @@ namespace DPM
             // Continue to update UI with latest readings.
             if (this._plot_init)
             {
-               float[] scale = new float[4];
+               float[] displayValues = new float[4];
                if (this.bFactoryMode)
                {
                   this.bDisplayCTA[0] = this.checkBoxOut1_rh_pd.Checked;
@@ -204,16 +204,16 @@ namespace DPM
                {
                   this.bDisplayCTA[0] = false;
                }
-               scale[0] = this.bDisplayCTA[0] ? values[4] : values[0];
-               scale[1] = values[1];
-               scale[2] = values[2];
-               scale[3] = values[3];
+               displayValues[0] = this.bDisplayCTA[0] ? values[4] : values[0];
+               displayValues[1] = values[1];
+               displayValues[2] = values[2];
+               displayValues[3] = values[3];
 
-               this.display_1(scale[0]);
-               this.display_2(scale[1]);
-               this.display_3(scale[2]);
-               this.display_4(scale[3]);
-               this.plot_add(scale);
+               this.display_1(displayValues[0]);
+               this.display_2(displayValues[1]);
+               this.display_3(displayValues[2]);
+               this.display_4(displayValues[3]);
+               this.plot_add(displayValues);
             }
          }
          else
@@ -344,7 +344,7 @@ namespace DPM
 
          // update chart labels
          this.plot_chart.Series[0].Name =
-            get_local_string("Fat_OUT") + ((int)(1)).ToString() + " " + this._plot_ch_name[0] + (this._plot_ch_unit[0] == "" ? "" : " [" + this._plot_ch_unit[0] + "]");
+            get_local_string("Fat_OUT") + 1.ToString() + " " + this._plot_ch_name[0] + (this._plot_ch_unit[0] == "" ? "" : " [" + this._plot_ch_unit[0] + "]");
 
          // remove measurement units if CTA
          this.plot_axis_y2(this._plot_axis_y2);
@@ -404,8 +404,8 @@ namespace DPM
             if (tick == 0)
             {
                // read the status register to check the link
-               ushort[] tempReg = new ushort[1];
-               if (Modbus_Poll.modbus.SendFc3((byte)ThmFactoryControl.unitTargetStationID, 232, 1, ref tempReg))
+               ushort[] statusReg = new ushort[1];
+               if (Modbus_Poll.modbus.SendFc3(ThmFactoryControl.unitTargetStationID, Regs.System_status, 1, ref statusReg))
                {
                   // auto unlock if needed in case the MTP was in protect configuration
                   ThmFactoryControl.gth_factory_unlock();
@@ -981,7 +981,7 @@ namespace DPM
          this.comboBoxDeviceFrameType.SelectedIndex = procType;
          if (mnf_mode)
          {
-            ID = (int)ThmFactoryControl.unitTargetStationID;
+            ID = ThmFactoryControl.unitTargetStationID;
          }
 
          if (ThmFactoryControl.unitTargetStationID != ID
