@@ -15,16 +15,16 @@ namespace DPM
 {
     public partial class FormMain : Form
     {
-        private static BufferBlock menu_config_block = new BufferBlock(200);
+        private static BufferBlock menu_config_block = new BufferBlock(menu_config_block_byte_size);
         public static bool CfgDataInValid = false;
 
         class BufferBlock
         {
             byte[] m_buffer;
 
-            public BufferBlock(object pointer)
+            public BufferBlock(object buffer)
             {
-                this.m_buffer = (byte[])pointer;
+                this.m_buffer = (byte[])buffer;
             }
 
             public BufferBlock(int BufferByteSize)
@@ -48,8 +48,7 @@ namespace DPM
 
             public void Get(int Offset, out sbyte Value)
             {
-                byte temp = this.m_buffer[Offset];
-                Value = (sbyte)temp;
+                Value = (sbyte)this.m_buffer[Offset];
             }
 
             public void Get(int Offset, out UInt16 Value)
@@ -129,10 +128,10 @@ namespace DPM
 
             public void Set(int Offset, float Value)
             {
-                byte[] temp = BitConverter.GetBytes(Value);
-                for (int i = 0; i < temp.Length; i++)
+                byte[] bytes = BitConverter.GetBytes(Value);
+                for (int i = 0; i < bytes.Length; i++)
                 {
-                    this.m_buffer[Offset + i] = temp[i];
+                    this.m_buffer[Offset + i] = bytes[i];
                 }
             }
 
@@ -330,8 +329,7 @@ namespace DPM
                 this._TimersTimer.Stop();
                 this._time1 = DateTime.Now;
                 TimeSpan time = this._time1.Subtract(this._time0);
-                double a = time.TotalMilliseconds;
-                this._bHoldClick = a > (HoldClickTimeMs - TaskDelayTimeMs);
+                this._bHoldClick = time.TotalMilliseconds > (HoldClickTimeMs - TaskDelayTimeMs);
                 base.OnMouseUp(e);
                 base.OnClick(e);
                 this.Text = _text;
@@ -540,7 +538,7 @@ namespace DPM
 
                 this.box.Items.Clear();
                 int i = 0;
-                int j;
+                int new_index;
                 int mask = 1;
                 while (i < this.box_size)
                 {
@@ -555,12 +553,12 @@ namespace DPM
                 {
                     value = Default;
                 }
-                j = this.value2index(value);
-                value = this.index2value(j);
+                new_index = this.value2index(value);
+                value = this.index2value(new_index);
 
                 if (Mask != 0)
                 {
-                    this.box.SelectedIndex = j;
+                    this.box.SelectedIndex = new_index;
                 }
             }
 
@@ -1125,11 +1123,9 @@ namespace DPM
 
             public double RawValueRead()
             {
-                double value_return;
                 int o_man = CfgDataRead(this.cfg_offset_m, CfgDataType.U32);
                 int o_exp = CfgDataRead(this.cfg_offset_e, CfgDataType.S8);
-                value_return = o_man * Math.Pow(10, (o_exp - 6));
-                return value_return;
+                return o_man * Math.Pow(10, (o_exp - 6));
             }
         }
     }

@@ -144,7 +144,7 @@ namespace DPM
             if (_plot_init)
             {
                 int i;
-                int y2_scale = _plot_scale_view_y_type;
+                int saved_scale_type = _plot_scale_view_y_type;
 
                 for (i = 0; i < _plot_channel_num; i++)
                 {
@@ -176,7 +176,7 @@ namespace DPM
                     plot_scale_view_y();
                     plot_numericUpDownYUpper.DecimalPlaces = 0;
                     plot_numericUpDownYLower.DecimalPlaces = 0;
-                    _plot_scale_view_y_type = y2_scale;
+                    _plot_scale_view_y_type = saved_scale_type;
                 }
 
                 _plot_empty = true;
@@ -303,10 +303,10 @@ namespace DPM
 
             if (_plot_empty)
             {
-                int o_scale = _plot_scale_view_y_type;
+                int saved_scale_type = _plot_scale_view_y_type;
                 _plot_scale_view_y_type = 2;
                 plot_scale_view_y();
-                _plot_scale_view_y_type = o_scale;
+                _plot_scale_view_y_type = saved_scale_type;
             }
             else
             {
@@ -431,19 +431,18 @@ namespace DPM
                     if (_plot_logger_buffer_index >= _plot_logger_interval)
                     {
                         _plot_logger_sw.WriteLine();
-                        String str = String.Format("{0:yyyy/MM/dd HH:mm:ss}", dt);
-                        _plot_logger_sw.Write(str);
+                        _plot_logger_sw.Write(String.Format("{0:yyyy/MM/dd HH:mm:ss}", dt));
                         for (int j = 0; j < _plot_channel_num; j++)
                         {
                             _plot_logger_sw.Write(',');
-                            double tmp = _plot_logger_buffer[j] / _plot_logger_interval;
-                            if (Double.IsNaN(tmp))
+                            double average = _plot_logger_buffer[j] / _plot_logger_interval;
+                            if (Double.IsNaN(average))
                             {
                                 _plot_logger_sw.Write("NaN");
                             }
                             else
                             {
-                                _plot_logger_sw.Write(tmp);
+                                _plot_logger_sw.Write(average);
                             }
                             _plot_logger_buffer[j] = 0;
                         }

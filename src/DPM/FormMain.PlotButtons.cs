@@ -54,7 +54,7 @@ namespace DPM
 				ini_read_AutoTest_ErrTable("AI.7K.2W.L", out ThmFactoryControl.factoryTestErrorLower_Default[8]);
 				ini_read_AutoTest_ErrTable("AI.7K.3W.L", out ThmFactoryControl.factoryTestErrorLower_Default[9]);
 				ini_read_AutoTest_ErrTable("AI.7K.4W.L", out ThmFactoryControl.factoryTestErrorLower_Default[10]);
-				ini_read_AutoTest_ErrTable("AI.350R.2W.L", out ThmFactoryControl.factoryTestErrorLower_Default[OriginalDataGroup]);
+				ini_read_AutoTest_ErrTable("AI.350R.2W.L", out ThmFactoryControl.factoryTestErrorLower_Default[11]);
 				ini_read_AutoTest_ErrTable("AI.350R.3W.L", out ThmFactoryControl.factoryTestErrorLower_Default[12]);
 				ini_read_AutoTest_ErrTable("AI.350R.4W.L", out ThmFactoryControl.factoryTestErrorLower_Default[13]);
 				ini_read_AutoTest_ErrTable("AO.C.H", out ThmFactoryControl.factoryTestErrorUpper_Default[0]);
@@ -68,7 +68,7 @@ namespace DPM
 				ini_read_AutoTest_ErrTable("AI.7K.2W.H", out ThmFactoryControl.factoryTestErrorUpper_Default[8]);
 				ini_read_AutoTest_ErrTable("AI.7K.3W.H", out ThmFactoryControl.factoryTestErrorUpper_Default[9]);
 				ini_read_AutoTest_ErrTable("AI.7K.4W.H", out ThmFactoryControl.factoryTestErrorUpper_Default[10]);
-				ini_read_AutoTest_ErrTable("AI.350R.2W.H", out ThmFactoryControl.factoryTestErrorUpper_Default[OriginalDataGroup]);
+				ini_read_AutoTest_ErrTable("AI.350R.2W.H", out ThmFactoryControl.factoryTestErrorUpper_Default[11]);
 				ini_read_AutoTest_ErrTable("AI.350R.3W.H", out ThmFactoryControl.factoryTestErrorUpper_Default[12]);
 				ini_read_AutoTest_ErrTable("AI.350R.4W.H", out ThmFactoryControl.factoryTestErrorUpper_Default[13]);
 			}
@@ -88,7 +88,7 @@ namespace DPM
 			ini_write_AutoTest_ErrTable("AI.7K.2W.L", ThmFactoryControl.factoryTestErrorLower_Default[8]);
 			ini_write_AutoTest_ErrTable("AI.7K.3W.L", ThmFactoryControl.factoryTestErrorLower_Default[9]);
 			ini_write_AutoTest_ErrTable("AI.7K.4W.L", ThmFactoryControl.factoryTestErrorLower_Default[10]);
-			ini_write_AutoTest_ErrTable("AI.350R.2W.L", ThmFactoryControl.factoryTestErrorLower_Default[OriginalDataGroup]);
+			ini_write_AutoTest_ErrTable("AI.350R.2W.L", ThmFactoryControl.factoryTestErrorLower_Default[11]);
 			ini_write_AutoTest_ErrTable("AI.350R.3W.L", ThmFactoryControl.factoryTestErrorLower_Default[12]);
 			ini_write_AutoTest_ErrTable("AI.350R.4W.L", ThmFactoryControl.factoryTestErrorLower_Default[13]);
 			ini_write_AutoTest_ErrTable("AO.C.H", ThmFactoryControl.factoryTestErrorUpper_Default[0]);
@@ -102,7 +102,7 @@ namespace DPM
 			ini_write_AutoTest_ErrTable("AI.7K.2W.H", ThmFactoryControl.factoryTestErrorUpper_Default[8]);
 			ini_write_AutoTest_ErrTable("AI.7K.3W.H", ThmFactoryControl.factoryTestErrorUpper_Default[9]);
 			ini_write_AutoTest_ErrTable("AI.7K.4W.H", ThmFactoryControl.factoryTestErrorUpper_Default[10]);
-			ini_write_AutoTest_ErrTable("AI.350R.2W.H", ThmFactoryControl.factoryTestErrorUpper_Default[OriginalDataGroup]);
+			ini_write_AutoTest_ErrTable("AI.350R.2W.H", ThmFactoryControl.factoryTestErrorUpper_Default[11]);
 			ini_write_AutoTest_ErrTable("AI.350R.3W.H", ThmFactoryControl.factoryTestErrorUpper_Default[12]);
 			ini_write_AutoTest_ErrTable("AI.350R.4W.H", ThmFactoryControl.factoryTestErrorUpper_Default[13]);
 		}
@@ -114,18 +114,18 @@ namespace DPM
 			{
 				return;
 			}
-			int num = 0;
+			int selectionStart = 0;
 			string text = "";
 			if (sender is TextBox)
 			{
 				TextBox textBox = (TextBox)sender;
-				num = textBox.SelectionStart;
+				selectionStart = textBox.SelectionStart;
 				text = textBox.Text;
 			}
 			else if (sender is NumericUpDown)
 			{
 				NumericUpDown numericUpDown = (NumericUpDown)sender;
-				num = ((TextBox)numericUpDown.Controls[1]).SelectionStart;
+				selectionStart = ((TextBox)numericUpDown.Controls[1]).SelectionStart;
 				text = numericUpDown.Text;
 			}
 			if (e.KeyCode == Keys.Return)
@@ -137,7 +137,7 @@ namespace DPM
 			}
 			else if (e.KeyCode == Keys.Subtract || e.KeyCode == Keys.OemMinus || e.KeyCode == Keys.Add || e.KeyCode == Keys.Oemplus)
 			{
-				if (text.IndexOf('-') >= 0 || text.IndexOf('+') >= 0 || num != 0)
+				if (text.IndexOf('-') >= 0 || text.IndexOf('+') >= 0 || selectionStart != 0)
 				{
 					validation_textbox_NonNumberEntered = true;
 				}
@@ -193,18 +193,18 @@ namespace DPM
 			{
 				return;
 			}
-			int num = 0;
+			int selectionStart = 0;
 			string text = "";
 			if (sender is TextBox)
 			{
 				TextBox textBox = (TextBox)sender;
-				num = textBox.SelectionStart;
+				selectionStart = textBox.SelectionStart;
 				text = textBox.Text;
 			}
 			else if (sender is NumericUpDown)
 			{
 				NumericUpDown numericUpDown = (NumericUpDown)sender;
-				num = ((TextBox)numericUpDown.Controls[1]).SelectionStart;
+				selectionStart = ((TextBox)numericUpDown.Controls[1]).SelectionStart;
 				text = numericUpDown.Text;
 			}
 			if (e.KeyCode == Keys.Return)
@@ -216,7 +216,7 @@ namespace DPM
 			}
 			else if (e.KeyCode == Keys.Subtract || e.KeyCode == Keys.OemMinus || e.KeyCode == Keys.Add || e.KeyCode == Keys.Oemplus)
 			{
-				if (text.IndexOf('-') >= 0 || text.IndexOf('+') >= 0 || num != 0)
+				if (text.IndexOf('-') >= 0 || text.IndexOf('+') >= 0 || selectionStart != 0)
 				{
 					validation_textbox_NonNumberEntered = true;
 				}
@@ -390,13 +390,13 @@ namespace DPM
 			{
 			case CfgDataType.S8:
 			{
-				menu_config_block.Get(Offset, out sbyte value3);
-				return value3;
+				menu_config_block.Get(Offset, out sbyte value);
+				return value;
 			}
 			case CfgDataType.S16:
 			{
-				menu_config_block.Get(Offset, out short value2);
-				return value2;
+				menu_config_block.Get(Offset, out short value);
+				return value;
 			}
 			case CfgDataType.S32:
 			{
@@ -405,18 +405,18 @@ namespace DPM
 			}
 			case CfgDataType.U8:
 			{
-				menu_config_block.Get(Offset, out byte value4);
-				return value4;
+				menu_config_block.Get(Offset, out byte value);
+				return value;
 			}
 			case CfgDataType.U16:
 			{
-				menu_config_block.Get(Offset, out ushort value5);
-				return value5;
+				menu_config_block.Get(Offset, out ushort value);
+				return value;
 			}
 			case CfgDataType.U32:
 			{
-				menu_config_block.Get(Offset, out uint value6);
-				return (int)value6;
+				menu_config_block.Get(Offset, out uint value);
+				return (int)value;
 			}
 			default:
 			{
