@@ -38,15 +38,15 @@ namespace DPM
 			/// </summary>
 			public void ValueWrite()
 			{
-				int MSB;
-				sbyte SEXP;
+				int mantissa;
+				sbyte exponent;
 				char[] delimiters = { 'e', 'E' };
 				string[] strArr = box.Text.Split(delimiters);
 
-				MSB = Convert.ToInt32(Convert.ToDouble(strArr[0])*1e6);
-				SEXP = Convert.ToSByte(strArr[1]);
-				CfgDataWrite(cfg_offset_m, CfgDataType.U32, MSB);
-				CfgDataWrite(cfg_offset_e, CfgDataType.S8, SEXP);
+				mantissa = Convert.ToInt32(Convert.ToDouble(strArr[0])*1e6);
+				exponent = Convert.ToSByte(strArr[1]);
+				CfgDataWrite(cfg_offset_m, CfgDataType.U32, mantissa);
+				CfgDataWrite(cfg_offset_e, CfgDataType.S8, exponent);
 			}
 
 			/// <summary>
@@ -87,11 +87,11 @@ namespace DPM
 			/// </summary>
 			public double ValueGet()
 			{
-				int MSB;
-				int SEXP;
-				MSB = CfgDataRead(cfg_offset_m, CfgDataType.U32);
-				SEXP = CfgDataRead(cfg_offset_e, CfgDataType.S8);
-				return ((double)MSB) * Math.Pow(10, (SEXP - 6));
+				int mantissa;
+				int exponent;
+				mantissa = CfgDataRead(cfg_offset_m, CfgDataType.U32);
+				exponent = CfgDataRead(cfg_offset_e, CfgDataType.S8);
+				return mantissa * Math.Pow(10, (exponent - 6));
 			}
 
 			public void Enable(bool enable)
@@ -474,14 +474,14 @@ namespace DPM
 		private void LoadScanTable()
 		{
 			int i;
-			int local_table = -1;
+			int target_row = -1;
 			string[] row = new string[5];
 			dataGridViewDevice.Rows.Clear();
 			for (i = 0; i < ThmFactoryControl.mb_device_count; i++)
 			{
 				if (ThmFactoryControl.mb_device[i].id == ThmFactoryControl.unitTargetStationID)
 				{
-					local_table = i;
+					target_row = i;
 				}
 				row[0] = ThmFactoryControl.mb_device[i].id.ToString();
 				row[1] = ThmFactoryControl.mb_device[i].baud_string;
@@ -492,9 +492,9 @@ namespace DPM
 			}
 			if (ThmFactoryControl.mb_device_count > 0)
 			{
-				if (local_table != -1)
+				if (target_row != -1)
 				{
-					i = local_table;
+					i = target_row;
 				}
 				else
 				{

@@ -61,7 +61,7 @@ namespace DPM
                       new Color[] { Color.Red, Color.Blue, Color.Green, Color.DarkOrange },
                       0, 0, 0, 0, 100);
 
-            output_quantity_init((ushort)output_quantity_mask);
+            output_quantity_init(output_quantity_mask);
             LogInterval_check_update();
 
             // RS-485 settings of the instrument (Setting tab): baud index and frame index, the
@@ -336,7 +336,7 @@ namespace DPM
                 }
                 else
                 {
-                    output_quantity_init((ushort)output_quantity_mask);
+                    output_quantity_init(output_quantity_mask);
                 }
                 output_read_config1();
                 output_read_config2();

@@ -198,7 +198,7 @@ namespace DPM
             ushort[] idata = new ushort[2];
             idata[0] = command;
             idata[1] = argument;
-            return Modbus_Poll.modbus.WriteUInt16(unitTargetStationID, Regs.Main_Function, (ushort)2, idata);
+            return Modbus_Poll.modbus.WriteUInt16(unitTargetStationID, Regs.Main_Function, 2, idata);
         }
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace DPM
         public static bool fcm_read_output_config(ushort address, ref OutputCfg cfg)
         {
             ushort[] buffer = new ushort[OUTPUT_CFG_WORDS];
-            if (!Modbus_Poll.modbus.ReadUInt16(unitTargetStationID, address, (ushort)OUTPUT_CFG_WORDS, ref buffer))
+            if (!Modbus_Poll.modbus.ReadUInt16(unitTargetStationID, address, OUTPUT_CFG_WORDS, ref buffer))
             {
                 return false;
             }
@@ -332,7 +332,7 @@ namespace DPM
             cfg_set_int32(buffer, Regs.ch1_lowerPoint, cfg.lowerPoint);
             buffer[cfg_word(Regs.ch1_upperLevel)] = cfg.upperLevel;
             buffer[cfg_word(Regs.ch1_lowerLevel)] = cfg.lowerLevel;
-            return Modbus_Poll.modbus.WriteUInt16(unitTargetStationID, address, (ushort)OUTPUT_CFG_WORDS, buffer);
+            return Modbus_Poll.modbus.WriteUInt16(unitTargetStationID, address, OUTPUT_CFG_WORDS, buffer);
         }
         #endregion
 
