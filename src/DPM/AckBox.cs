@@ -20,9 +20,9 @@ namespace DPM
             this.labelMessage.Text = message;
 
             // The label wraps at its maximum width; the form is sized around it.
-            Size text = this.labelMessage.PreferredSize;
-            int width = Math.Max(text.Width, this.buttonOK.Width) + 40;
-            this.buttonOK.Location = new Point((width - this.buttonOK.Width) / 2, 20 + text.Height + 20);
+            Size textSize = this.labelMessage.PreferredSize;
+            int width = Math.Max(textSize.Width, this.buttonOK.Width) + 40;
+            this.buttonOK.Location = new Point((width - this.buttonOK.Width) / 2, 20 + textSize.Height + 20);
             this.ClientSize = new Size(width, this.buttonOK.Bottom + 15);
         }
 

@@ -84,7 +84,7 @@ namespace DPM
           // 85 = 435 and y = 40.
           int x = MARGIN_X + (j + 4) * LABEL_W;
           int y = MARGIN_Y + (i + 1) * LABEL_H;
-          double d = j == 0
+          double limit = j == 0
             ? ThmFactoryControl.factoryTestErrorLower_Default[i]
             : ThmFactoryControl.factoryTestErrorUpper_Default[i];
 
@@ -93,30 +93,30 @@ namespace DPM
           Tbx[k].Size = new Size(TEXTBOX_W, TEXTBOX_H);
           // Values are shown rounded to two decimals, so saving without edits writes the rounded
           // values back.
-          Tbx[k].Text = d.ToString("F2");
+          Tbx[k].Text = limit.ToString("F2");
           Tbx[k].TabIndex = k;
           Controls.Add(Tbx[k]);
         }
       }
       // The spare width is split into three equal gaps: left of SAVE, between the buttons, and
-      // right of CANCEL; with a width of 530 and two 123-pixel buttons, o1 = 94.
-      int o1 = (this.ClientSize.Width - this.buttonErrTlb_CANCEL.Size.Width - this.buttonErrTlb_SAVE.Size.Width ) / 3;
-      int o2 = this.ClientSize.Height - MARGIN_Y - this.buttonErrTlb_CANCEL.Size.Height;
-      this.buttonErrTlb_SAVE.Location = new Point(o1, o2);
-      this.buttonErrTlb_CANCEL.Location = new Point( 2 * o1 + this.buttonErrTlb_SAVE.Size.Width, o2);
+      // right of CANCEL; with a width of 530 and two 123-pixel buttons, gap = 94.
+      int gap = (this.ClientSize.Width - this.buttonErrTlb_CANCEL.Size.Width - this.buttonErrTlb_SAVE.Size.Width ) / 3;
+      int buttonY = this.ClientSize.Height - MARGIN_Y - this.buttonErrTlb_CANCEL.Size.Height;
+      this.buttonErrTlb_SAVE.Location = new Point(gap, buttonY);
+      this.buttonErrTlb_CANCEL.Location = new Point( 2 * gap + this.buttonErrTlb_SAVE.Size.Width, buttonY);
     }
     /// <summary>
     /// The row and column are cell indices, not pixels; for example, row 6 and column 2 land at
     /// (180, 190).
     /// </summary>
-    void AddLabel(int row, int column, string Text)
+    void AddLabel(int row, int column, string text)
     {
       Label label = new Label();
       int x = MARGIN_X + column * LABEL_W;
       int y = MARGIN_Y + row * LABEL_H;
       label.Location = new Point(x, y);
       label.Size = new Size(LABEL_W, LABEL_H);
-      label.Text = Text;
+      label.Text = text;
       Controls.Add(label);
     }
 
@@ -131,27 +131,26 @@ namespace DPM
     /// </summary>
     private void buttonErrTlb_SAVE_Click(object sender, EventArgs e)
     {
-      double[] l = new double[TEXTBOX_COUNT_Y];
-      double[] h = new double[TEXTBOX_COUNT_Y];
+      double[] lower = new double[TEXTBOX_COUNT_Y];
+      double[] upper = new double[TEXTBOX_COUNT_Y];
 
       for (int i = 0, k = 0 ; i < TEXTBOX_COUNT_Y ; i++)
       {
         for (int j = 0 ; j < TEXTBOX_COUNT_X ; j++, k++)
         {
-          string s = Tbx[k].Text;
           double d = 0;
           // Parsing follows the current culture's number format, which is also the format the
           // boxes were filled with.
-          if (double.TryParse(s, out d))
+          if (double.TryParse(Tbx[k].Text, out d))
           {
             if (j == 0)
             {
-              l[i] = d;
+              lower[i] = d;
 
             }
             else
             {
-              h[i] = d;
+              upper[i] = d;
             }
           }
           else
@@ -170,11 +169,11 @@ namespace DPM
         {
           if (j == 0)
           {
-            ThmFactoryControl.factoryTestErrorLower_Default[i] = l[i];
+            ThmFactoryControl.factoryTestErrorLower_Default[i] = lower[i];
           }
           else
           {
-            ThmFactoryControl.factoryTestErrorUpper_Default[i] = h[i];
+            ThmFactoryControl.factoryTestErrorUpper_Default[i] = upper[i];
           }
         }
       }

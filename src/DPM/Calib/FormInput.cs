@@ -45,12 +45,12 @@ namespace DPM.Calib
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            double[] v = new double[this.valueCount];
+            double[] values = new double[this.valueCount];
             for (int i = 0; i < this.valueCount; i++)
             {
                 // Parsing follows the current culture's number format, as the other entry
                 // boxes of the program do.
-                if (!double.TryParse(this.textBoxValue[i].Text, out v[i]))
+                if (!double.TryParse(this.textBoxValue[i].Text, out values[i]))
                 {
                     MessageBox.Show("INVALID VALUE");
                     this.textBoxValue[i].Focus();
@@ -60,7 +60,7 @@ namespace DPM.Calib
             }
             for (int i = 0; i < this.valueCount; i++)
             {
-                ThmFactoryControl.calInputValue[i] = v[i];
+                ThmFactoryControl.calInputValue[i] = values[i];
             }
             ThmFactoryControl.calCancel = false;
             this.Close();

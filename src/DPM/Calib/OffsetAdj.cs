@@ -34,23 +34,23 @@ namespace DPM.Calib
 
     private void buttonSet_Click(object sender, EventArgs e)
     {
-      double t = 0;
+      double entered = 0;
       // case of string format problem
-      if (!double.TryParse(this.textBoxValue.Text, out t))
+      if (!double.TryParse(this.textBoxValue.Text, out entered))
       {
         MessageBox.Show("INVALID VALUE");
         return;
       }
       if (ThmFactoryControl.calInputValue[0] < 0)
       {
-        ushort[] temp = new ushort[2];
-        temp[0] = 517; // 0x0205
+        ushort[] command = new ushort[2];
+        command[0] = 517; // 0x0205
 
         try
         {
           // Convert.ToUInt16 rounds and throws below 0 or above 65535, so 12.3456 is sent as
           // 12346, while -1 or 70 are rejected.
-          temp[1] = Convert.ToUInt16(t * 1000);
+          command[1] = Convert.ToUInt16(entered * 1000);
         }
         catch (Exception)
         {
@@ -58,34 +58,33 @@ namespace DPM.Calib
           return;
         }
 
-        if (!Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, 0x0300, 2, temp))
+        if (!Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, Regs.Main_Function, 2, command))
         {
           MessageBox.Show("SET OFFSET ERROR");
         }
       }
       else
       {
-        Single u;
+        Single offset;
         try
         {
-          u = Convert.ToSingle(t * ThmFactoryControl.calInputValue[0]);
+          offset = Convert.ToSingle(entered * ThmFactoryControl.calInputValue[0]);
         }
         catch (Exception)
         {
           MessageBox.Show("INVALID VALUE");
           return;
         }
-        byte[] temp = BitConverter.GetBytes(u);
-        ushort t1 = 518;
-        ushort[] temp1 = new ushort[3];
+        byte[] offsetBytes = BitConverter.GetBytes(offset);
+        ushort[] command = new ushort[3];
         
-        temp1[0] = t1; // 0x0206
+        command[0] = 518; // 0x0206
         // Word 1 takes bytes 0 and 1 of the float and word 2 takes bytes 2 and 3; for example,
         // 1.0f (0x3F800000) gives 0x0000 and then 0x3F80.
-        temp1[1] = (ushort)((temp[1] << 8) | temp[0]);
-        temp1[2] = (ushort)((temp[3] << 8) | temp[2]);
+        command[1] = (ushort)((offsetBytes[1] << 8) | offsetBytes[0]);
+        command[2] = (ushort)((offsetBytes[3] << 8) | offsetBytes[2]);
 
-        if (!Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, 0x0300, 3, temp1))
+        if (!Modbus_Poll.modbus.WriteUInt16(ThmFactoryControl.unitTargetStationID, Regs.Main_Function, 3, command))
         {
           MessageBox.Show("SET OFFSET ERROR");
         }
