@@ -339,11 +339,11 @@ namespace DPM
                 }
                 else
                 {
-                    // Response times above menu_config_block_word_size are clamped to it.
+                    // Response times above 100 are clamped to 100.
                     // Convert.ToUInt16 throws on text that is not a whole number in range, and the
                     // catch below then reports the error.
-                    value_word[0] = (Convert.ToUInt16(numericUpDownTempResponse.Text) <= menu_config_block_word_size) ? Convert.ToUInt16(numericUpDownTempResponse.Text) : (ushort)menu_config_block_word_size;
-                    value_word[1] = (Convert.ToUInt16(numericUpDownRhResponse.Text) <= menu_config_block_word_size) ? Convert.ToUInt16(numericUpDownRhResponse.Text) : (ushort)menu_config_block_word_size;
+                    value_word[0] = (Convert.ToUInt16(numericUpDownTempResponse.Text) <= 100) ? Convert.ToUInt16(numericUpDownTempResponse.Text) : (ushort)100;
+                    value_word[1] = (Convert.ToUInt16(numericUpDownRhResponse.Text) <= 100) ? Convert.ToUInt16(numericUpDownRhResponse.Text) : (ushort)100;
                 }
 
                 // Registers 1872 onward take the RH offset and then the temperature offset, two
@@ -567,7 +567,7 @@ namespace DPM
 
                 // The radio button is set before the range lookup because
                 // output_analogOutRange_to_idx picks its table from it.
-                if (OutputCfg1.voltageOrCunnent == 0)
+                if (OutputCfg1.voltageOrCurrent == 0)
                 {
                     radioButtonVolt1.Checked = true;
                 }
@@ -626,7 +626,7 @@ namespace DPM
             alarmMode |= (ushort)((checkBoxAlarmEnable1.Checked == true) ? 1 : 0);
 
             OutputCfg1.alarmMode = alarmMode;
-            OutputCfg1.voltageOrCunnent = (ushort)((radioButtonVolt1.Checked == true) ? 0 : 1);
+            OutputCfg1.voltageOrCurrent = (ushort)((radioButtonVolt1.Checked == true) ? 0 : 1);
             OutputCfg1.upperOutRange = output_ui_to_analogOutRange(true, 1);
             OutputCfg1.lowerOutRange = output_ui_to_analogOutRange(false, 1);
 
@@ -677,7 +677,7 @@ namespace DPM
                 checkBoxAlarmEnable2.Checked = (OutputCfg2.alarmMode & 1) != 0;
                 decimals = OutputCfg2.alarmMode >> 1;
 
-                if (OutputCfg2.voltageOrCunnent == 0)
+                if (OutputCfg2.voltageOrCurrent == 0)
                 {
                     radioButtonVolt2.Checked = true;
                 }
@@ -722,7 +722,7 @@ namespace DPM
             alarmMode |= (ushort)((checkBoxAlarmEnable2.Checked == true) ? 1 : 0);
 
             OutputCfg2.alarmMode = alarmMode;
-            OutputCfg2.voltageOrCunnent = (ushort)((radioButtonVolt2.Checked == true) ? 0 : 1);
+            OutputCfg2.voltageOrCurrent = (ushort)((radioButtonVolt2.Checked == true) ? 0 : 1);
             OutputCfg2.upperOutRange = output_ui_to_analogOutRange(true, 2);
             OutputCfg2.lowerOutRange = output_ui_to_analogOutRange(false, 2);
 
@@ -754,7 +754,7 @@ namespace DPM
 
         /// <summary>
         /// Loads the relay block from 698 into OutputCfg3 and the relay controls. Several fields
-        /// are reused: upperOutRange holds the comboBoxRelayEr index, voltageOrCunnent holds the
+        /// are reused: upperOutRange holds the comboBoxRelayEr index, voltageOrCurrent holds the
         /// relay level index, and upperLevel and lowerLevel hold the on and off delays unscaled.
         /// </summary>
         private bool output_read_config3()
@@ -790,7 +790,7 @@ namespace DPM
                     d = decimals;
                 }
                 comboBoxRelayEr.SelectedIndex = OutputCfg3.upperOutRange;
-                comboBoxRelayLevel3.SelectedIndex = OutputCfg3.voltageOrCunnent;
+                comboBoxRelayLevel3.SelectedIndex = OutputCfg3.voltageOrCurrent;
                 output_range_setup(numericUpDownRelayUpper3, decimals, maxBox, minBox, OutputCfg3.upperMeasureRange);
                 output_range_setup(numericUpDownRelayLower3, decimals, maxBox, minBox, OutputCfg3.lowerMeasureRange);
                 output_range_setup(numericUpDownSwitchSetPoint3, d, mx, mi, OutputCfg3.upperPoint);
@@ -821,7 +821,7 @@ namespace DPM
             OutputCfg3.phyQuantity = (ushort)output_quantity_index_ui_to_fw[comboBoxOutGroup3.SelectedIndex];
             // The relay block always gets a response rate of 98.
             OutputCfg3.responseRate = 98;
-            OutputCfg3.voltageOrCunnent = (ushort)comboBoxRelayLevel3.SelectedIndex;
+            OutputCfg3.voltageOrCurrent = (ushort)comboBoxRelayLevel3.SelectedIndex;
             numBase = Convert.ToInt32(Math.Pow(10, comboBoxRelayDecimal3.SelectedIndex));
             alarmMode = (ushort)(comboBoxRelayDecimal3.SelectedIndex << 1);
             int alNumBase = numBase;

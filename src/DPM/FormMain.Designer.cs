@@ -595,7 +595,7 @@ namespace DPM
             resources.ApplyResources(this.checkBoxOut1_rh_pd, "checkBoxOut1_rh_pd");
             this.checkBoxOut1_rh_pd.Name = "checkBoxOut1_rh_pd";
             this.checkBoxOut1_rh_pd.UseVisualStyleBackColor = true;
-            this.checkBoxOut1_rh_pd.CheckedChanged += new System.EventHandler(this.checkBoxOut1_CTA_CheckedChanged);
+            this.checkBoxOut1_rh_pd.CheckedChanged += new System.EventHandler(this.checkBoxOut1_rh_pd_CheckedChanged);
             // 
             // plot_chart
             // 

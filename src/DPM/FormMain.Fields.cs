@@ -325,7 +325,7 @@ namespace DPM
         private const int menu_config_block_word_size = 100;
         private const int menu_config_block_byte_size = 200;
         // Word image of the block as read from / written to the instrument and the .dat file.
-        private ushort[] dmp_menu_config_block_backup = new ushort[menu_config_block_word_size];
+        private ushort[] dpm_menu_config_block_backup = new ushort[menu_config_block_word_size];
         // Byte image filled by dpm_menu_config_block_read; null until a read succeeded.
         private BufferBlock menu_config_block_buffer;
         // After a block write, also send the menu init command; cleared when defaults are loaded.
@@ -338,7 +338,7 @@ namespace DPM
         private int ModbusStopBit;
         // Baud rates by baud index (comboBoxDeviceBaudRate, the block's BAUD, register 50): the serial setup dialog's table.
         private static int[] baudrates = FormInterface.baudrates;
-        // Index 11 of the test error tables; offset 21 of the menu block (DIHI2), half of the 42 info words.
+        // Original data: 11 groups, read as two halves of 21 of the 42 words at 276.
         private const int OriginalDataGroup = 11;
         private const int OriginalDataGroup2 = 21;
         #endregion
@@ -408,7 +408,7 @@ namespace DPM
         private Thread display_timer_thread;
         // Live values (5 floats at 1904): period of the RH sensor, shown instead of value 1 when checked.
         private float currentPeriod = float.NaN;
-        private bool[] bDisplayCTA = new bool[4];
+        private bool[] bDisplayPeriod = new bool[4];
         // Quantity names of the four live values (labelQuantity1..4).
         private string[] strMeasures = new string[] { "T", "RH", "Td", "Tb" };
         // Quantity shown as value 1, an index into output_quantity_list / output_unit_list.
@@ -497,12 +497,11 @@ namespace DPM
         #region Chart
         private const int PLOT_DATA_POINTS_MAXIMUM = 3600;
         private const int PLOT_LOGGER_DATA_MAXIMUM = 65000;
-        private const int PLOT_RESIZE_FORM_WEIGHT_MIN = 800;
+        private const int PLOT_RESIZE_FORM_WIDTH_MIN = 800;
         private const int PLOT_RESIZE_FORM_HEIGHT_MIN = 600;
-        private const int PLOT_RESIZE_FORM_WEIGHT_MARGIN = 40;
+        private const int PLOT_RESIZE_FORM_WIDTH_MARGIN = 40;
         private const int PLOT_RESIZE_FORM_HEIGHT_MARGIN = 250;
         private const int PLOT_RESIZE_TAB_HEIGHT_MARGIN = 85;
-        private const int PLOT_RESIZE_TAB_CLIENT_WEIGHT_MARGIN = 20;
         // X zoom: number of points in view, with its label.
         private static readonly int[] PLOT_ZOOM_AXISX_SCALE = new int[] { 30, 60, 300, 600, 1800, 3600 };
         private static readonly string[] PLOT_ZOOM_AXISX_LABEL = new string[] { "30 s", "1 min", "5 min", "10 min", "30 min", "1 h" };

@@ -410,7 +410,7 @@ namespace DPM
 
                 if (_plot_logger_data_counter >= PLOT_LOGGER_DATA_MAXIMUM)
                 {
-                    write_file = plot_log_close_open2();
+                    write_file = plot_log_close_open();
                 }
                 if (write_file)
                 {

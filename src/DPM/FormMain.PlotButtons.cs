@@ -352,11 +352,11 @@ namespace DPM
 
 		public bool CfgBlockRead()
 		{
-			if (ThmFactoryControl.gth_factory_unlock() && ThmFactoryControl.dpm_menu_config_block_read(ref dmp_menu_config_block_backup))
+			if (ThmFactoryControl.gth_factory_unlock() && ThmFactoryControl.dpm_menu_config_block_read(ref dpm_menu_config_block_backup))
 			{
-				for (int i = 0; i < dmp_menu_config_block_backup.Length; i++)
+				for (int i = 0; i < dpm_menu_config_block_backup.Length; i++)
 				{
-					menu_config_block.Set(i * 2, dmp_menu_config_block_backup[i]);
+					menu_config_block.Set(i * 2, dpm_menu_config_block_backup[i]);
 				}
 				return true;
 			}
@@ -367,11 +367,11 @@ namespace DPM
 		{
 			if (ThmFactoryControl.gth_factory_unlock())
 			{
-				for (int i = 0; i < dmp_menu_config_block_backup.Length; i++)
+				for (int i = 0; i < dpm_menu_config_block_backup.Length; i++)
 				{
-					menu_config_block.Get(i * 2, out dmp_menu_config_block_backup[i]);
+					menu_config_block.Get(i * 2, out dpm_menu_config_block_backup[i]);
 				}
-				if (ThmFactoryControl.dpm_menu_config_block_write(dmp_menu_config_block_backup))
+				if (ThmFactoryControl.dpm_menu_config_block_write(dpm_menu_config_block_backup))
 				{
 					if (CfgBlockWriteTriggerMenuInit)
 					{
@@ -562,7 +562,7 @@ namespace DPM
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				ExcelFilePath = saveFileDialog.FileName;
-				plot_export_to_file2(ExcelFilePath);
+				plot_export_to_file(ExcelFilePath);
 			}
 		}
 
@@ -580,7 +580,7 @@ namespace DPM
 				if (saveFileDialog.ShowDialog() == DialogResult.OK)
 				{
 					ExcelFilePath = saveFileDialog.FileName;
-					plot_app_log = plot_log_open2(ExcelFilePath);
+					plot_app_log = plot_log_open(ExcelFilePath);
 					if (plot_app_log)
 					{
 						plot_logger_lock_tab_state = LockTabStripMenuItem.CheckState;
@@ -594,7 +594,7 @@ namespace DPM
 			}
 			else
 			{
-				plot_log_close2();
+				plot_log_close();
 				LockTabStripMenuItem.CheckState = plot_logger_lock_tab_state;
 			}
 			plot_buttonLog.Text = get_local_string("Plot_Log") + " (" + (plot_app_log ? get_local_string("ON") : get_local_string("OFF")) + ")";

@@ -250,7 +250,7 @@ namespace DPM
 			plot_chart.Legends[0].BackColor = tabPageDisplay.BackColor;
 		}
 
-		private bool plot_export_to_file2(string filename)
+		private bool plot_export_to_file(string filename)
 		{
 			if (!_plot_init)
 				return false;
@@ -300,7 +300,7 @@ namespace DPM
 			}
 		}
 
-		private bool plot_log_open2(string filename)
+		private bool plot_log_open(string filename)
 		{
 			if (!_plot_init)
 				return false;
@@ -363,7 +363,7 @@ namespace DPM
 			return true;
 		}
 
-		private bool plot_log_close2()
+		private bool plot_log_close()
 		{
 			if (!_plot_init)
 				return false;
@@ -390,7 +390,7 @@ namespace DPM
 			return false;
 		}
 
-		private bool plot_log_close_open2()
+		private bool plot_log_close_open()
 		{
 			if (!_plot_init)
 				return false;
@@ -448,17 +448,17 @@ namespace DPM
 	       	if (_plot_init)
 	       	{
 		    	Control f = (Control)sender;
-	       		int w = PLOT_RESIZE_FORM_WEIGHT_MIN;
+	       		int w = PLOT_RESIZE_FORM_WIDTH_MIN;
 	       		int h = PLOT_RESIZE_FORM_HEIGHT_MIN;
 
 	       		if (f.Size.Height > PLOT_RESIZE_FORM_HEIGHT_MIN)
 	       		    h = f.Size.Height;
-	       		if (f.Size.Width > PLOT_RESIZE_FORM_WEIGHT_MIN)
+	       		if (f.Size.Width > PLOT_RESIZE_FORM_WIDTH_MIN)
 	       		    w = f.Size.Width;
 
 			    this.Size = new Size(w, h);
 			    tabControlMain.Size = new Size(w-10, h-PLOT_RESIZE_TAB_HEIGHT_MARGIN);
-			    plot_chart.Size = new Size(w-PLOT_RESIZE_FORM_WEIGHT_MARGIN, h-PLOT_RESIZE_FORM_HEIGHT_MARGIN);
+			    plot_chart.Size = new Size(w-PLOT_RESIZE_FORM_WIDTH_MARGIN, h-PLOT_RESIZE_FORM_HEIGHT_MARGIN);
 
 			    _interpol_panel_w = (w-10)+_interpol_size_delta_w;
 			    _interpol_panel_h = (h-PLOT_RESIZE_TAB_HEIGHT_MARGIN)+_interpol_size_delta_h;

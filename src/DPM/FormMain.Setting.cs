@@ -92,12 +92,12 @@ namespace DPM
                 return;
 
             if (ThmFactoryControl.gth_factory_unlock()
-            && ThmFactoryControl.dpm_menu_config_block_read(ref dmp_menu_config_block_backup))
+            && ThmFactoryControl.dpm_menu_config_block_read(ref dpm_menu_config_block_backup))
             {
                 textBoxMenu_Info.Text = "";
                 int counter = 0;
-                for (int x = 0; x < dmp_menu_config_block_backup.Length; x++) {
-                    byte[] bytedata = { (byte)dmp_menu_config_block_backup[x], (byte)(dmp_menu_config_block_backup[x] >> 8) };
+                for (int x = 0; x < dpm_menu_config_block_backup.Length; x++) {
+                    byte[] bytedata = { (byte)dpm_menu_config_block_backup[x], (byte)(dpm_menu_config_block_backup[x] >> 8) };
                     textBoxMenu_Info.Text += "0x" + bytedata[0].ToString("X2") + ",0x" + bytedata[1].ToString("X2") + ",";
                     if (++counter >= 5) { counter = 0; textBoxMenu_Info.Text += "\r\n"; }
                 }
@@ -118,11 +118,11 @@ namespace DPM
                 if (Modbus_Poll.modbus.ReadSingleUInt16(ThmFactoryControl.unitTargetStationID, Regs.manufacturing, ref uiCommStatus))
                     checkRestOnDone = ((uiCommStatus & 0x1) == 0);
                 /** Write new configuration **/
-                if (ThmFactoryControl.dpm_menu_config_block_write(dmp_menu_config_block_backup))
+                if (ThmFactoryControl.dpm_menu_config_block_write(dpm_menu_config_block_backup))
                 {
-                    for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
+                    for (int x = 0; x < dpm_menu_config_block_backup.Length; x++)
                     {
-                        menu_config_block.Set(x * 2, (dmp_menu_config_block_backup[x]));
+                        menu_config_block.Set(x * 2, (dpm_menu_config_block_backup[x]));
                     }
                     // Reset Title Info.
                     label20.Text = "Configuration Brief";
@@ -157,18 +157,18 @@ namespace DPM
             {
                 using (BinaryReader reader = new BinaryReader(new FileStream(openFileDialog1.FileName, FileMode.Open)))
                 {
-                    ushort[] block = new ushort[dmp_menu_config_block_backup.Length];
+                    ushort[] block = new ushort[dpm_menu_config_block_backup.Length];
                     for (int x = 0; x < block.Length; x++)
                     {
                         block[x] = reader.ReadUInt16();
                     }
                     if (Modbus_Poll.modbus.CalcCRC(block) == reader.ReadUInt16())
                     {
-                        block.CopyTo(dmp_menu_config_block_backup, 0);
+                        block.CopyTo(dpm_menu_config_block_backup, 0);
                         String fileName = System.IO.Path.GetFileName(openFileDialog1.FileName);
-                        for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
+                        for (int x = 0; x < dpm_menu_config_block_backup.Length; x++)
                         {
-                            menu_config_block.Set(x * 2, (dmp_menu_config_block_backup[x]));
+                            menu_config_block.Set(x * 2, (dpm_menu_config_block_backup[x]));
                         }
                         label20.Text = "Configuration Brief (" + fileName + ")";
                         dpm_menu_block_explain();
@@ -184,17 +184,17 @@ namespace DPM
         {
             using (BinaryReader reader = new BinaryReader(new FileStream(FileName, FileMode.Open)))
             {
-                ushort[] block = new ushort[dmp_menu_config_block_backup.Length];
+                ushort[] block = new ushort[dpm_menu_config_block_backup.Length];
                 for (int x = 0; x < block.Length; x++)
                 {
                     block[x] = reader.ReadUInt16();
                 }
                 if (Modbus_Poll.modbus.CalcCRC(block) == reader.ReadUInt16())
                 {
-                    block.CopyTo(dmp_menu_config_block_backup, 0);
-                    for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
+                    block.CopyTo(dpm_menu_config_block_backup, 0);
+                    for (int x = 0; x < dpm_menu_config_block_backup.Length; x++)
                     {
-                        menu_config_block.Set(x * 2, (dmp_menu_config_block_backup[x]));
+                        menu_config_block.Set(x * 2, (dpm_menu_config_block_backup[x]));
                     }
                     dpm_menu_block_explain();
                     /** Write setting **/
@@ -217,11 +217,11 @@ namespace DPM
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 BinaryWriter writer = new BinaryWriter(File.Create(saveFileDialog1.FileName));
-                for (int x = 0; x < dmp_menu_config_block_backup.Length; x++)
+                for (int x = 0; x < dpm_menu_config_block_backup.Length; x++)
                 {
-                    writer.Write(dmp_menu_config_block_backup[x]);
+                    writer.Write(dpm_menu_config_block_backup[x]);
                 }
-                writer.Write(Modbus_Poll.modbus.CalcCRC(dmp_menu_config_block_backup));
+                writer.Write(Modbus_Poll.modbus.CalcCRC(dpm_menu_config_block_backup));
                 writer.Close();
             }
         }

@@ -501,7 +501,7 @@ namespace DPM
         {
             timerDisplay.Stop();
             display_timer_enable = false;
-            plot_log_close2();
+            plot_log_close();
             ini_write_modbus_all(ThmFactoryControl.portOpen);
             Modbus_Poll.modbus.Close();
             ThmFactoryControl.portOpen = false;

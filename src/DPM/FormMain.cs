@@ -198,13 +198,13 @@ namespace DPM
                float[] displayValues = new float[4];
                if (this.bFactoryMode)
                {
-                  this.bDisplayCTA[0] = this.checkBoxOut1_rh_pd.Checked;
+                  this.bDisplayPeriod[0] = this.checkBoxOut1_rh_pd.Checked;
                }
                else
                {
-                  this.bDisplayCTA[0] = false;
+                  this.bDisplayPeriod[0] = false;
                }
-               displayValues[0] = this.bDisplayCTA[0] ? values[4] : values[0];
+               displayValues[0] = this.bDisplayPeriod[0] ? values[4] : values[0];
                displayValues[1] = values[1];
                displayValues[2] = values[2];
                displayValues[3] = values[3];
@@ -235,7 +235,7 @@ namespace DPM
             if (!this.display_timer_enable)
             {
                this.display_timer_enable = true;
-               this.display_timer_thread = new Thread(this.dispaly_timer_link_check);
+               this.display_timer_thread = new Thread(this.display_timer_link_check);
                this.display_timer_thread.Start();
             }
          }
@@ -256,7 +256,7 @@ namespace DPM
 
          if (!float.IsNaN(value))
          {
-            this.labelValue1.Text = this.bDisplayCTA[0] ? value.ToString("F3") : value.ToString("F2");
+            this.labelValue1.Text = this.bDisplayPeriod[0] ? value.ToString("F3") : value.ToString("F2");
          }
          else
          {
@@ -322,13 +322,13 @@ namespace DPM
       }
 
       /// <summary>
-      /// User checked/unchecked the check box on OUT1 CTA factory page.
+      /// User checked/unchecked the RH period check box on the Display tab.
       /// </summary>
-      private void checkBoxOut1_CTA_CheckedChanged(object sender, EventArgs e)
+      private void checkBoxOut1_rh_pd_CheckedChanged(object sender, EventArgs e)
       {
-         this.bDisplayCTA[0] = this.checkBoxOut1_rh_pd.Checked;
+         this.bDisplayPeriod[0] = this.checkBoxOut1_rh_pd.Checked;
 
-         this.labelQuantity1.Text = this.bDisplayCTA[0] ? "  " : this.strMeasures[0];
+         this.labelQuantity1.Text = this.bDisplayPeriod[0] ? "  " : this.strMeasures[0];
 
          // hide units?
          if (this.checkBoxOut1_rh_pd.Checked)
@@ -346,7 +346,7 @@ namespace DPM
          this.plot_chart.Series[0].Name =
             get_local_string("Fat_OUT") + 1.ToString() + " " + this._plot_ch_name[0] + (this._plot_ch_unit[0] == "" ? "" : " [" + this._plot_ch_unit[0] + "]");
 
-         // remove measurement units if CTA
+         // remove measurement units if the period is shown
          this.plot_axis_y2(this._plot_axis_y2);
 
          this.timerDisplay_Tick(null, null);
@@ -392,7 +392,7 @@ namespace DPM
       /// Start this link health monitoring thread.
       /// Calling this with an object that has thread already running is not allowed.
       /// </summary>
-      private void dispaly_timer_link_check()
+      private void display_timer_link_check()
       {
          int tick = 0;
          const int reset_tick = 1;
@@ -687,7 +687,7 @@ namespace DPM
 
       private void cfgFuncRANG_OA(int value)
       {
-         this.cfgERR_AO.SetMask(value == 0 ? (1 + 4 + 8) : OriginalDataGroup, -1);
+         this.cfgERR_AO.SetMask(value == 0 ? (1 + 4 + 8) : (1 + 2 + 8), -1);
       }
 
       private void cfgFuncPASS_EN(int value)
@@ -872,7 +872,7 @@ namespace DPM
             this.cfgRANG_IA.ValueSet(0);
             this.cfgRANG_IV.ValueSet(1);
             this.cfgFRLO.ValueSet(0);
-            this.cfgFRHI.ValueSet(menu_config_block_word_size);
+            this.cfgFRHI.ValueSet(100);
             this.cfgPVAL.ValueSet(1);
             this.cfgUNIT_P.ValueSet(1);
             this.cfgTYPE_AO.ValueSet(0);
@@ -905,7 +905,7 @@ namespace DPM
             this.cfgRANG_IA.ValueSet(0);
             this.cfgRANG_IV.ValueSet(1);
             this.cfgFRLO.ValueSet(0);
-            this.cfgFRHI.ValueSet(menu_config_block_word_size);
+            this.cfgFRHI.ValueSet(100);
             this.cfgPVAL.ValueSet(3);
             this.cfgUNIT_P.ValueSet(0);
             this.cfgTYPE_AO.ValueSet(0);

@@ -9,7 +9,7 @@ namespace DPM
     public class OutputCfg
     {
         /// <summary>0: voltage, 1: current (relay: level index).</summary>
-        public ushort voltageOrCunnent;
+        public ushort voltageOrCurrent;
         /// <summary>Upper end of the output range (relay: error action index).</summary>
         public ushort upperOutRange;
         /// <summary>Lower end of the output range.</summary>

@@ -299,7 +299,7 @@ namespace DPM
             {
                 cfg = new OutputCfg();
             }
-            cfg.voltageOrCunnent = buffer[cfg_word(Regs.ch1_voltageOrCurrent)];
+            cfg.voltageOrCurrent = buffer[cfg_word(Regs.ch1_voltageOrCurrent)];
             cfg.upperOutRange = buffer[cfg_word(Regs.ch1_upperOutRange)];
             cfg.lowerOutRange = buffer[cfg_word(Regs.ch1_lowerOutRange)];
             cfg.phyQuantity = buffer[cfg_word(Regs.ch1_phyQuantity)];
@@ -320,7 +320,7 @@ namespace DPM
         public static bool fcm_write_output_config(ushort address, OutputCfg cfg)
         {
             ushort[] buffer = new ushort[OUTPUT_CFG_WORDS];
-            buffer[cfg_word(Regs.ch1_voltageOrCurrent)] = cfg.voltageOrCunnent;
+            buffer[cfg_word(Regs.ch1_voltageOrCurrent)] = cfg.voltageOrCurrent;
             buffer[cfg_word(Regs.ch1_upperOutRange)] = cfg.upperOutRange;
             buffer[cfg_word(Regs.ch1_lowerOutRange)] = cfg.lowerOutRange;
             buffer[cfg_word(Regs.ch1_phyQuantity)] = cfg.phyQuantity;

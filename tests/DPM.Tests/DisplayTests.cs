@@ -288,7 +288,7 @@ namespace DPM.Tests
                 {
                     Rig.Call(form, "plot_add", new float[] { 2, 2, 2, 2 });
                 }
-                Assert.True((bool)Rig.Call(form, "plot_export_to_file2", path));
+                Assert.True((bool)Rig.Call(form, "plot_export_to_file", path));
 
                 string[] lines = File.ReadAllLines(path);
                 Assert.Equal(3601, lines.Length);

@@ -218,7 +218,7 @@ namespace DPM.Calib
             0,
             0,
             0});
-            this.numericUpDownVolt1.ValueChanged += new System.EventHandler(this.numericUpDownVolt11_ValueChanged);
+            this.numericUpDownVolt1.ValueChanged += new System.EventHandler(this.numericUpDownVolt1_ValueChanged);
             this.numericUpDownVolt1.Click += new System.EventHandler(this.numericUpDownVolt1_Click);
             // 
             // label2
@@ -377,8 +377,8 @@ namespace DPM.Calib
             0,
             0,
             0});
-            this.numericUpDownCurr1.ValueChanged += new System.EventHandler(this.numericUpDownCurr11_ValueChanged);
-            this.numericUpDownCurr1.Click += new System.EventHandler(this.numericUpDownCurr11_Click);
+            this.numericUpDownCurr1.ValueChanged += new System.EventHandler(this.numericUpDownCurr1_ValueChanged);
+            this.numericUpDownCurr1.Click += new System.EventHandler(this.numericUpDownCurr1_Click);
             // 
             // label12
             // 

@@ -158,7 +158,7 @@ namespace DPM.Calib
         /// when Output 1 is checked, otherwise to channel 2. The hard cast requires the sender to
         /// be a NumericUpDown.
         /// </summary>
-        private void numericUpDownVolt11_ValueChanged(object sender, EventArgs e)
+        private void numericUpDownVolt1_ValueChanged(object sender, EventArgs e)
         {
             NumericUpDown control = (NumericUpDown)sender;
             set_dac_output(radioButton1.Checked ? (ushort)1 : (ushort)2, 0, (ushort)control.Value);
@@ -257,13 +257,13 @@ namespace DPM.Calib
         /// The current handlers mirror the voltage ones but pass type 1. numericUpDownCurr1 is
         /// wired to these Curr11 handlers.
         /// </summary>
-        private void numericUpDownCurr11_ValueChanged(object sender, EventArgs e)
+        private void numericUpDownCurr1_ValueChanged(object sender, EventArgs e)
         {
             NumericUpDown control = (NumericUpDown)sender;
             set_dac_output(radioButton1.Checked ? (ushort)1 : (ushort)2, 1, (ushort)control.Value);
         }
 
-        private void numericUpDownCurr11_Click(object sender, EventArgs e)
+        private void numericUpDownCurr1_Click(object sender, EventArgs e)
         {
             NumericUpDown control = (NumericUpDown)sender;
             set_dac_output(radioButton1.Checked ? (ushort)1 : (ushort)2, 1, (ushort)control.Value);
