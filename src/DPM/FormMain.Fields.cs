@@ -321,7 +321,7 @@ namespace DPM
         #endregion
 
         #region Menu configuration block
-        // The menu configuration block at Regs.Config_Block: 100 words, 200 bytes (BufferBlock(200)).
+        // The menu configuration block at Regs.Config_Block: 100 words, 200 bytes.
         private const int menu_config_block_word_size = 100;
         private const int menu_config_block_byte_size = 200;
         // Word image of the block as read from / written to the instrument and the .dat file.
