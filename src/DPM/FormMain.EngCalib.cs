@@ -174,6 +174,7 @@ namespace DPM
             ThmFactoryControl.calInputQuantityUnit[0] = "%";
             FormInput f = new FormInput();
             f.ShowDialog();
+            f.Dispose();
             if (!ThmFactoryControl.calCancel)
             {
                 float temp = (float)ThmFactoryControl.calInputValue[0] * 100;
@@ -205,6 +206,7 @@ namespace DPM
             ThmFactoryControl.calInputQuantityUnit[0] = "°C";
             FormInput f = new FormInput();
             f.ShowDialog();
+            f.Dispose();
             if (!ThmFactoryControl.calCancel)
             {
                 float temp = (float)ThmFactoryControl.calInputValue[0] * 100;
@@ -361,6 +363,7 @@ namespace DPM
                 ThmFactoryControl.calInputQuantityUnit[0] = "℃";
                 FormInput f = new FormInput();
                 f.ShowDialog();
+                f.Dispose();
                 if (!ThmFactoryControl.calCancel)
                 {
                     invalue = (float)ThmFactoryControl.calInputValue[0];
@@ -666,6 +669,7 @@ namespace DPM
             ThmFactoryControl.calInputQuantityUnit[0] = "°C";
             FormInput f = new FormInput();
             f.ShowDialog();
+            f.Dispose();
             if (!ThmFactoryControl.calCancel)
             {
                 double lowTemp = Convert.ToDouble(ThmFactoryControl.calInputValue[0]);

@@ -609,6 +609,7 @@ namespace DPM {
 
                     DPM.Calib.FormInput fi = new DPM.Calib.FormInput();
                     fi.ShowDialog();
+                    fi.Dispose();
                     if (!ThmFactoryControl.calCancel) {
                         int address = Regs.LINEAR1_output + firstEmpty * 4;
                         byte[] bytes = BitConverter.GetBytes((float)ThmFactoryControl.calInputValue[0]);

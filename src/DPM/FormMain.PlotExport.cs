@@ -484,6 +484,7 @@ namespace DPM
 			ThmFactoryControl.calInputQuantityUnit[0] = "%";
 			FormInput calInputRef = new FormInput();
 			calInputRef.ShowDialog();
+			calInputRef.Dispose();
 
 			if (!ThmFactoryControl.calCancel) {
 				ushort writeValue=(ushort)((float)ThmFactoryControl.calInputValue[0]*100f);
@@ -520,6 +521,7 @@ namespace DPM
 			ThmFactoryControl.calInputQuantityUnit[0] = "%";
 			FormInput calInputRef = new FormInput();
 			calInputRef.ShowDialog();
+			calInputRef.Dispose();
 
 			if (!ThmFactoryControl.calCancel) {
 				ushort writeValue=(ushort)((float)ThmFactoryControl.calInputValue[0]*100f);
@@ -556,6 +558,7 @@ namespace DPM
 			ThmFactoryControl.calInputQuantityUnit[0] = "°C";
 			FormInput calInputRef = new FormInput();
 			calInputRef.ShowDialog();
+			calInputRef.Dispose();
 			if (!ThmFactoryControl.calCancel) {
 				double localTempValue = Convert.ToDouble(ThmFactoryControl.calInputValue[0]);
 
@@ -700,6 +703,7 @@ namespace DPM
 	                ThmFactoryControl.calInputQuantityUnit[0] = "%";
 	                FormInput calInputRef = new FormInput();
 			        calInputRef.ShowDialog();
+			        calInputRef.Dispose();
 
 
 			        if( !ThmFactoryControl.calCancel)
@@ -775,6 +779,7 @@ namespace DPM
 
 			FormInput calInputRef = new FormInput();
 			calInputRef.ShowDialog();
+			calInputRef.Dispose();
 
 			if (!ThmFactoryControl.calCancel) { // 若按下確認鈕
 				float tempValue = (float)ThmFactoryControl.calInputValue[0]*100f;

@@ -505,6 +505,7 @@ namespace DPM
             calInputQuantityUnit[0] = "%";
             DPM.Calib.OffsetAdj dlg = new DPM.Calib.OffsetAdj();
             dlg.ShowDialog(form);
+            dlg.Dispose();
             FatCalibModeID = -1;
             ctrlStatus = FatCalibPoint + " Adjust Done";
         }
@@ -522,6 +523,7 @@ namespace DPM
             calInputQuantityUnit[0] = "%";
             DPM.Calib.FormInput f = new DPM.Calib.FormInput();
             f.ShowDialog(form);
+            f.Dispose();
             bool ret = false;
             if (calCancel)
             {
